@@ -1,0 +1,10 @@
+namespace Evmeria.Core.Api
+{
+    public class AccessLinkLoginRequest : LoginRequest
+    {
+        public AccessLinkLoginRequest()
+        {
+
+        }
+    }
+}

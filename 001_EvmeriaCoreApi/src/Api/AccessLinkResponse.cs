@@ -1,0 +1,12 @@
+using Evmeria.Core.Shared;
+using Evmeria.Core.Shared.Enums;
+
+namespace Evmeria.Core.Api
+{
+    public class AccessLinkResponse : DataResponseBase
+    {
+        public string Link { get; set; }
+        public Container Datamap { get; set; } = new Container();
+        public virtual AccessLinkType Type { get; set; }
+    }
+}

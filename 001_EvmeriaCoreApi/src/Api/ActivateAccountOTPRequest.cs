@@ -1,0 +1,9 @@
+using Evmeria.Core.Shared.Enums;
+
+namespace Evmeria.Core.Api
+{
+    public class ActivateAccountOTPRequest : OTPRequest
+    {
+        public override OTPType Type => OTPType.ActivateAccount;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evmeria.Core.Api
+{
+    public class EmailNotificationResponse : DataResponseBase
+    {
+        public EmailNotificationResponse()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Api
+{
+    public class GetAllPermissionsRequest
+    {
+        public string AssemblyFileName { get; set; }
+    }
+}

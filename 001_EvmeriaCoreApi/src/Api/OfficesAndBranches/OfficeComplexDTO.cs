@@ -1,0 +1,14 @@
+namespace Evmeria.Core.Api.DTO.Entity
+{
+    public class OfficeComplexDTO
+    {
+
+        public Guid Id { get; set; }
+        public string? Name { get; set; }
+        public string? Description { get; set; }
+        public Guid CompanyId { get; set; }
+        public bool IsDeleted { get; set; }
+        public CompanyComplexDTO? Company { get; set; }
+        public ICollection<BranchOfficeComplexDTO> BranchOffices { get; } = new List<BranchOfficeComplexDTO>();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Api
+{
+    public class OperationDataRequestBase
+    {
+        public Account Account { get; set; }
+    }
+}

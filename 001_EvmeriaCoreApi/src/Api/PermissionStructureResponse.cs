@@ -1,0 +1,9 @@
+using System;
+
+namespace Evmeria.Core.Api
+{
+    public class PermissionStructureResponse : PermissionStructure
+    {
+        public Guid PermissionId { get; set; }
+    }
+}

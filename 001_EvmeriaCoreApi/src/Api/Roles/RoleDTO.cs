@@ -1,0 +1,11 @@
+namespace Evmeria.Core.Api.DTO.Entity
+{
+    public class RoleDTO
+    {
+
+        public Guid Id { get; set; }
+        public string Name { get; set; } = null!;
+        public bool IsDeleted { get; set; }
+        public bool IsSystemRole { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evmeria.Core.Api.DTO.Entity
+{
+    public class UserTypeDTO
+    {
+
+        public Guid Id { get; set; }
+        public string Name { get; set; } = null!;
+        public bool IsDeleted { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Evmeria.Core.Api.DTO.Entity;
+
+namespace Evmeria.Core.Api.DTO
+{
+    public class MenuByRoleResponseDTO : QueryResponse<MenuByRoleDTO>
+    {
+    }
+}

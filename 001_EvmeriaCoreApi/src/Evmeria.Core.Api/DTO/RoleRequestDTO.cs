@@ -1,0 +1,9 @@
+using Evmeria.Core.Api.DTO.Entity;
+using Evmeria.Core.Shared.Metadata;
+
+namespace Evmeria.Core.Api.DTO
+{
+    public class RoleRequestDTO : QueryRequest<RoleDTO>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Evmeria.Core.Api
+{
+    public class RefreshAccountRequest : AccountRequest
+    {
+        public Guid SystemDefId { get; set; }
+    }
+}

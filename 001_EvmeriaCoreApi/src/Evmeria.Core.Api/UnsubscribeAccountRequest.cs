@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Api
+{
+    public class UnsubscribeAccountRequest : AccountRequest
+    {
+        public string Comments { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Api
+{
+    public class UnsubscribeAccountResponse : DataResponseBase
+    {
+        public User User { get; set; }
+    }
+}

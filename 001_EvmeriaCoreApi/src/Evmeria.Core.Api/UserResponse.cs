@@ -1,0 +1,14 @@
+namespace Evmeria.Core.Api
+{
+    public class UserResponse : ResponseBase
+    {
+
+        public UserResponse()
+        {
+            Successful = true;
+        }
+
+        public UserCollection Users { get; set; }
+
+    }
+}

@@ -1,0 +1,4 @@
+namespace Evmeria.Core.Api
+{
+    public delegate void LoginExceptionHandler(LoginExceptionEventArgs eventArgs);
+}

@@ -1,0 +1,6 @@
+namespace Evmeria.Core.Api
+{
+    public class RecoverPasswordResponse : DataResponseBase
+    {
+    }
+}

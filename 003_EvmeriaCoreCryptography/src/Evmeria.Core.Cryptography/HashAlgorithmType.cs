@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Cryptography
+{
+    internal static class HashAlgorithmType
+    {
+        public const string PBKDF2 = "PBKDF2";
+    }
+}

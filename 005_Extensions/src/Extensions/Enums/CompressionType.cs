@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Extensions;
+
+public enum CompressionType
+{
+    GZipStreamLevelOptimal,
+    GZipStreamModeCompress
+}

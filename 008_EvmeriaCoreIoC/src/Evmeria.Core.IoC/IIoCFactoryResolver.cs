@@ -1,0 +1,6 @@
+namespace Evmeria.Core.IoC;
+
+public interface IIoCFactoryResolver<TKey>
+{
+    Type Resolve(TKey key);
+}

@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Shared.Enums;
+
+public enum ConnectMessageType
+{
+    Inbound,
+    Outbound
+}

@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Shared.Enums;
+
+public enum ExpressionFilterOperator
+{
+    And = 1,
+    Or = 2
+}

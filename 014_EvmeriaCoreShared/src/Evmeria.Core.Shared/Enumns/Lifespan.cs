@@ -1,0 +1,8 @@
+namespace Evmeria.Core.Shared.Enums;
+
+public enum Lifespan
+{
+    Scope,
+    Transient,
+    Singleton
+}

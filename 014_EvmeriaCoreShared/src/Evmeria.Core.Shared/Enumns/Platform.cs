@@ -1,0 +1,9 @@
+namespace Evmeria.Core.Shared.Enums;
+
+public enum Platform
+{
+    iOS,
+    Android,
+    Web,
+    All
+}

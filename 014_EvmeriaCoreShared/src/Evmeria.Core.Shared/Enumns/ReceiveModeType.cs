@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Shared.Enums;
+
+public enum ReceiveModeType
+{
+    PeekLock = 1,
+    ReceiveAndDelete = 2
+}

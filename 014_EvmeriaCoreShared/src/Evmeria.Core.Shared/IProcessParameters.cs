@@ -1,0 +1,6 @@
+namespace Evmeria.Core.Shared;
+
+public interface IProcessParameters
+{
+    void SetParameters(Container parameters);
+}

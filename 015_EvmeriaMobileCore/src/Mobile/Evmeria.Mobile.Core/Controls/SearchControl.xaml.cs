@@ -1,0 +1,9 @@
+namespace Evmeria.Mobile.Core.Controls;
+
+public partial class SearchControl : ContentView
+{
+    public SearchControl()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,4 @@
+namespace Evmeria.Mobile.Core
+{
+    public delegate void NavigatingDelegate(object sender, NavigatingArgs navigatingArgs);
+}

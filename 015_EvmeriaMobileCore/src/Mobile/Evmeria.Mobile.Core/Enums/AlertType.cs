@@ -1,0 +1,16 @@
+namespace Evmeria.Mobile.Core.Enums;
+
+public enum AlertType
+{
+    None = 0,
+
+    Successful = 1,
+
+    Information = 2,
+
+    Warning = 3,
+
+    Error = 4,
+
+    Question = 5,
+}

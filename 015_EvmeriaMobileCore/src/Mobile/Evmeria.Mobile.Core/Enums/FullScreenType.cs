@@ -1,0 +1,12 @@
+namespace Evmeria.Mobile.Core.Enums;
+
+public enum FullScreenType
+{
+    Null = 0,
+
+    None = 1,
+
+    EdgeToEdge = 2,
+
+    EdgeToEdgeWithNavigationBar = 3
+}

@@ -1,0 +1,10 @@
+namespace Evmeria.Mobile.Core.Enums;
+
+public enum LocalStoragePersistableActionEnum
+{
+    Add = 1,
+
+    Update = 2,
+
+    Delete = 3
+}

@@ -1,0 +1,8 @@
+using TalvoDex.Core.Shared.Enums;
+
+namespace TalvoDex.Core.DTO
+{
+    public class UserSecurityValidationDTO
+    {
+    }
+}

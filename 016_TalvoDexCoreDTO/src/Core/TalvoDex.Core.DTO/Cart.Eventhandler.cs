@@ -1,0 +1,5 @@
+namespace TalvoDex.Core.DTO;
+
+public delegate void CartEmptyEventhandler(CartEmptyEventArgs cartEmptyEventArgs);
+public delegate void ProductAddedEventhandler(ItemCartAddedEventArgs itemCartAddedEventArgs);
+public delegate void CartLoadCacheEventhandler(CartLoadCacheEventArgs cartLoadCacheEventArgs);

@@ -1,0 +1,9 @@
+namespace TalvoDex.Core.Shared.Enums;
+
+public enum NotificationGenericType
+{
+    UserValidationPasswordChange,
+    UserValidationCertification,
+    UserValidation2FA,
+    VerificationCode
+}

@@ -1,0 +1,40 @@
+using System;
+using Evmeria.Core.Api;
+using TalvoDex.Core.Shared.Enums;
+
+namespace TalvoDex.Core.DTO
+{
+    public class BannerPopUpSpecificPopUpRequestDTO
+    {
+        #region Public properties
+        /// <summary>
+        /// Gets or sets the banner section
+        /// </summary>
+        public String BannerSection { get; set; } = BannerSectionEnum.Dashboard.ToString();
+        /// <summary>
+        /// Gets or sets the style
+        /// </summary>
+        public BannerStyleEnum Style { get; set; }
+        /// <summary>
+        /// Gets or sets the customer address identifier
+        /// </summary>
+        public Guid CustomerAddressId { get; set; }
+        /// <summary>
+        /// Gets or sets the account information
+        /// </summary>
+        public Account Account { get; set; }
+        /// <summary>
+        /// Gets or sets the branch office identifier
+        /// </summary>
+        public Guid BranchOfficeId { get; set; }
+        /// <summary>
+        /// Gets or sets the include content category
+        /// </summary>
+        public Boolean IncludeContentCategory { get; set; }
+        /// <summary>
+        /// Gets or sets the category identifier
+        /// </summary>
+        public Guid? CategoryId { get; set; }
+        #endregion Public properties
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CartLoadCacheEventArgs: EventArgs
+    {
+    }
+}

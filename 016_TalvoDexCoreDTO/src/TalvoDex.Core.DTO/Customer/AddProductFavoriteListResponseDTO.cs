@@ -1,0 +1,9 @@
+namespace TalvoDex.Core.DTO
+{
+    public class AddProductFavoriteListResponseDTO : ResponseBaseDTO
+    {
+
+
+    }
+
+}

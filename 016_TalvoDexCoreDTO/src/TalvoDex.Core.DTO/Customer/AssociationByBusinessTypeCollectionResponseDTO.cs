@@ -1,0 +1,10 @@
+using Evmeria.Core.Api;
+
+namespace TalvoDex.Core.DTO
+{
+
+    public class AssociationByBusinessTypeCollectionResponseDTO : QueryCollectionResponse<AssociationMinifiedDTO>
+    {
+        public AssociationByBusinessTypeCollectionResponseDTO() { }
+    }
+}

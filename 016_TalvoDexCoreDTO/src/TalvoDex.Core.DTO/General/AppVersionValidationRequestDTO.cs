@@ -1,0 +1,7 @@
+namespace TalvoDex.Core.DTO
+{
+    public class AppVersionValidationRequestDTO
+    {
+        public DeviceInformationDTO DeviceInformation { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Evmeria.Core.Api;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.DTO.Settings;
+
+namespace TalvoDex.Core.DTO
+{
+    public class StoreCartGroupCalculatedRequestDTO : QueryPersistableRequest<GroupStoreCartDTO>
+    { }
+}

@@ -1,0 +1,7 @@
+using Evmeria.Core.Api;
+
+namespace TalvoDex.Core.DTO
+{
+    public class StoreCartValidateResponseDTO : QueryResponse<StoreCartCalculatedDTO>
+    { }
+}

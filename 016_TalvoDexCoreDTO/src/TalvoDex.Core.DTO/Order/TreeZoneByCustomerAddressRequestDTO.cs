@@ -1,0 +1,9 @@
+using System;
+
+namespace TalvoDex.Core.DTO
+{
+    public class TreeZoneByCustomerAddressRequestDTO
+    {
+        public Guid CustomerAddressId { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using Evmeria.Core.Api;
+using TalvoDex.Core.DTO.Entity;
+
+namespace TalvoDex.Core.DTO
+{
+    public class RegistrationCustomerRequestSaveChangesResponseDTO : QueryResponse<RegistrationCustomerRequestDTO>
+    {
+        public RegistrationCustomerRequestSaveChangesResponseDTO() : base()
+        {
+            RegistrationImagesByRequestCollectionRequest = new RegistrationImagesByRequestCollectionRequestDTO();
+            RegistrationReasonRejectionByCustomerRequestCollectionRequest = new RegistrationReasonRejectionByCustomerRequestCollectionRequestDTO();
+
+        }
+        public string ModifiedBy { get; set; }
+        public RegistrationImagesByRequestCollectionRequestDTO RegistrationImagesByRequestCollectionRequest { get; set; }
+        public RegistrationReasonRejectionByCustomerRequestCollectionRequestDTO RegistrationReasonRejectionByCustomerRequestCollectionRequest { get; set; }
+    }
+}

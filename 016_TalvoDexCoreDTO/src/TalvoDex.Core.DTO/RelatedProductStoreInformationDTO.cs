@@ -1,0 +1,9 @@
+using TalvoDex.Core.DTO.Entity;
+
+namespace TalvoDex.Core.DTO
+{
+  
+    public class RelatedProductStoreInformationDTO : ProductStoreBaseDTO
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvoDex.Core.DTO
+{
+
+    public class SettingValueResponseDTO
+    {
+        public string Value { get; set; }
+    }
+}

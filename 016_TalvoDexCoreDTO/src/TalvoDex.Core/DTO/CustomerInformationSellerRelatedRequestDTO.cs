@@ -1,0 +1,9 @@
+using System;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CustomerInformationSellerRelatedRequestDTO
+    {
+        public Guid CustomerId { get; set; }
+    }
+}

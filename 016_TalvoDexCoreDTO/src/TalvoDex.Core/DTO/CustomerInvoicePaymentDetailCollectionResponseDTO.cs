@@ -1,0 +1,10 @@
+using Evmeria.Core.Api;
+using TalvoDex.Core.DTO.Entity;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CustomerInvoicePaymentDetailCollectionResponseDTO : QueryCollectionResponse<CustomerInvoicePaymentDetailDTO>
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvoDex.Core.DTO
+{
+    public class DeepLinkProcessUrlDTO
+    {
+
+    }
+}

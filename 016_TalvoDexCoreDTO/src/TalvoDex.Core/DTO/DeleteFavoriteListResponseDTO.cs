@@ -1,0 +1,9 @@
+using TalvoDex.Core.DTO.Market;
+
+namespace TalvoDex.Core.DTO
+{
+    public class DeleteFavoriteListResponseDTO : ResponseBaseDTO
+    {
+        public DeleteProductFavoriteListResponseCollectionDTO DeletedProducts { get; set; }
+    }
+}

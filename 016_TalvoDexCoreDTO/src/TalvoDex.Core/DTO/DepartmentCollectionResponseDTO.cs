@@ -1,0 +1,9 @@
+using Evmeria.Core.Api;
+
+namespace TalvoDex.Core.DTO
+{
+    public class DepartmentCollectionResponseDTO : QueryCollectionResponse<ClassificationDTO>
+    {
+
+    }
+}

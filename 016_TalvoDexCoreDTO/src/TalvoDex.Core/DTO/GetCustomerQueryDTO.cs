@@ -1,0 +1,11 @@
+namespace TalvoDex.Core.DTO
+{
+    public class GetCustomerQueryDTO : QueryBaseDTO
+    {
+        #region Constructors
+        public GetCustomerQueryDTO():base()
+        {
+        }
+        #endregion
+    }
+}

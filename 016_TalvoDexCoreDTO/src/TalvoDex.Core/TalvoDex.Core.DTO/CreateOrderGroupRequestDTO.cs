@@ -1,0 +1,9 @@
+using Evmeria.Core.Api;
+using TalvoDex.Core.DTO;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CreateOrderGroupRequestDTO : QueryPersistableRequest<TalvoDex.Core.DTO.GroupStoreCartDTO>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using Evmeria.Core.Api;
+using TalvoDex.Core.DTO.Entity;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CreateOrderGroupResponseDTO : QueryResponse<OrderGroupInfoDTO> { }
+}

@@ -1,0 +1,8 @@
+using Evmeria.Core.Api;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.DTO.Entity;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CreateStoreOrderResponseDTO : QueryResponse<StoreCartOrderInfoDTO> { }
+}

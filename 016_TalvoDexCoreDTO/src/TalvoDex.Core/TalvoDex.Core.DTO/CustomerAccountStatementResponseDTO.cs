@@ -1,0 +1,18 @@
+using Evmeria.Core.Api;
+using System;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CustomerAccountStatementResponseDTO : QueryResponse<CustomerAccountStatementDTO>
+    {
+        public DateTime CreatedAt { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime DateLastEmailSend { get; set; }
+        public string FileName { get; set; }
+        public string FileType { get; set; }
+        public DateTime ModifiedAt { get; set; }
+        public DateTime ModifiedBy { get; set; }
+        public string Url { get; set; }
+        public string Email { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CustomerActiveInformationRequestDTO
+    {
+        public List<Guid> BranchOfficeIdCollection { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvoDex.Core.DTO
+{
+    public class CustomerBusinessCertificateDTO
+    {
+        public string Identification { get; set; }
+    }
+}

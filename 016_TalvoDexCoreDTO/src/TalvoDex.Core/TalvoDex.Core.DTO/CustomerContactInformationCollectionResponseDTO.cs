@@ -1,0 +1,6 @@
+using Evmeria.Core.Api;
+
+namespace TalvoDex.Core.DTO
+{
+    public class CustomerContactInformationCollectionResponseDTO : QueryCollectionResponse<CustomerContactInformationDTO> { }
+}

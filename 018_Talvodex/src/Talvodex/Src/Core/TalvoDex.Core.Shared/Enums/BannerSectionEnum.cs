@@ -1,0 +1,11 @@
+namespace TalvoDex.Core.Shared.Enums
+{
+    public enum BannerSectionEnum
+    {
+        Promotions = 0,
+        Categories,
+        Store,
+        Favorites,
+        Manufacturer
+    }
+}

@@ -1,0 +1,11 @@
+namespace TalvoDex.Core.Shared.Enums
+{
+    public enum BannersPopUpNavigationTypeEnum
+    {
+        NoNavigation = 0,
+        NavigationCategories,
+        NavigationProduct,
+        NavigationContentCategory,
+        NavigationContentSubCategory
+    }
+}

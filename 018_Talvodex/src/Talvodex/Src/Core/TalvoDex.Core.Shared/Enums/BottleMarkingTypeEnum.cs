@@ -1,0 +1,14 @@
+using TalvoDex.Core.Shared.Attributes;
+
+namespace TalvoDex.Core.Shared.Enums
+{
+    public enum BottleMarkingTypeEnum
+    {
+        [BottleMarkingTypeInfo("TEXT", "Leyenda", "Legend")]
+        Text = 0,
+        [BottleMarkingTypeInfo("IMG", "Imagen", "Image")]
+        Image,
+        [BottleMarkingTypeInfo("BOTH", "Ambos", "Both")]
+        TextAndImage
+    }
+}

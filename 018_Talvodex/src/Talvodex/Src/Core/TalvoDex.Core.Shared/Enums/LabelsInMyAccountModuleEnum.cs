@@ -1,0 +1,16 @@
+using System.ComponentModel;
+
+namespace TalvoDex.Core.Shared.Enums
+{
+    public enum LabelsInMyAccountModuleEnum
+    {
+        [Description("ManageMyAccountLabel")]
+        ManageMyAccountLabel = 0,
+        [Description("MyOrdersLabel")]
+        MyOrdersLabel,
+        [Description("ContentLabel")]
+        ContentLabel,
+        [Description("PayMyBills")]
+        PayMyBills
+    }
+}

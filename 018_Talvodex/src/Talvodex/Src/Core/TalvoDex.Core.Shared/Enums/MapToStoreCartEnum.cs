@@ -1,0 +1,10 @@
+namespace TalvoDex.Core.Shared.Enums
+{
+    public enum MapToStoreCartEnum
+    {
+        None = 0,
+        RecalculateStoreCart,
+        StoreCartValidations,
+        StoreCreateOrder
+    }
+}

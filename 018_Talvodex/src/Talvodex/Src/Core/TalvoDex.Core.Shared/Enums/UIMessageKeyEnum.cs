@@ -1,0 +1,16 @@
+namespace TalvoDex.Core.Shared.Enums
+{
+    public enum UIMessageKeyEnum
+    {
+        TotalValuePurchaseCheckOutMessage,
+        SecurityQuestion,
+        SecurityQuestionExpeditionDate,
+        SecurityQuestionExpeditionCity,
+        SecurityQuestionIdentificationNumber,
+        PurchaseOrderDeliveryWebMessageKey,
+        PurchaseOrderDeliveryMobileMessageKey,
+        PromotionSingularKey,
+        PromotionPluralKey,
+        UpdateInformationMessageKey
+    }
+}

@@ -1,0 +1,9 @@
+namespace TalvoDex.Mobile.App;
+
+public partial class AppShell : Shell
+{
+    public AppShell()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,26 @@
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+using TalvoDex.Mobile.Controls;
+using TalvoDex.Mobile.Resources;
+
+using Telerik.Maui.Controls;
+using static TalvoDex.Mobile.Services.TalvoDexMobileServices;
+using static TalvoDex.Core.Shared.Constants;
+
+namespace TalvoDex.Mobile.Controls;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class AddressesControl : ContentView
+{
+    #region Life cycle method
+
+    public AddressesControl()
+    {
+        InitializeComponent();
+    }
+
+    #endregion
+
+}

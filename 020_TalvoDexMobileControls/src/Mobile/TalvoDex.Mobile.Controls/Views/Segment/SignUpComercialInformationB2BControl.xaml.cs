@@ -1,0 +1,7 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Controls;
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class SignUpComercialInformationB2BControl : ContentView {
+}

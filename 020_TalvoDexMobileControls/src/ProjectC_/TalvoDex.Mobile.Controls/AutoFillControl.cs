@@ -1,0 +1,9 @@
+namespace TalvoDex.Mobile.Controls;
+
+public class AutoFillControl : Entry
+{
+    public AutoFillControl()
+    {
+
+    }
+}

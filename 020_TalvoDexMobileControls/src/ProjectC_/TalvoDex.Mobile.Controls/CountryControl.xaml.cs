@@ -1,0 +1,9 @@
+namespace TalvoDex.Mobile.Controls;
+
+public partial class CountryControl : ContentView
+{
+    public CountryControl()
+    {
+        InitializeComponent();
+    }
+}

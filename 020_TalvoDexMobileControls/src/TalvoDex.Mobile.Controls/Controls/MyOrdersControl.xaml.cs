@@ -1,0 +1,13 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Controls;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class MyOrdersControl : ContentView
+{
+    public MyOrdersControl()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,5 @@
+namespace TalvoDex.Mobile.Controls;
+
+public class PlatformClass1
+{
+}

@@ -1,0 +1,8 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Controls;
+
+public partial class SignUpComercialInformationB2BControl : ContentView
+{
+}

@@ -1,0 +1,10 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Controls;
+
+[XamlFilePath("SignUpCompleteBillingInfoControl.xaml")]
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class SignUpCompleteBillingInfoControl : ContentView
+{
+}

@@ -1,0 +1,48 @@
+using Microsoft.Maui.Controls;
+using TalvoDex.Mobile.Entity;
+
+namespace TalvoDex.Mobile.Controls;
+
+public partial class MyExternalOrdersControl : ContentView
+{
+	public MyExternalOrdersControl()
+	{
+		var shipmentSection = new VerticalStackLayout
+		{
+			Children =
+			{
+				CreateInformationLabel(nameof(OrderInformationUI.ShipmentPlace)),
+				CreateInformationLabel(nameof(OrderInformationUI.Address)),
+				CreateInformationLabel(nameof(OrderInformationUI.TransporterName)),
+				CreateInformationLabel(nameof(OrderInformationUI.VehiclePlate))
+			}
+		};
+		shipmentSection.SetBinding(BindableObject.BindingContextProperty, ".");
+
+		Content = new VerticalStackLayout
+		{
+			Children =
+			{
+				CreateInformationLabel(nameof(OrderInformationUI.CustomerAccount)),
+				CreateInformationLabel(nameof(OrderInformationUI.OrderNumber)),
+				CreateInformationLabel(nameof(OrderInformationUI.Date)),
+				CreateInformationLabel(nameof(OrderInformationUI.TotalAmount)),
+				CreateInformationLabel(nameof(OrderInformationUI.InvoiceAmount)),
+				CreateInformationLabel(nameof(OrderInformationUI.OrderStatus)),
+				CreateInformationLabel(nameof(OrderInformationUI.PaymentMethod)),
+				CreateInformationLabel(nameof(OrderInformationUI.SalesArea)),
+				CreateInformationLabel(nameof(OrderInformationUI.AdvisorName)),
+				CreateInformationLabel(nameof(OrderInformationUI.AdvisorPhoneNumber)),
+				shipmentSection
+			}
+		};
+	}
+
+	private static Label CreateInformationLabel(string propertyName)
+	{
+		var label = new Label();
+		label.SetBinding(VisualElement.IsVisibleProperty, $"{propertyName}.{nameof(LabelInformationUI.IsVisible)}");
+		label.SetBinding(Label.TextProperty, $"{propertyName}.{nameof(LabelInformationUI.Value)}");
+		return label;
+	}
+}

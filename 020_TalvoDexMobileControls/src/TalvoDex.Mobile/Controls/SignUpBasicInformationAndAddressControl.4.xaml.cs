@@ -1,0 +1,15 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Controls;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class SignUpBasicInformationAndAddressControl : ContentView
+{
+    private sealed partial class dt
+    {
+        public dt()
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Controls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SignUpCompositeAddressControl : ContentView
+    {
+        private sealed partial class LookupState
+        {
+            public LookupState()
+            {
+            }
+        }
+    }
+}

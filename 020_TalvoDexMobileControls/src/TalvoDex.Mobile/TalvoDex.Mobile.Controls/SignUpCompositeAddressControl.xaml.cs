@@ -1,0 +1,14 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Controls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SignUpCompositeAddressControl : ContentView
+    {
+        public SignUpCompositeAddressControl()
+        {
+            InitializeComponent();
+        }
+    }
+}

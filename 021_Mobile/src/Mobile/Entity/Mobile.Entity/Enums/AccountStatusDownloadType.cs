@@ -1,0 +1,8 @@
+namespace TalvoDex.Mobile.Entity.Enums
+{
+    public enum AccountStatusDownloadType
+    {
+        Latest,
+        Generate
+    }
+}

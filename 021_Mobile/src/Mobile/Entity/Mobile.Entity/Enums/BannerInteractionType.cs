@@ -1,0 +1,9 @@
+namespace TalvoDex.Mobile.Entity.Enums
+{
+    public enum BannerInteractionType
+    {
+        Click,
+        OpenPopUp,
+        ClosePopUp
+    }
+}

@@ -1,0 +1,9 @@
+namespace TalvoDex.Mobile.Entity.Enums
+{
+    public enum BannerType
+    {
+        Static,
+        Carousel,
+        PopUp
+    }
+}

@@ -1,0 +1,10 @@
+namespace TalvoDex.Mobile.Entity.Enums
+{
+    public enum ContentBySupplierAction
+    {
+        None,
+        View,
+        Download,
+        Rate
+    }
+}

@@ -1,0 +1,10 @@
+namespace TalvoDex.Mobile.Entity.Enums
+{
+    public enum Country
+    {
+        None,
+
+        CO,
+        SV
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvoDex.Mobile.Entity
+{
+    public enum FileInformationError
+    {
+        GeneralError,
+        SupportedFileExtensionError
+    }
+}

@@ -1,0 +1,10 @@
+namespace TalvoDex.Mobile.Entity.Enums
+{
+    public enum FileType
+    {
+        Undefined,
+        Image,
+        Video,
+        Lottie
+    }
+}

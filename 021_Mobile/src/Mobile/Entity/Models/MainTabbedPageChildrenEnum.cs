@@ -1,0 +1,13 @@
+namespace TalvoDex.Mobile.Entity
+{
+    public enum MainTabbedPageChildrenEnum
+    {
+        None,
+        CategoriesView,
+        ProductCatalogView,
+        FavoriteListView,
+        ShoppingCartView,
+        AccountView,
+        ManufacturersView
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace TalvoDex.Mobile.Entity
+{
+    public class UpdateCustomerInformationRequest
+    {
+        public Guid UserId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvoDex.Mobile.Services.Clevertap
+{
+    public interface IClevertapService
+    {
+        void ShowInbox();
+    }
+}

@@ -1,0 +1,4 @@
+namespace TalvoDex.Mobile.Services.Helpers
+{
+    public delegate void AddressChangedEventHandler(AddressChangedArgs addressChangedArgs);
+}

@@ -1,0 +1,7 @@
+namespace TalvoDex.Mobile.Services
+{
+    public interface IApiLevelOSService
+    {
+        string GetApiLevel();
+    }
+}

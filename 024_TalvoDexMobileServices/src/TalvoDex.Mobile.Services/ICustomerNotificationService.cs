@@ -1,0 +1,11 @@
+using System;
+using System.Threading.Tasks;
+
+namespace TalvoDex.Mobile.Services
+{
+    public interface ICustomerNotificationService
+    {
+        Task<int> GetNumberOfUnreadNotificationsAsync(Guid customerId);
+        bool Loaded { get; set; }
+    }
+}

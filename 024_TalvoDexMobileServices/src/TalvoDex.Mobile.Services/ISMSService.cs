@@ -1,0 +1,8 @@
+namespace TalvoDex.Mobile.Services
+{
+    public interface ISMSService
+    {
+        string GetHashKey();
+        void StartSMSRetriever();
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvoDex.Mobile.Services
+{
+    public interface ISMSServiceRetriever
+    {
+        string GetHashKey();
+        void StartSMSRetrieverReceiver();
+    }
+}

@@ -1,0 +1,9 @@
+namespace TalvoDex.Mobile.Shared.Views;
+
+public partial class ContentSubCategoryView
+{
+    public ContentSubCategoryView()
+    {
+        InitializeComponent();
+    }
+}

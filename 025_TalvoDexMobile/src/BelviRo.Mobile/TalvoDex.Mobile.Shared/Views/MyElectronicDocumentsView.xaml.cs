@@ -1,0 +1,12 @@
+using System.Diagnostics.CodeAnalysis;
+using Evmeria.Mobile.Core;
+
+namespace TalvoDex.Mobile.Shared.Views;
+
+public partial class MyElectronicDocumentsView 
+{
+    public MyElectronicDocumentsView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,10 @@
+using Evmeria.Mobile.Core;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Shared.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SalesAdvisorView : ContentPage
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvoDex.Mobile.Shared.Services
+{
+    public interface IAppLinkHandleService
+    {
+        void Received(Uri uri);
+    }
+}

@@ -1,0 +1,13 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using Microsoft.Maui.Graphics;
+namespace TalvoDex.Mobile.Shared.Resources.Styles;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class TalvoDexTheme : ResourceDictionary
+{
+	public TalvoDexTheme()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,12 @@
+using Evmeria.Mobile.Core;
+using TalvoDex.Mobile.Shared.ViewModels;
+
+namespace TalvoDex.Mobile.Shared.Views;
+
+public partial class MyOrdersOptionsView : ContentPage
+{
+    public MyOrdersOptionsView()
+    {
+        InitializeComponent();
+    }
+}

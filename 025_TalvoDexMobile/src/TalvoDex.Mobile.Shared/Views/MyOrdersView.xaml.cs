@@ -1,0 +1,14 @@
+using Evmeria.Mobile.Core;
+using Evmeria.Mobile.Core.Controls;
+using TalvoDex.Mobile.Shared.ViewModels;
+
+namespace TalvoDex.Mobile.Shared.Views;
+
+public partial class MyOrdersView : ContentPage
+{
+    public MyOrdersView()
+    {
+        InitializeComponent();
+        uxMyOrdersCollectionControl.SetParent(this);
+    }
+}

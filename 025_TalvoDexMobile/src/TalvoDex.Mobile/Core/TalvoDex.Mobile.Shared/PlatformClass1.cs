@@ -1,0 +1,9 @@
+namespace TalvoDex.Mobile.Shared {
+
+    public class PlatformClass1 {
+        public PlatformClass1() {
+
+        }
+    }
+
+}

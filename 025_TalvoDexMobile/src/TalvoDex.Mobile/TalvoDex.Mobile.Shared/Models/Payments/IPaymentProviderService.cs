@@ -1,0 +1,7 @@
+namespace TalvoDex.Mobile.Shared.Models.Payments
+{
+    public interface IPaymentProviderService : IPayment
+    {
+        void RaiseOnCardAddedEvent();
+    }
+}

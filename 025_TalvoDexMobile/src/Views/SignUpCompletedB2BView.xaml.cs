@@ -1,0 +1,14 @@
+using Evmeria.Mobile.Core;
+using TalvoDex.Mobile.Resources.Helpers;
+using TalvoDex.Mobile.Services;
+using TalvoDex.Mobile.Shared.ViewModels;
+
+namespace TalvoDex.Mobile.Shared.Views;
+
+public partial class SignUpCompletedB2BView : ContentPage
+{
+	public SignUpCompletedB2BView()
+	{
+		InitializeComponent();
+    }
+}

@@ -1,0 +1,6 @@
+namespace OnlinePayments.Core.DTO.CreditCard
+{
+    public class CreditCardValidationResponseDTO : ResponseBase
+    {
+    }
+}

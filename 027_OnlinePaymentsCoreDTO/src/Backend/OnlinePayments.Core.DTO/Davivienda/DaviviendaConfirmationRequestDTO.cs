@@ -1,0 +1,11 @@
+using System;
+
+namespace OnlinePayments.Core.DTO.Davivienda
+{
+    public class DaviviendaConfirmationRequestDTO : OnlinePaymentRequestBase<DaviviendaPurchaseRequestDTO>
+    {
+        public Guid TransactionId { get; set; }
+
+        public string Otp { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Evmeria.Core.Api;
+using OnlinePayments.Core.DTO.Entity;
+
+namespace OnlinePayments.Core.DTO.DaviviendaDocumentType
+{
+    public class DaviviendaDocumentTypeCollectionResponseDTO : QueryCollectionResponse<DaviviendaDocumentTypeDTO>
+    {
+    }
+}
