@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Evmeria.Core.Shared.Data;
 
 namespace Evmeria.Core.Api
 {

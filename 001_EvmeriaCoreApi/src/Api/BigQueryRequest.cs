@@ -1,5 +1,3 @@
-using Evmeria.Core.Extensions.Properties;
-using Evmeria.Core.Shared.Data;
 
 namespace Evmeria.Core.Api
 {

@@ -1,4 +1,3 @@
-using Evmeria.Core.Shared.Data;
 
 namespace Evmeria.Core.Api
 {

@@ -1,7 +1,6 @@
 using Evmeria.Core.Configuration.Settings;
 
 
-using Evmeria.Core.Extensions.Properties;
 using Evmeria.Core.Shared;
 
 namespace Evmeria.Core.Api

@@ -35,7 +35,11 @@ public enum SerializerType
 {
     JSon,
     Xml,
-    Binary
+    Binary,
+    Json = JSon,
+    Default = JSon,
+    Standard = JSon,
+    NewtonsoftJson = JSon
 }
 
 public static class Serializer

@@ -1,5 +1,4 @@
 using Evmeria.Core.Api.DTO.Entity;
-using Evmeria.Core.Shared.Metadata;
 
 namespace Evmeria.Core.Api.DTO
 {

@@ -7,4 +7,6 @@ public enum DecimalSeparators : byte
 {
     CommaAsDecimalSeparator,
     PointAsDecimalSeparator,
+    Comma = CommaAsDecimalSeparator,
+    Dot = PointAsDecimalSeparator,
 }

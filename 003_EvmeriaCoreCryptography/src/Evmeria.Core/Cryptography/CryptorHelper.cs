@@ -152,7 +152,8 @@ namespace Evmeria.Core.Cryptography
     { 
         MD5 = 0,
         RSAC = 1,
-        AES = 2
+        AES = 2,
+        Aes = AES
     }
 
     public struct HashResponse

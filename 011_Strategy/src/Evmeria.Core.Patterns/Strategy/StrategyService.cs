@@ -46,13 +46,13 @@ public class StrategyService : IStrategyService
             
             return GetImplementation<TStrategy>(strategyImplementation);
         }
-        catch (Exception exception)
+        catch (System.Exception exception)
         {
             return GetExceptionResponse<TStrategy>(exception.GetFullExceptionMessage());
         }
     }
 
-    private static ResponseStrategy<TStrategy> GetImplementation<TStrategy>(Settings.StrategyImplementation strategyImplementation)
+    private static ResponseStrategy<TStrategy> GetImplementation<TStrategy>(Configuration.Settings.StrategyImplementation strategyImplementation)
     {
         var type = Type.GetType(strategyImplementation.Value);
 

@@ -5,5 +5,6 @@ public enum AccountType
     Empty,
     Basic,
     Light,
-    Full
+    Full,
+    Internal
 }

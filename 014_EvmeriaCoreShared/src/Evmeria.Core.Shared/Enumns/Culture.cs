@@ -7,6 +7,8 @@ public enum Culture
     [EnumInformation("", "")]
     Default,
 
+    None = Default,
+
     [EnumInformation("en-US", "English (United States)")]
     en_US,
 

@@ -4,5 +4,10 @@ public enum Lifespan
 {
     Scope,
     Transient,
-    Singleton
+    Singleton,
+    Unknown = -1,
+    PerRequest = Transient,
+    Request = PerRequest,
+    Scoped = Scope,
+    Application = Singleton
 }

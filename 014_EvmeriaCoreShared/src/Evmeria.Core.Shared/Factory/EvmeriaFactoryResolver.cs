@@ -8,5 +8,6 @@ public interface IFactoryResolver<TKey, TInstance>
 public enum Scope
 {
     Transient,
-    Singleton
+    Singleton,
+    None = Transient
 }

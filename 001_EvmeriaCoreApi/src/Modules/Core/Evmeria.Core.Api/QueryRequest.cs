@@ -32,7 +32,7 @@ namespace Evmeria.Core.Api
                 {
                     SerializedExpression = value.ToJSON();
                 }
-                catch (Exception ex)
+                catch (System.Exception ex)
                 {
                     SerializedExpressionException = ex.GetFullExceptionMessage();
                 }

@@ -5,7 +5,7 @@ namespace Evmeria.Core.Configuration.Settings
 {
     public class ConnectGoogleSetting : ConnectProviderSettingBase
     {
-        public override CloudProviderType CloudProvider => CloudProviderType.GoogleCloud;
+        public override CloudProviderType CloudProvider => CloudProviderType.Google;
 
         public ConnectGoogleSetting()
         {

@@ -1,4 +1,3 @@
-using Evmeria.Core.Configuration.Settings.Interfaces;
 using Evmeria.Core.Logger.Entity;
 using System;
 

@@ -14,7 +14,7 @@ namespace Evmeria.Core.Proxy.Services.Rest
     /// This class hides away the mechanism of execution of the security operations.
     /// <see cref="ISecurityProxy"/> interface.
     /// </summary>
-    internal class RestSecurityProxy : RestOperationProxy, ISecurityProxy
+    internal partial class RestSecurityProxy : RestOperationProxy, ISecurityProxy
     {
         /// <summary>
         /// <see cref="ISecurityProxy.Authenticate(LoginRequest)"/>.

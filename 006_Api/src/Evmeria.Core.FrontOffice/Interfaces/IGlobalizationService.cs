@@ -1,0 +1,11 @@
+using Evmeria.Core.Api;
+using Evmeria.Core.Proxy.Interfaces;
+using Evmeria.Core.Shared;
+using System.Threading.Tasks;
+
+namespace Evmeria.Core.FrontOffice.Interfaces;
+
+public interface IGlobalizationService
+{
+    Task<Response<CultureSettingsResponse>> GetCultureSettingsAsync(CultureSettingsRequest cultureSettingsRequest);
+}

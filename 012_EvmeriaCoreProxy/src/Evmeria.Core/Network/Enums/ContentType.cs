@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Network.Enums
+{
+    public enum ContentType
+    {
+        Json
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmeria.Core.Shared.Enums;
+
+public enum OTPType
+{
+    Default,
+    ActivateAccount
+}

@@ -1,0 +1,8 @@
+namespace Evmeria.Core.Shared.Enums;
+
+public enum ScheduledTaskPriority
+{
+    Low,
+    Medium,
+    High
+}

@@ -1,0 +1,5 @@
+namespace Evmeria.Core.Shared;
+
+public class StringCollection : List<string>
+{
+}
