@@ -9,7 +9,7 @@ namespace TalvoDex.Core.DTO
     /// Representa un DTO para el consumo del API
     /// </summary>	
     [Serializable]
-    public class ProductDTO
+    public partial class ProductDTO
     {
 		/// <summary>
 		/// Obtiene o establece el identificador del producto

@@ -45,7 +45,7 @@ namespace TalvoDex.Core.DTO
 
     public static class ShoppingCartMappers
     {
-        public static StoreCartDTO MapToStoreCart(ShoppingCart shoppingCart, MapToStoreCartEnum mapToStoreCartType, bool showPromotionUIMessages = true)
+        public static StoreCartDTO MapToStoreCart(this ShoppingCart shoppingCart, MapToStoreCartEnum mapToStoreCartType, bool showPromotionUIMessages = true)
         {
             StoreCartDTO storeCart = new StoreCartDTO
             {
@@ -148,7 +148,7 @@ namespace TalvoDex.Core.DTO
             return storeCart;
         }
 
-        public static ProductDTO MapToProduct(StoreCartProductInformationDTO productInformation)
+        public static ProductDTO MapToProduct(this StoreCartProductInformationDTO productInformation)
         {
             return new ProductDTO
             {
@@ -178,7 +178,7 @@ namespace TalvoDex.Core.DTO
             };
         }
 
-        public static ProductDTO MapToProduct(UIStoreCartItemDTO productInformation)
+        public static ProductDTO MapToProduct(this UIStoreCartItemDTO productInformation)
         {
             return new ProductDTO
             {
@@ -208,7 +208,7 @@ namespace TalvoDex.Core.DTO
             };
         }
 
-        public static KitProduct MapToKitProduct(UIStoreCartItemDTO productInformation)
+        public static KitProduct MapToKitProduct(this UIStoreCartItemDTO productInformation)
         {
 
             if (productInformation.DynamicKit == null)
@@ -302,7 +302,7 @@ namespace TalvoDex.Core.DTO
             return storeCartDynamicKitDTO;
         }
 
-        public static void MapSubtotals(OrderSubtotalsDTO orderSubtotals, ShoppingCart shoppingCart)
+        public static void MapSubtotals(this OrderSubtotalsDTO orderSubtotals, ShoppingCart shoppingCart)
         {
             shoppingCart.TotalProductsPrice = orderSubtotals.SubtotalProductsDueToPrices;
             shoppingCart.TotalProductsPriceFormatted = orderSubtotals.SubtotalProductsDueToPricesFormatted;
@@ -314,7 +314,7 @@ namespace TalvoDex.Core.DTO
             shoppingCart.TotalDiscountFormatted = orderSubtotals.SubtotalProductDiscountsFormatted;
         }
 
-        public static void MapUserMessages(List<StoreCartUiUserMessageDTO> uIMessageUserCollection,
+        public static void MapUserMessages(this List<StoreCartUiUserMessageDTO> uIMessageUserCollection,
       ShoppingCart shoppingCart)
         {
             shoppingCart.UIMessageUserCollection = uIMessageUserCollection;

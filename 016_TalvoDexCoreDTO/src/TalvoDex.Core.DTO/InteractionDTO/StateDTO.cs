@@ -1,4 +1,3 @@
-using Evmeria.Core.Extensions.Json;
 using TalvoDex.Core.Shared.Enums;
 using Newtonsoft.Json;
 using System;

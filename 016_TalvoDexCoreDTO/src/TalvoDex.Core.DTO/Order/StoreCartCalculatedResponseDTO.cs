@@ -1,6 +1,5 @@
 using Evmeria.Core.Api;
 using TalvoDex.Core.DTO;
-using TalvoDex.Core.DTO.Settings;
 
 namespace TalvoDex.Core.DTO
 {

@@ -1,4 +1,3 @@
-using TalvoDex.Core.DTO.Market;
 using OnlinePayments.Core.DTO;
 using System;
 

@@ -1,4 +1,3 @@
-using TalvoDex.Core.DTO.Market;
 
 namespace TalvoDex.Core.DTO
 {

@@ -1,4 +1,3 @@
-using TalvoDex.Core.Shared.Extension;
 using System;
 
 namespace TalvoDex.Core.DTO

@@ -13,6 +13,8 @@ namespace TalvoDex.Core.Shared.Attributes
             IsActive = isActive;
         }
 
+        public BannerStyleInfoAttribute(string styleCode, string view, bool isAvailable, BannerTypeEnum type, string description) : this(styleCode, description, description, isAvailable, type) { }
+
         public string StyleCode { get; private set; }
         public string DescritionES { get; private set; }
         public BannerTypeEnum BannerType { get; private set; }

@@ -13,6 +13,8 @@ namespace TalvoDex.Core.Shared.Attributes
             IsActive = isActive;
         }
 
+        public ContentBySupplierContentTypeAttribute(string styleCode, string descritionES, string descriptionEN, ContentTypeEnum type) : this(styleCode, descritionES, descriptionEN, true, type) { }
+
         public string StyleCode { get; private set; }
         public string DescritionES { get; private set; }
         public ContentTypeEnum ContentType { get; private set; }

@@ -5,11 +5,11 @@ namespace TalvoDex.Core.Shared.Attributes
     public class UserRestrictionAttribute : DescriptionAttribute
     {
         public UserRestrictionAttribute() : this(string.Empty, string.Empty, string.Empty, string.Empty) { }
-        public UserRestrictionAttribute(string name, string code, string descritionES, string descriptionEN) : base(descriptionEN)
+        public UserRestrictionAttribute(string methodName, string codeRestriction, string esRestriction, string enRestriction) : base(enRestriction)
         {
-            Name = name;
-            Code = code;
-            DescritionES = descritionES;
+            Name = methodName;
+            Code = codeRestriction;
+            DescritionES = esRestriction;
         }
 
         public string Name { get; private set; }

@@ -6,6 +6,12 @@ namespace TalvoDex.Core.Shared.Enums
         Categories,
         Store,
         Favorites,
-        Manufacturer
+        Manufacturer,
+        Dashboard,
+        FirstTime,
+        Promotion,
+        Seasonal,
+        Sustainability,
+        City
     }
 }

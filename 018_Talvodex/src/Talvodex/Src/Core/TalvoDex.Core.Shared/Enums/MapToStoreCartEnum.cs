@@ -5,6 +5,11 @@ namespace TalvoDex.Core.Shared.Enums
         None = 0,
         RecalculateStoreCart,
         StoreCartValidations,
-        StoreCreateOrder
+        StoreCreateOrder,
+        AddToCart,
+        Checkout,
+        Create,
+        Payment,
+        RECALCULATE_STORECART_INFORMATION = RecalculateStoreCart
     }
 }

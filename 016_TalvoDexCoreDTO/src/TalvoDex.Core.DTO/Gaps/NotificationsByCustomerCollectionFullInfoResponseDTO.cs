@@ -1,0 +1,9 @@
+using Evmeria.Core.Api;
+using TalvoDex.Core.DTO.Entity;
+
+namespace TalvoDex.Core.DTO
+{
+    public class NotificationsByCustomerCollectionFullInfoResponseDTO : QueryResponse<NotificationsByCustomerDTO>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Evmeria.Core.Api;
+using Evmeria.Core.Logger;
+using Evmeria.Core.Proxy.Interfaces;
+using System.Threading.Tasks;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.Shared;
+
+namespace TalvoDex.Core.FrontOffice.Interfaces;
+
+public interface IAssociationManagerService
+{
+    Response<AssociationByBusinessTypeCollectionResponseDTO> GetAllByBusinessType(AssociationByBusinessTypeRequestDTO queryRequest);
+    Task<Response<AssociationByBusinessTypeCollectionResponseDTO>> GetAllByBusinessTypeAsync(AssociationByBusinessTypeRequestDTO queryRequest);
+}

@@ -1,0 +1,14 @@
+using Evmeria.Core.Api;
+using Evmeria.Core.Logger;
+using Evmeria.Core.Proxy.Interfaces;
+using System.Threading.Tasks;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.Shared;
+
+namespace TalvoDex.Core.FrontOffice.Interfaces;
+
+public interface ICustomerAccountStatementService
+{
+    Task<Response<CustomerAccountStatementResponseDTO>> GetAsync(CustomerAccountStatementRequestDTO queryRequest);
+    Task<Response<CustomerAccountStatementResponseDTO>> GenerateAccountStatementPdfAsync(CustomerAccountStatementRequestDTO queryRequest);
+}

@@ -1,0 +1,12 @@
+using Evmeria.Core.Api;
+using Evmeria.Core.Proxy.Interfaces;
+using System.Threading.Tasks;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.Shared;
+
+namespace TalvoDex.Core.FrontOffice.Interfaces;
+
+public interface IOrderSchedulerService
+{
+    Task<Response<OrderSchedulerCollectionDTO>> GetAllSchedulerAsync( bool includeDeleted = false);
+}

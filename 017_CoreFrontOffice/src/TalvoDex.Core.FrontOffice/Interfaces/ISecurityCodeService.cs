@@ -1,0 +1,12 @@
+using Evmeria.Core.Proxy.Interfaces;
+using System.Threading.Tasks;
+using System;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.Shared;
+
+namespace TalvoDex.Core.FrontOffice.Interfaces;
+
+public interface ISecurityCodeService
+{
+    Task<Evmeria.Core.Api.Response<SecurityCodeResponseDTO>> SendVerificationCodePhoneAsync(SecurityCodeRequestDTO queryRequest);
+}

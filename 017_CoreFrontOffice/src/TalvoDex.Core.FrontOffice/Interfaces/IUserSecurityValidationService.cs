@@ -1,0 +1,13 @@
+using Evmeria.Core.Api;
+using Evmeria.Core.Proxy.Interfaces;
+using System.Threading.Tasks;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.Shared;
+
+namespace TalvoDex.Core.FrontOffice.Interfaces;
+
+public interface IUserSecurityValidationService
+{
+    Task<Response<UserAnswerValidationResponseDTO>> ValidationUserAnswerAsync(UserAnswerValidationRequestDTO queryRequest);
+    Task<Response<UserSecurityValidationResponseDTO>> UserValidationCifinAsync(UserSecurityValidationRequestDTO queryRequest);
+}

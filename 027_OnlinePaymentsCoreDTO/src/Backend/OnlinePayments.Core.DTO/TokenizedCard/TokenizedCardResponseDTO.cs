@@ -1,0 +1,6 @@
+namespace OnlinePayments.Core.DTO.TokenizedCard
+{
+    public class TokenizedCardResponseDTO : ResponseBase
+    {
+    }
+}
