@@ -4,6 +4,6 @@ namespace Evmeria.Core.Shared;
 
 public interface IEvidence : IDictionary<string, object>
 {
-    (bool IsSuccessful, string Message) IsValid();
-    TValue GetValue<TValue>(string key);
+    (bool IsValid, string Message) IsValid();
+    TValue? GetValue<TValue>(string key);
 }

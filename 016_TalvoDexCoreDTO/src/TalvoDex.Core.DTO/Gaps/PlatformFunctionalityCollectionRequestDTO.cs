@@ -4,5 +4,7 @@ namespace TalvoDex.Core.DTO
 {
     public class PlatformFunctionalityCollectionRequestDTO : QueryRequest<PlatformFunctionalityDTO>
     {
+        public string ApplyTo { get; set; }
+        public bool IsAvailable { get; set; }
     }
 }

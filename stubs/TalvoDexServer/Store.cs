@@ -1,0 +1,187 @@
+// TalvoDex backend stand-in for this project (not the real TalvoDex backend): the data it keeps.
+// Loaded from Data/seed.json (plain JSON, one list per kind) and kept in memory for this server instance only.
+using System.Security.Cryptography;
+using Evmeria.Core.Shared.Enums;
+using Newtonsoft.Json;
+
+namespace TalvoDexServer;
+
+public sealed class SystemDefRecord { public Guid Id; public string Name = ""; public Guid RoleId; public string RoleName = ""; public string GroupName = ""; public int Type; }
+public sealed class BranchOfficeRecord { public Guid Id; public string Code = ""; public string Name = ""; public string Description = ""; public string AlternativeName = ""; public string City = ""; public bool IsDefault; }
+public sealed class ExternalLogin { public int Provider; public string Key = ""; }
+public sealed class UserRecord
+{
+    public Guid Id; public string Username = ""; public string Email = ""; public string PhoneNumber = "";
+    public string FirstName = ""; public string LastName = ""; public int Status; public string UserType = "";
+    public string? Comments; public List<Guid> BranchOfficeIds = new(); public string PasswordHash = "";
+    public List<ExternalLogin> ExternalLogins = new();
+}
+public sealed class CustomerRecord
+{
+    public Guid Id; public Guid UserId; public string Code = ""; public string DocumentType = ""; public string DocumentNumber = "";
+    public string Name = ""; public string BusinessName = ""; public int BusinessUnitId; public Guid BranchOfficeId;
+    public decimal CreditLimit; public bool Blocked;
+}
+public sealed class AddressRecord
+{
+    public Guid Id; public Guid CustomerId; public string ReferenceCode = ""; public string Name = ""; public string Street = "";
+    public string Neighborhood = ""; public string City = ""; public string State = ""; public Guid BranchOfficeId; public Guid ZoneId; public bool IsDefault;
+}
+public sealed class CategoryRecord { public Guid Id; public Guid? ParentId; public string Name = ""; public int Sort; public string Image = ""; }
+public sealed class ProductRecord
+{
+    public Guid Id; public string Sku = ""; public string Name = ""; public Guid CategoryId; public string Manufacturer = "";
+    public decimal Price; public decimal TaxPercent; public int Stock; public string Unit = ""; public string Image = "";
+}
+public sealed class LineRecord { public Guid ProductId; public int Quantity; public decimal UnitPrice; public decimal TaxPercent; }
+public sealed class CartRecord { public Guid Id; public string ClientCartId = ""; public Guid CustomerId; public Guid AddressId; public string? CouponCode; public List<LineRecord> Items = new(); }
+public sealed class OrderRecord
+{
+    public Guid Id; public string Number = ""; public Guid CustomerId; public Guid AddressId; public DateTime Date;
+    public string Status = ""; public string? CouponCode; public List<LineRecord> Items = new();
+}
+public sealed class InvoiceRecord { public Guid Id; public string Number = ""; public Guid CustomerId; public Guid OrderId; public DateTime IssueDate; public DateTime DueDate; public decimal Amount; public decimal Balance; }
+public sealed class CouponRecord { public string Code = ""; public string Description = ""; public decimal DiscountPercent; public decimal MinimumAmount; public DateTime ValidUntil; public bool Active; }
+public sealed class ZoneRecord { public Guid Id; public string Name = ""; public Guid? BranchOfficeId; public string ReferenceCode = ""; }
+public sealed class FunctionalityRecord { public string Name = ""; public string Value = ""; public string ApplyTo = ""; }
+public sealed class ClientMessageRecord { public string MessageType = ""; public string Title = ""; public string Subtitle = ""; public string Message = ""; }
+public sealed class ScreenMessageRecord
+{
+    public int Id; public bool UserLogged; public string GreetingMessage = ""; public string? AdditionalText; public string ResourceUrl = "";
+    public string? GreetingsTextColor; public string? AdditionalTextColor; public bool OnlyDisplayImage; public string? FooterMaskColor;
+    public double FooterMaskOpacity; public Guid? BranchOfficeId;
+}
+public sealed class AppVersionRecord { public string Platform = ""; public string MinimumVersion = ""; public string LatestVersion = ""; public string StoreUrl = ""; public string ImageUrl = ""; }
+public sealed class CultureRecord { public string Name = ""; public string Country = ""; public string CountryName = ""; public string FlagUlr = ""; public string CurrencyFormat = ""; public string DateFormat = ""; public bool Enabled; }
+
+/// <summary>The seed file's shape.</summary>
+public sealed class SeedData
+{
+    public List<SystemDefRecord> SystemDefs = new();
+    public List<BranchOfficeRecord> BranchOffices = new();
+    public List<UserRecord> Users = new();
+    public List<CustomerRecord> Customers = new();
+    public List<AddressRecord> Addresses = new();
+    public List<CategoryRecord> Categories = new();
+    public List<ProductRecord> Products = new();
+    public List<CartRecord> Carts = new();
+    public List<OrderRecord> Orders = new();
+    public List<InvoiceRecord> Invoices = new();
+    public List<CouponRecord> Coupons = new();
+    public List<ZoneRecord> Zones = new();
+    public List<FunctionalityRecord> PlatformFunctionalities = new();
+    public List<ClientMessageRecord> ClientMessages = new();
+    public List<ScreenMessageRecord> ScreenMessages = new();
+    public List<AppVersionRecord> AppVersions = new();
+    public Dictionary<string, string> UILabels = new();
+    public Dictionary<string, string> Settings = new();
+    public CultureRecord Culture = new();
+}
+
+public sealed record Session(string Token, Guid UserId, Guid SystemDefId, DateTime ExpiresAt);
+public sealed record IssuedCode(Guid UserId, string Code, DateTime ExpiresAt);
+public sealed record IssuedLink(Guid UserId, AccessLinkType Type, DateTime ExpiresAt);
+
+/// <summary>All the stand-in's data plus the state it creates: sessions, one-time codes, access links, sent mail.</summary>
+public sealed class Store
+{
+    public required SeedData Data { get; init; }
+    public TimeSpan SessionLifetime { get; init; } = TimeSpan.FromDays(7);
+    public TimeSpan CodeLifetime { get; init; } = TimeSpan.FromMinutes(10);
+    public TimeSpan LinkLifetime { get; init; } = TimeSpan.FromMinutes(30);
+    public string LinkFormat { get; init; } = "talvodex://access?code={0}";
+
+    public Dictionary<string, Session> Sessions { get; } = new();
+    public Dictionary<(Guid UserId, OTPType Type), IssuedCode> Codes { get; } = new();
+    public Dictionary<string, IssuedLink> Links { get; } = new();
+    /// <summary>Messages the stand-in "sent" (recovery mail, codes); also written to the log.</summary>
+    public List<string> Outbox { get; } = new();
+
+    public static Store Load(string seedPath, IConfiguration? settings = null)
+    {
+        var data = JsonConvert.DeserializeObject<SeedData>(File.ReadAllText(seedPath))
+                   ?? throw new InvalidDataException($"Empty seed file {seedPath}");
+        return new Store
+        {
+            Data = data,
+            SessionLifetime = TimeSpan.FromDays(settings?.GetValue("SessionTimeoutInDays", 7) ?? 7),
+            CodeLifetime = TimeSpan.FromMinutes(settings?.GetValue("SecurityCodeTimeoutInMinutes", 10) ?? 10),
+            LinkLifetime = TimeSpan.FromMinutes(settings?.GetValue("AccessLinkTimeoutInMinutes", 30) ?? 30),
+            LinkFormat = settings?["AccessLinkFormat"] ?? "talvodex://access?code={0}"
+        };
+    }
+
+    /// <summary>A user by user name, e-mail or mobile number (case-insensitive).</summary>
+    public UserRecord? FindUser(string? name)
+    {
+        if (string.IsNullOrWhiteSpace(name)) return null;
+        name = name.Trim();
+        return Data.Users.FirstOrDefault(u =>
+            u.Username.Equals(name, StringComparison.OrdinalIgnoreCase) ||
+            u.Email.Equals(name, StringComparison.OrdinalIgnoreCase) ||
+            u.PhoneNumber == name);
+    }
+
+    public UserRecord? UserById(Guid id) => Data.Users.FirstOrDefault(u => u.Id == id);
+    public CustomerRecord? CustomerOf(Guid userId) => Data.Customers.FirstOrDefault(c => c.UserId == userId);
+    public AddressRecord? Address(Guid id) => Data.Addresses.FirstOrDefault(a => a.Id == id);
+    public ProductRecord? Product(Guid id) => Data.Products.FirstOrDefault(p => p.Id == id);
+    public string Setting(string key, string fallback = "") => Data.Settings.TryGetValue(key, out var value) ? value : fallback;
+
+    public Session OpenSession(UserRecord user, Guid systemDefId)
+    {
+        var session = new Session(NewSecret(32), user.Id, systemDefId, DateTime.UtcNow.Add(SessionLifetime));
+        Sessions[session.Token] = session;
+        return session;
+    }
+
+    /// <summary>The live session of a token, or null when the token is unknown, expired or its user is gone.</summary>
+    public Session? FindSession(string? token)
+    {
+        if (string.IsNullOrEmpty(token) || !Sessions.TryGetValue(token, out var session)) return null;
+        if (session.ExpiresAt < DateTime.UtcNow || UserById(session.UserId) is not { Status: 0 or 2 })
+        {
+            Sessions.Remove(token);
+            return null;
+        }
+        return session;
+    }
+
+    public void CloseSessionsOf(Guid userId)
+    {
+        foreach (var token in Sessions.Where(s => s.Value.UserId == userId).Select(s => s.Key).ToList())
+            Sessions.Remove(token);
+    }
+
+    public IssuedCode IssueCode(UserRecord user, OTPType type)
+    {
+        var code = new IssuedCode(user.Id, RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6"), DateTime.UtcNow.Add(CodeLifetime));
+        Codes[(user.Id, type)] = code;
+        Send(user, $"Tu código TalvoDex ({type}) es {code.Code}");
+        return code;
+    }
+
+    /// <summary>Checks and consumes a one-time code.</summary>
+    public bool UseCode(UserRecord user, OTPType type, string? code)
+    {
+        if (!Codes.TryGetValue((user.Id, type), out var issued) || issued.ExpiresAt < DateTime.UtcNow || issued.Code != code?.Trim())
+            return false;
+        Codes.Remove((user.Id, type));
+        return true;
+    }
+
+    public (string Code, IssuedLink Link) IssueLink(UserRecord user, AccessLinkType type)
+    {
+        var code = NewSecret(24);
+        var link = new IssuedLink(user.Id, type, DateTime.UtcNow.Add(LinkLifetime));
+        Links[code] = link;
+        return (code, link);
+    }
+
+    public void Send(UserRecord user, string text)
+    {
+        Outbox.Add($"{user.Email} / {user.PhoneNumber}: {text}");
+    }
+
+    public static string NewSecret(int bytes) => Convert.ToHexString(RandomNumberGenerator.GetBytes(bytes)).ToLowerInvariant();
+}
