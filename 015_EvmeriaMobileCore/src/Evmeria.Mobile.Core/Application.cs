@@ -5,7 +5,6 @@ namespace Evmeria.Mobile.Core
     using Evmeria.Core.IoC;
     using Evmeria.Core.Proxy;
     using Evmeria.Core.Shared.Helpers;
-    using Evmeria.Core.Shared.Services;
     using Evmeria.Mobile.Core.Attributes;
     using Evmeria.Mobile.Core.Helpers;
     using Evmeria.Mobile.Core.Interfaces;

@@ -1,7 +1,6 @@
 using Evmeria.Core.Api;
 using Evmeria.Core.Extensions;
 using Evmeria.Core.FrontOffice.Services;
-using Evmeria.Core.FrontOffice.Services.Interfaces;
 using Evmeria.Core.Logger.Interfaces;
 using Evmeria.Core.Proxy;
 using Evmeria.Core.Proxy.Interfaces;

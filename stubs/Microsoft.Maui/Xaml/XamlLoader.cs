@@ -137,6 +137,7 @@ namespace Microsoft.Maui.Controls.Xaml
 
         private static readonly Dictionary<string, List<(string ClrNamespace, string? AssemblyName)>> _xmlnsDefs = new();
         private static readonly HashSet<Assembly> _scanned = new();
+        private static bool _baseFolderScanned;
         private static readonly Dictionary<(string, string), Type?> _typeCache = new();
 
         private static void EnsureScanned(Assembly hint)
@@ -146,6 +147,13 @@ namespace Microsoft.Maui.Controls.Xaml
                 var todo = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic));
                 todo.Enqueue(hint);
                 todo.Enqueue(typeof(XamlLoader).Assembly);
+                if (!_baseFolderScanned)
+                {
+                    // Assemblies used only from XAML (Telerik's, for one) are not referenced in metadata: take them from the app's folder.
+                    _baseFolderScanned = true;
+                    foreach (var name in Directory.EnumerateFiles(AppContext.BaseDirectory, "*.dll").Select(Path.GetFileNameWithoutExtension))
+                        if (name != null && !name.StartsWith("System") && !name.StartsWith("Microsoft.") && LoadAssembly(name) is { } a) todo.Enqueue(a);
+                }
                 while (todo.Count > 0)
                 {
                     var a = todo.Dequeue();

@@ -7,10 +7,10 @@ public abstract class EnumType<TEnum> where TEnum : EnumType<TEnum>
 {
     protected EnumType(string enumTypeId)
     {
-        EnumTypeId = enumTypeId;
+        Name = enumTypeId;
     }
 
-    public string EnumTypeId { get; }
+    public string Name { get; }
 
-    public override string ToString() => EnumTypeId;
+    public override string ToString() => Name;
 }

@@ -8,6 +8,6 @@ public enum Lifespan
     Unknown = -1,
     PerRequest = Transient,
     Request = PerRequest,
-    Scoped = Scope,
+    Scoped = Singleton,
     Application = Singleton
 }

@@ -12,7 +12,7 @@ public abstract class PaymentsEvidenceBase : Container<string>, IEvidence
     protected PaymentsEvidenceBase() { }
 
     ///<inheritdoc/>
-    TValue? IEvidence.GetValue<TValue>(string key) => base.GetValue<TValue>(key);
+    TValue? IEvidence.GetValue<TValue>(string key) where TValue : default => base.GetValue<TValue>(key);
 
     #endregion
 

@@ -1,7 +1,9 @@
 #nullable enable
 namespace Evmeria.Mobile.Core
 {
+#if ANDROID
     using AndroidX.Core.View;
+#endif
     using Evmeria.Mobile.Core;
     using Evmeria.Mobile.Core.Enums;
     using Microsoft.Maui.ApplicationModel;
@@ -23,6 +25,7 @@ namespace Evmeria.Mobile.Core
                 var showStatus = contentPage.FullScreen.Equals(FullScreenType.None);
                 var fullscreen = contentPage.FullScreen;
 
+#if ANDROID
                 if (Platform.CurrentActivity is var activity && activity != null && activity.Window != null)
                 {
                     WindowCompat.SetDecorFitsSystemWindows(activity.Window, showStatus);
@@ -46,6 +49,7 @@ namespace Evmeria.Mobile.Core
                             break;
                     }
                 }
+#endif
 
             }
             catch (Exception)

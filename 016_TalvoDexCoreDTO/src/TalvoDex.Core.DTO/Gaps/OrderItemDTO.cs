@@ -1,6 +1,8 @@
+using Evmeria.Core.Mvvm;
+
 namespace TalvoDex.Core.DTO
 {
-    public class OrderItemDTO
+    public class OrderItemDTO : BindableBase
     {
         public int Quantity { get; set; }
         public decimal UnitDiscountShoppingClub { get; set; }

@@ -13,4 +13,6 @@ public enum AlertType
     Error = 4,
 
     Question = 5,
+
+    Alternative = 6,
 }

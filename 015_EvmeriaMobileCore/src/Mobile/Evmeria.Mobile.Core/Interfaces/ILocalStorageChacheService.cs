@@ -10,7 +10,7 @@ internal interface ILocalStorageChacheService
 
     #region methods
 
-    (TEntity, string) Get<TEntity>(string key) where TEntity : class;
+    (TEntity entity, string message) Get<TEntity>(string key) where TEntity : class;
 
     void Set(string key, object entity);
 

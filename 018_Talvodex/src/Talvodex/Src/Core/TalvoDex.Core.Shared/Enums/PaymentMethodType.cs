@@ -17,6 +17,12 @@ namespace TalvoDex.Core.Shared.Enums
         [PaymentMethod("Botón Bancolombia", "BCO")]
         BanColombia,
         [PaymentMethod("Nequi", "NEQ")]
-        Nequi
+        Nequi,
+        [PaymentMethod("Baloto", "BAL")]
+        Baloto,
+        [PaymentMethod("Transferencia Bancaria", "TBM")]
+        ManualBankTransfer,
+        [PaymentMethod("PSE Dividido", "PSD")]
+        ManualPSESplit
     }
 }

@@ -1,0 +1,7 @@
+using Evmeria.Mobile.Core.Entity.Models;
+
+namespace Evmeria.Mobile.Core.Interfaces;
+
+public interface ILocalProcessStorageService : ILocalStorageServiceBase<LocalProcessData>
+{
+}

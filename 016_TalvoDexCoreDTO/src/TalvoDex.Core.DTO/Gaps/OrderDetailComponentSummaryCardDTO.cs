@@ -1,0 +1,6 @@
+namespace TalvoDex.Core.DTO
+{
+    public class OrderDetailComponentSummaryCardDTO
+    {
+    }
+}

@@ -1,0 +1,107 @@
+using Evmeria.Core.IoC;
+using Evmeria.Core.Mvvm;
+using Evmeria.Core.Proxy;
+using Evmeria.Mobile.Core.Controls;
+using Evmeria.Mobile.Core.Interfaces;
+using Evmeria.Mobile.Core.Services;
+using Evmeria.Mobile.Core.Tests.ViewModels;
+using Evmeria.Mobile.Core.Tests.Views;
+using Xunit;
+
+namespace Evmeria.Mobile.Core.Tests.Views
+{
+    public class HomeView : Evmeria.Mobile.Core.ContentPage
+    {
+        public HomeView() => AutoBindViewModel = true;
+    }
+
+    public class DetailView : Evmeria.Mobile.Core.ContentPage
+    {
+        public DetailView() => AutoBindViewModel = true;
+    }
+}
+
+namespace Evmeria.Mobile.Core.Tests.ViewModels
+{
+    public class HomeViewModel : MobileViewModelBase
+    {
+        public INavigationParameters? Received { get; private set; }
+        public INavigationParameters? ReturnedWith { get; private set; }
+
+        public override void NavigateParameters(INavigationParameters navigationParameters) => Received = navigationParameters;
+
+        public override Task NavigationBack(INavigationParameters navigationParameters)
+        {
+            ReturnedWith = navigationParameters;
+            return Task.CompletedTask;
+        }
+    }
+
+    public class DetailViewModel : MobileViewModelBase
+    {
+        public bool Closed { get; private set; }
+
+        public override Task OnViewClosingAsync()
+        {
+            Closed = true;
+            return Task.CompletedTask;
+        }
+    }
+}
+
+namespace Evmeria.Mobile.Core.Tests
+{
+    public class MobileCoreTests
+    {
+        static MobileCoreTests()
+        {
+            var app = new Microsoft.Maui.Controls.Application();
+            app.Resources["PrimaryColor"] = Colors.DarkRed;
+            DependencyLoader.Instance.Init(new[] { typeof(NavigationService), typeof(OperationProxy), typeof(MobileCoreTests) });
+        }
+
+        [Fact]
+        public async Task Navigation_GivesParametersToTheRootViewModel_AndRaisesClosingAndBack()
+        {
+            var navigation = DependencyLocator.GetInstance<INavigationService>();
+            navigation.Init(new[] { typeof(HomeView) });
+
+            navigation.SetRootPage(nameof(HomeView), navigationParameters: new NavigationParameters { ["Category"] = "Bebidas" });
+            var home = Assert.IsType<HomeView>(Microsoft.Maui.Controls.Application.Current!.MainPage);
+            var homeViewModel = home.GetViewModel<HomeViewModel>();
+            Assert.Equal("Bebidas", homeViewModel.Received!.GetValue<string>("Category"));
+
+            var root = new NavigationPage(home);
+            Microsoft.Maui.Controls.Application.Current.MainPage = root;
+            navigation.SetNavigationPage(root);
+            await navigation.NavigateToAsync(nameof(DetailView));
+            var detail = Assert.IsType<DetailView>(root.Navigation.NavigationStack[^1]);
+            await navigation.PopAsync(new NavigationParameters { ["Saved"] = true });
+
+            Assert.True(detail.GetViewModel<DetailViewModel>().Closed);
+            Assert.True(homeViewModel.ReturnedWith!.GetValue<bool>("Saved"));
+            Assert.Same(home, root.Navigation.NavigationStack[^1]);
+        }
+
+        [Fact]
+        public void ModalViewBarTitle_InflatesWithLiveBindings()
+        {
+            var viewModel = new DetailViewModel { Title = "Mi carrito" };
+            var bar = new ModalViewBarTitle { BindingContext = viewModel };
+            var label = bar.Descendants().OfType<Label>().Single();
+            var close = bar.Descendants().OfType<Button>().Single();
+
+            Assert.Equal("Mi carrito", label.Text);
+            Assert.Equal(Colors.DarkRed, bar.BackgroundColor);
+            Assert.True(close.IsEnabled);
+
+            viewModel.IsBusy = true;
+            viewModel.Title = "Pagando";
+            bar.PrimaryColor = Colors.Navy;
+
+            Assert.False(close.IsEnabled);
+            Assert.Equal("Pagando", label.Text);
+            Assert.Equal(Colors.Navy, bar.BackgroundColor);
+        }
+    }
+}
