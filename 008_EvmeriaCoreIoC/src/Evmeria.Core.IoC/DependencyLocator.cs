@@ -19,6 +19,7 @@ public static class DependencyLocator
         _container.Options.AllowOverridingRegistrations = true;
         _container.Options.ResolveUnregisteredConcreteTypes = true;
         _container.Options.EnableAutoVerification = false;
+        _container.Options.SuppressLifestyleMismatchVerification = true;
     }
 
     #region Type registration/resolution

@@ -4,7 +4,7 @@ namespace TalvoDex.Mobile.Services
 {
     public interface ICustomerGiftBonusService
     {
-        Task<(decimal BonusValue, string ExpirationDate)> GetCustomerGiftBonusValue(string customerIdentification);
+        Task<(decimal GiftBonusValue, string GiftBonusFormatted)> GetCustomerGiftBonusValue(string customerIdentification);
         bool Loaded { get; set; }
     }
 }

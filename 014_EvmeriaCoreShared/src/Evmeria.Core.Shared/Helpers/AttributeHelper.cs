@@ -14,10 +14,13 @@ public static class AttributeHelper
         var type = @object as Type ?? @object.GetType();
         if (lookAtMembers && @object is not Type)
         {
-            var member = type.GetMember(@object.ToString()!).FirstOrDefault();
-            if (member != null)
+            // An enum value may stand under several names: take the one that carries the attribute.
+            var members = type.IsEnum
+                ? type.GetFields(BindingFlags.Public | BindingFlags.Static).Where(field => Equals(field.GetValue(null), @object)).ToArray<MemberInfo>()
+                : type.GetMember(@object.ToString()!);
+            if (members.Any())
             {
-                return member.GetCustomAttribute<TAttribute>()!;
+                return members.Select(member => member.GetCustomAttribute<TAttribute>()).FirstOrDefault(attribute => attribute != null)!;
             }
         }
 

@@ -4,5 +4,6 @@ namespace TalvoDex.Core.DTO
 {
     public class NotificationsUnreadResponseDTO : QueryResponse<NotificationsUnreadDTO>
     {
+        public int NumberOfUnreadNotification { get; set; }
     }
 }

@@ -4,7 +4,7 @@ namespace TalvoDex.Core.DTO
 {
     public class OrderDTO
     {
-        public List<OrderItemDTO> Items { get; set; } = new List<OrderItemDTO>();
+        public OrderItemCollectionDTO Items { get; set; } = new OrderItemCollectionDTO();
         public OrderSchedulerDTO OrderSchedulerDTO { get; set; }
         public PaymentMethodType PaymentMethod { get; set; }
         public Guid? AcceptancePoliciesId { get; set; }

@@ -11,7 +11,9 @@ namespace TalvoDex.Core.Shared.Functionality
         public enum ShowStockLabelEnum
         {
             Disable,
-            Default
+            Default,
+            Off = Disable,
+            On = Default
         }
     }
 
@@ -26,7 +28,9 @@ namespace TalvoDex.Core.Shared.Functionality
         public enum BannerInStoreSectionEnum
         {
             Disable,
-            Default
+            Default,
+            Off = Disable,
+            On = Default
         }
     }
 
@@ -41,7 +45,9 @@ namespace TalvoDex.Core.Shared.Functionality
         public enum BannerInFavoritesSectionEnum
         {
             Disable,
-            Default
+            Default,
+            Off = Disable,
+            On = Default
         }
     }
 
@@ -56,7 +62,9 @@ namespace TalvoDex.Core.Shared.Functionality
         public enum BannerInManufacturerSectionEnum
         {
             Disable,
-            Default
+            Default,
+            Off = Disable,
+            On = Default
         }
     }
 
@@ -71,7 +79,9 @@ namespace TalvoDex.Core.Shared.Functionality
         public enum ShowDepartmentNameEnum
         {
             Disable,
-            Default
+            Default,
+            Off = Disable,
+            On = Default
         }
     }
     public class ViewPriceAndButtonInBannerModule : FunctionalityProperty
@@ -85,7 +95,9 @@ namespace TalvoDex.Core.Shared.Functionality
         public enum ViewPriceAndButtonInBannerEnum
         {
             Disable,
-            Default
+            Default,
+            Off = Disable,
+            On = Default
         }
     }
 
@@ -100,7 +112,9 @@ namespace TalvoDex.Core.Shared.Functionality
         public enum PromotionalCodeExpirableEnum
         {
             Disable,
-            Default
+            Default,
+            Off = Disable,
+            On = Default
         }
     }
     

@@ -26,7 +26,7 @@ namespace TalvoDex.Mobile.Services
             _bonusGiftService = DependencyLocator.GetInstance<IBonusGiftService>();
         }
 
-        public async Task<(decimal GiftBonusValue, string GiftBonusValueFormatted)> GetCustomerGiftBonusValue(string customerIdentification)
+        public async Task<(decimal GiftBonusValue, string GiftBonusFormatted)> GetCustomerGiftBonusValue(string customerIdentification)
         {
             if (!customerIdentification.IsNotNullOrEmpty())
             {

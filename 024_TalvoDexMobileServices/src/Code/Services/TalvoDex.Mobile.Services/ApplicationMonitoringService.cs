@@ -1,4 +1,3 @@
-using Evmeria.Core.Actions;
 using Evmeria.Core.Extensions;
 using Evmeria.Core.Network.Entity;
 using Evmeria.Core.Shared;

@@ -3,7 +3,6 @@ namespace TalvoDex.Mobile.Services;
 using Evmeria.Core.Shared.Attributes;
 using TalvoDex.Core.DTO;
 using TalvoDex.Mobile.Entity;
-using TalvoDex.Mobile.Resources.Resources;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using Services.Extensions;
 

@@ -19,7 +19,7 @@ public class PlatformOptionService : IPlatformOptionService
         _platformOptionCardService = platformOptionCardService;
     }
 
-    public async Task<(PlatformOptionCollection platformOptionCollection, string userMessage)> GetPlatformCollectionAsync(PlatformOption platformOption)
+    public async Task<(PlatformOptionCollection PlatformOptionCollection, string ErrorMessage)> GetPlatformCollectionAsync(PlatformOption platformOption)
     {
         var responseCollection = new PlatformOptionCollection();
         var branchOffice = await CustomerHelper.GetBranchOfficeAsync().ConfigureAwait(false);

@@ -3,6 +3,7 @@ namespace TalvoDex.Mobile.Entity.Enums
     public enum AccountOptionStyle
     {
         Standard,
-        GroupAccountJalleno
+        GroupAccountJalleno,
+        Style1 = Standard
     }
 }

@@ -5,6 +5,8 @@ namespace TalvoDex.Mobile.Entity.Enums
         None,
         View,
         Download,
-        Rate
+        Rate,
+        Rating = Rate,
+        Open = View
     }
 }

@@ -142,13 +142,13 @@ public static class CustomerHelper
             var account = await DependencyLocator.GetInstance<ISecurityService>().GetAccountAsync();
             if (account == null)
             {
-                var backedBranchOfficeJson = Preferences.Get(_SETTINGSAPP, string.Empty);
-                if (backedBranchOfficeJson.IsNullOrEmpty())
+                var savedBranchOfficeJson = Preferences.Get(_SETTINGSAPP, string.Empty);
+                if (savedBranchOfficeJson.IsNullOrEmpty())
                 {
                     return new BranchOffice();
                 }
 
-                return backedBranchOfficeJson.FromJSON<BranchOffice>();
+                return savedBranchOfficeJson.FromJSON<BranchOffice>();
             }
             BranchOfficeCollection branchOffices = account.User.BranchOffices ?? new BranchOfficeCollection();
             var selectedBranchOffice = new BranchOffice();

@@ -1,5 +1,5 @@
 using TalvoDex.Mobile.Entity;
-using Constants;
+using TalvoDex.Mobile.Services.Constants;
 using Evmeria.Core.Mvvm;
 using Evmeria.Mobile.Core.Interfaces;
 using TalvoDex.Mobile.Resources;

@@ -10,6 +10,8 @@ namespace TalvoDex.Core.Shared.Enums
         [UserRestriction(methodName: "Requires2FA", codeRestriction: "2FA", esRestriction: "Requiere Código Autenticación", enRestriction: "Requires Authentication Code")]
         Requires2FA,
         [UserRestriction(methodName: "ReadOnly", codeRestriction: "READ", esRestriction: "No puede modificar información de la cuenta, ni cambiar de sitio", enRestriction: "Cannot modify account information or change sites")]
-        ReadOnly
+        ReadOnly,
+        Buying = Buy,
+        Channels2FA = Requires2FA
     }
 }
