@@ -20,6 +20,9 @@ namespace Camera.MAUI
 
         public CameraInfo? Camera { get; set; }
 
+        /// <summary>Raised once the camera list is known; this machine lists none, so it is never raised.</summary>
+        public event EventHandler? CamerasLoaded;
+
         public Task StartCameraAsync(Size resolution = default) => Task.CompletedTask;
 
         public Task StopCameraAsync() => Task.CompletedTask;

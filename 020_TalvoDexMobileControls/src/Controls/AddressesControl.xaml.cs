@@ -6,8 +6,6 @@ using TalvoDex.Mobile.Controls;
 using TalvoDex.Mobile.Resources;
 
 using Telerik.Maui.Controls;
-using static TalvoDex.Mobile.Services.TalvoDexMobileServices;
-using static TalvoDex.Core.Shared.Constants;
 
 namespace TalvoDex.Mobile.Controls;
 

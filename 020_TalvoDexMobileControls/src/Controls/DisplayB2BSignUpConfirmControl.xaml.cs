@@ -1,9 +1,6 @@
 using Camera.MAUI;
 using TalvoDex.Core.FrontOffice.Interfaces;
-using TalvoDex.Mobile.CustomCell;
-using TalvoDex.Mobile.Helpers;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Shared;
 
 namespace TalvoDex.Mobile.Controls;
 

@@ -1,4 +1,3 @@
-using Evmeria.Core.Api.Services.V3.Interfaces;
 using Evmeria.Core.IoC;
 using Microsoft.Maui.Controls;
 using TalvoDex.Core.DTO;
@@ -6,9 +5,6 @@ using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Controls;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Services.API.V2.Interfaces;
-using TalvoDex.Mobile.Services.API.V3.Interfaces;
-using TalvoDex.Mobile.Services.Impl;
 
 namespace TalvoDex.Mobile.Controls;
 

@@ -6,13 +6,8 @@ using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Core.Shared;
 using TalvoDex.Mobile.Converters;
-using TalvoDex.Mobile.Entity.Enum;
-using TalvoDex.Mobile.Entity.Model;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Services.ConfigurationService;
-using Telerik.Maui.Controls.Compatibility.DataForm;
-using Telerik.Maui.Controls.Input.MessagingBanner;
 using TelerikUI = Telerik.Maui.Controls;
 
 namespace TalvoDex.Mobile.Controls;

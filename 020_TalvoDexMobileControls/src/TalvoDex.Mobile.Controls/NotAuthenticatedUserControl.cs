@@ -5,7 +5,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui;
-using Microsoft.Maui.Controls.Xaml.Diagnostics;
 namespace TalvoDex.Mobile.Controls {
     [global::Microsoft.Maui.Controls.Xaml.XamlCompilation(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
     public partial class NotAuthenticatedUserControl : global::Microsoft.Maui.Controls.ContentView {

@@ -4,7 +4,6 @@ using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Services;
-using Telerik.Maui.Controls.Compatibility.DataControls.DataForm;
 using TalvoDex.Mobile.Resources;
 
 namespace TalvoDex.Mobile.Controls;

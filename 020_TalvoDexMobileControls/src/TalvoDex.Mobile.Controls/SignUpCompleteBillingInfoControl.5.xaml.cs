@@ -1,6 +1,5 @@
 using Telerik.Maui;
 using CommunityToolkit.Maui.Alerts;
-using Location = TalvoDex.Core.DTO.KeyValue.Location;
 
 namespace TalvoDex.Mobile.Controls;
 

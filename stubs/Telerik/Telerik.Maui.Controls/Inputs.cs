@@ -98,8 +98,11 @@ namespace Telerik.Maui.Controls
         public double Maximum { get => (double)GetValue(MaximumProperty)!; set => SetValue(MaximumProperty, value); }
         public double Step { get => (double)GetValue(StepProperty)!; set => SetValue(StepProperty, value); }
         public bool IsReadOnly { get => (bool)GetValue(IsReadOnlyProperty)!; set => SetValue(IsReadOnlyProperty, value); }
-        public ICommand IncreaseCommand { get; }
-        public ICommand DecreaseCommand { get; }
+        public ICommand IncreaseCommand { get; set; }
+        public ICommand DecreaseCommand { get; set; }
+        /// <summary>The look of the input (its entry and buttons); kept, not drawn.</summary>
+        public ControlTemplate? ControlTemplate { get => (ControlTemplate?)GetValue(ControlTemplateProperty); set => SetValue(ControlTemplateProperty, value); }
+        public static readonly BindableProperty ControlTemplateProperty = Bp.Create<RadNumericInput, ControlTemplate>(nameof(ControlTemplate));
         public event EventHandler? ValueChanged;
 
         private double? Clamp(double? v) => v == null ? null : Math.Min(Math.Max(v.Value, Minimum), Maximum);
@@ -248,6 +251,8 @@ namespace Telerik.Maui.Controls
 
         /// <summary>The slides, in order (for the host).</summary>
         public IReadOnlyList<View> GetItemViews() => _views;
+        /// <summary>The slides, in order.</summary>
+        public IReadOnlyList<View> Items => _views;
         /// <summary>The slide shown (for the host).</summary>
         public View? CurrentView => CurrentIndex >= 0 && CurrentIndex < _views.Count ? _views[CurrentIndex] : null;
 

@@ -2,5 +2,7 @@ namespace TalvoDex.Core.DTO
 {
     public class NeighborhoodComboElementDTO
     {
+        /// <summary>The neighborhood's name, shown in the address controls' suggestion lists.</summary>
+        public string Name { get; set; }
     }
 }

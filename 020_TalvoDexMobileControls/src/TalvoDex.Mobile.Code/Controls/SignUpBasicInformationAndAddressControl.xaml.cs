@@ -7,7 +7,6 @@ using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Services;
 
 namespace TalvoDex.Mobile.Controls;
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class SignUpBasicInformationAndAddressControl : ContentView
 {
     private sealed class Scope

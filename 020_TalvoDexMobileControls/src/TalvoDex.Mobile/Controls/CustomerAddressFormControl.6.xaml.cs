@@ -5,7 +5,6 @@ using TalvoDex.Mobile.Services;
 
 namespace TalvoDex.Mobile.Controls;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class CustomerAddressFormControl : ContentView
 {
     private sealed class LookupContext

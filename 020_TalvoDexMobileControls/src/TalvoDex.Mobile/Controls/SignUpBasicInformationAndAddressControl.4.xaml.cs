@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace TalvoDex.Mobile.Controls;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class SignUpBasicInformationAndAddressControl : ContentView
 {
     private sealed partial class dt

@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace TalvoDex.Mobile.Controls {
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignUpComercialInformationB2BControl : ContentView {
 
         #region Nested Types

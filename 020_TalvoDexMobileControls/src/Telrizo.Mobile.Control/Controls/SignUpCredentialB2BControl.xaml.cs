@@ -2,8 +2,8 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
-using TalvoDex.Mobile.Entity.Helpers;
 using TalvoDex.Mobile.Resources;
+using TalvoDex.Mobile.Resources.Helpers;
 using TalvoDex.Mobile.Services;
 using System;
 using System.Windows.Input;
@@ -225,4 +225,60 @@ public partial class SignUpCredentialB2BControl : ContentView
 		link.GestureRecognizers.Add(tap);
 		return link;
 	}
+
+    public event EventHandler PasswordChanged;
+    public event EventHandler EmailChanged;
+    public event EventHandler ConfirmEmailChanged;
+    private void uxPasswordRadEntry_TextChanged(object sender, TextChangedEventArgs e)
+    {
+        PasswordChanged?.Invoke(e, new EventArgs());
+    }
+
+    private void uxEmailRadEntry_Unfocused(object sender, FocusEventArgs e)
+    {
+        if(!uxEmailRadEntry.Text.Trim().Equals(string.Empty))
+        {
+            var _email = uxEmailRadEntry.Text.Trim();
+            uxEmailRadEntry.Text = _email;
+            EmailChanged?.Invoke(uxEmailRadEntry, new EventArgs());
+        }
+    }
+
+    private void uxConfirmEmailRadEntry_Unfocused(object sender, FocusEventArgs e)
+    {
+        if (!uxConfirmEmailRadEntry.Text.Trim().Equals(string.Empty))
+        {
+            var _email = uxConfirmEmailRadEntry.Text.Trim();
+            uxConfirmEmailRadEntry.Text = _email;
+            ConfirmEmailChanged?.Invoke(!uxEmailRadEntry.Text.ToLower().Equals(uxConfirmEmailRadEntry.Text.ToLower()), new EventArgs());
+        }
+    }
+
+    private void ViewPasswordImageTapGestureRecognizer_Tapped(object sender, EventArgs e)
+    {
+        if (uxPasswordRadEntry.IsPassword)
+        {
+            uxPasswordRadEntry.IsPassword = false;
+            uxShowPwdImage.Source = ImageSourceHelper.GetImageFromResource("show.png");
+        }
+        else
+        {
+            uxPasswordRadEntry.IsPassword = true;
+            uxShowPwdImage.Source = ImageSourceHelper.GetImageFromResource("blind.png");
+        }
+    }
+
+    private void ViewConfirmPasswordImageTapGestureRecognizer_Tapped(object sender, EventArgs e)
+    {
+        if (uxConfirmPasswordRadEntry.IsPassword)
+        {
+            uxConfirmPasswordRadEntry.IsPassword = false;
+            uxShowConfirmPwdImage.Source = ImageSourceHelper.GetImageFromResource("show.png");
+        }
+        else
+        {
+            uxConfirmPasswordRadEntry.IsPassword = true;
+            uxShowConfirmPwdImage.Source = ImageSourceHelper.GetImageFromResource("blind.png");
+        }
+    }
 }

@@ -2,7 +2,6 @@ using TalvoDex.Core.DTO;
 using TalvoDex.Core.Shared;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Resources;
-using TalvoDex.Mobile.Navigation;
 using TalvoDex.Mobile.Services;
 using System.Runtime.CompilerServices;
 using Font = Microsoft.Maui.Font;

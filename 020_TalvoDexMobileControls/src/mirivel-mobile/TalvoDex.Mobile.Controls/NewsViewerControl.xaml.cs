@@ -1,7 +1,6 @@
 using Evmeria.Core.Extensions;
 using Evmeria.Core.IoC;
 using FFImageLoading.Maui;
-using FFImageLoading.Maui.CachedImageEvents;
 using Microsoft.Maui.Storage;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
@@ -75,7 +74,7 @@ public partial class NewsViewerControl : ContentView
 
                                     _applicationMonitoringService.TrackBannerClick(_popup.BannerPopUpId.ToString(),
                                                                                    BannerInteractionType.Showed,
-                                                                                   description: _popup.Description,
+                                                                                   viewName: NotificationKey.ToString(), bannerDescription: _popup.Description,
                                                                                    bannerType: BannerType.PopUp);
                                 }
                             });
@@ -108,7 +107,7 @@ public partial class NewsViewerControl : ContentView
         {
             CustomerAddressId = address.Id,
             Style = NotificationKey,
-            BranchOfficeId = (Guid?)branchOffice.Id,
+            BranchOfficeId = branchOffice.Id,
             IncludeContentCategory = true,
             CategoryId = selectedCategoryId
         };
@@ -155,7 +154,7 @@ public partial class NewsViewerControl : ContentView
 
         _applicationMonitoringService.TrackBannerClick(_popup.BannerPopUpId.ToString(),
                                                        BannerInteractionType.Closed,
-                                                       description: _popup.Description,
+                                                       viewName: NotificationKey.ToString(), bannerDescription: _popup.Description,
                                                        bannerType: BannerType.PopUp);
     }
 
@@ -172,7 +171,7 @@ public partial class NewsViewerControl : ContentView
                 UxNewsPopup.IsOpen = false;
                 _applicationMonitoringService.TrackBannerClick(_popup.BannerPopUpId.ToString(),
                                                                BannerInteractionType.Clicked,
-                                                               description: _popup.Description,
+                                                               viewName: NotificationKey.ToString(), bannerDescription: _popup.Description,
                                                                bannerType: BannerType.PopUp);
             }
 

@@ -4,7 +4,6 @@ using global::Microsoft.Maui.Controls.Xaml;
 namespace TalvoDex.Mobile.Controls;
 
 [global::Microsoft.Maui.Controls.Xaml.XamlFilePathAttribute("SignUpBasicInformationAndAddressControl.xaml")]
-[global::Microsoft.Maui.Controls.Xaml.XamlCompilationAttribute(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
 public partial class SignUpBasicInformationAndAddressControl : global::Microsoft.Maui.Controls.ContentView
 {
 

@@ -1,5 +1,4 @@
 using FFImageLoading;
-using FFImageLoading.Helpers;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Services;

@@ -1,10 +1,7 @@
 using CommunityToolkit.Maui.Core;
 using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Controls;
-using TalvoDex.Mobile.Resources.Resources;
-using TalvoDex.Mobile.Services.Interfaces;
 using Telerik.Maui.Controls;
-using static TalvoDex.Mobile.Resources.Views.SignUpBasicInformationAndAddress;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using Telerik.Maui.Controls.Compatibility;
 using Telerik.Maui.Controls.Compatibility.AutoCompleteView;

@@ -1,28 +1,16 @@
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
-using TalvoDex.Core.Shared.Authorization;
-using TalvoDex.Core.Shared.Exceptions;
-using TalvoDex.Mobile.Services.Models;
-using TalvoDex.Mobile.Services.Services.AuthenticationServices;
 using Evmeria.Core.IoC;
 using Evmeria.Mobile.Core.Interfaces;
 using Camera.MAUI;
 using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Extensions;
-using TalvoDex.Mobile.Resources.Constants;
-using Telerik.Maui.Data;
-using TalvoDex.Mobile.Services.Services.SignUpServices;
-using TalvoDex.Mobile.Entity.Models;
-using TalvoDex.Mobile.Services.Mapper;
 using System.Transactions;
 using Telerik.Maui.Controls.Compatibility;
-using TalvoDex.Mobile.Resources.Images;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Storage;
 using Microsoft.AppCenter.Crashes;
 
 using ContentPage = Microsoft.Maui.Controls.ContentPage;
-using AlignmentType = Microsoft.Maui.Controls.AlignmentType;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;
 

@@ -4,6 +4,9 @@ namespace TalvoDex.Mobile.Entity.Enums
     {
         Click,
         OpenPopUp,
-        ClosePopUp
+        ClosePopUp,
+        Clicked = Click,
+        Showed = OpenPopUp,
+        Closed = ClosePopUp
     }
 }

@@ -21,6 +21,14 @@ namespace TalvoDex.Core.Shared.Enums
         [BannerStyleInfo("BF", view: "FavoritesPopUp", isAvailable: true, type: BannerStyleInfoAttribute.BannerTypeEnum.PopUp, description: "En favoritos")]
         PopUpFavorites,
         [BannerStyleInfo("BM", view: "ManufacturerPopUp", isAvailable: true, type: BannerStyleInfoAttribute.BannerTypeEnum.PopUp, description: "En fabricantes")]
-        PopUpManufacturer
+        PopUpManufacturer,
+        [BannerStyleInfo("PHT", view: "HomeSeasonalPopup", isAvailable: true, type: BannerStyleInfoAttribute.BannerTypeEnum.PopUp, description: "En el inicio, de temporada")]
+        HomeSectionSeasonal,
+        [BannerStyleInfo("PHS", view: "HomeSustainabilityPopup", isAvailable: true, type: BannerStyleInfoAttribute.BannerTypeEnum.PopUp, description: "En el inicio, de sostenibilidad")]
+        HomeSectionSustainability,
+        [BannerStyleInfo("PHB", view: "HomeNeighborhoodPopup", isAvailable: true, type: BannerStyleInfoAttribute.BannerTypeEnum.PopUp, description: "En el inicio, del barrio")]
+        HomeSectionNeightborhood,
+        ProductSection = PopUpCategories,
+        HomeSection = PopUpPromotions
     }
 }

@@ -1,0 +1,14 @@
+using System.Globalization;
+
+namespace TalvoDex.Mobile.Converters;
+
+/// <summary>
+/// The side bar of a department in the categories list: the app's PrimaryColor when it IsSelected, else transparent.
+/// </summary>
+public class BoolToSeparatorColorConverter : IValueConverter
+{
+    public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
+        => value is true ? AppResource.Find("PrimaryColor", Color.FromArgb("#67AD2B")) : Colors.Transparent;
+
+    public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => throw new NotSupportedException();
+}
