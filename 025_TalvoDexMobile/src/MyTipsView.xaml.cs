@@ -2,7 +2,6 @@ using Evmeria.Mobile.Core;
 using Evmeria.Mobile.Core.Controls;
 using Telerik.Maui.Controls;
 using TalvoDex.Mobile.Controls;
-using TalvoDex.Mobile.ViewModels;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;

@@ -116,5 +116,8 @@ namespace CommunityToolkit.Maui.Views
     public class MediaElement : View
     {
         public MediaSource? Source { get; set; }
+
+        /// <summary>Raised when the media is opened; nothing is played here, so it is never raised.</summary>
+        public event EventHandler? MediaOpened;
     }
 }

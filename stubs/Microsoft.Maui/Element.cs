@@ -247,6 +247,12 @@ namespace Microsoft.Maui.Controls
 
         public event EventHandler<FocusEventArgs>? Focused;
         public event EventHandler<FocusEventArgs>? Unfocused;
+        /// <summary>Sets the property to the application's resource of that key (resources are resolved once here, as DynamicResource is at load time).</summary>
+        public void SetDynamicResource(BindableProperty property, string key)
+        {
+            if (Application.Current?.Resources is { } resources && resources.TryGetValue(key, out var value)) SetValue(property, value);
+        }
+
         public event EventHandler? Loaded;
         public event EventHandler? Unloaded;
         public event EventHandler? SizeChanged;

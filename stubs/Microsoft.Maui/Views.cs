@@ -60,7 +60,7 @@ namespace Microsoft.Maui.Controls
     }
 
     [ContentProperty(nameof(Children))]
-    public abstract class Layout : View
+    public abstract class Layout : View, IEnumerable<IView>
     {
         public static readonly BindableProperty PaddingProperty = BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(Layout), default(Thickness));
         public static readonly BindableProperty IsClippedToBoundsProperty = BindableProperty.Create(nameof(IsClippedToBounds), typeof(bool), typeof(Layout), false);
@@ -73,6 +73,8 @@ namespace Microsoft.Maui.Controls
         public void Clear() => Children.Clear();
         public bool Remove(IView child) => Children.Remove(child);
         public int Count => Children.Count;
+        public IEnumerator<IView> GetEnumerator() => Children.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class StackBase : Layout

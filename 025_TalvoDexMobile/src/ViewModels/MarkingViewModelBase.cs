@@ -2,10 +2,7 @@ using Evmeria.Core.Extensions;
 using Evmeria.Core.Mvvm;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
-using TalvoDex.Mobile.Entity.Messaging;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Services.Messaging;
-using TalvoDex.Mobile.Shared.Configuration;
 using TalvoDex.Mobile.Shared.Models;
 using System.Linq.Expressions;
 

@@ -8,8 +8,6 @@ using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Services.Messaging;
-using TalvoDex.Mobile.Shared.ExceptionHandlers;
 using TalvoDex.Mobile.Shared.Helpers;
 using System.Windows.Input;
 

@@ -5,12 +5,10 @@ using Evmeria.Mobile.Core;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Services.DTO.PosOrder;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Shared.Configuration;
-using TalvoDex.Mobile.Shared.ViewBags;
 using TalvoDex.Mobile.Shared.Views;
-using TalvoDex.Mobile.Shared.Views.MyAddress;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -1,5 +1,6 @@
 using Evmeria.Core.Extensions;
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using Evmeria.Mobile.Core.Controls;
 using Evmeria.Mobile.Core.Enums;
 using Evmeria.Mobile.Core.Interfaces;

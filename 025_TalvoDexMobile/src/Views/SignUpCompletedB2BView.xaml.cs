@@ -1,4 +1,5 @@
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using TalvoDex.Mobile.Resources.Helpers;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Shared.ViewModels;

@@ -1,4 +1,5 @@
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using Evmeria.Mobile.Core.Controls;
 using Evmeria.Mobile.Core.Enums;
 using TalvoDex.Core.DTO;

@@ -286,10 +286,12 @@ namespace Telerik.Maui.Controls
         }
     }
 
-    /// <summary>A collection view: ItemsSource, ItemTemplate, selection and the host hooks of the MAUI stand-in's CollectionView, plus GroupDescriptors.</summary>
+    /// <summary>A collection view: ItemsSource, ItemTemplate, selection and the host hooks of the MAUI stand-in's CollectionView, plus GroupDescriptors and GroupHeaderTemplate.</summary>
     public class RadCollectionView : CollectionView
     {
         public IList<Data.PropertyGroupDescriptor> GroupDescriptors { get; } = new List<Data.PropertyGroupDescriptor>();
+
+        public DataTemplate? GroupHeaderTemplate { get; set; }
     }
 }
 

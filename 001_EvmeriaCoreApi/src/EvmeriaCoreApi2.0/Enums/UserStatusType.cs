@@ -21,6 +21,9 @@ namespace Evmeria.Core.Api.Enums
         Active = 0,
         Inactive = 1,
         PasswordChangeRequired = 2,
-        Unsubscribe = 3
+        Unsubscribe = 3,
+        Pending = 4,
+        Blocked = 5,
+        ChangePassword = PasswordChangeRequired
     }
 }

@@ -3,5 +3,6 @@ namespace Evmeria.Core.Extensions;
 public enum CompressionType
 {
     GZipStreamLevelOptimal,
-    GZipStreamModeCompress
+    GZipStreamModeCompress,
+    Gzip = GZipStreamModeCompress
 }

@@ -5,5 +5,6 @@ public enum QueryPersistableAction
     Add = 1,
     Update = 2,
     Delete = 3,
-    HardDelete = 4
+    HardDelete = 4,
+    Create = Add
 }

@@ -2,5 +2,6 @@ namespace TalvoDex.Core.DTO
 {
     public class MarkingMessageDTO
     {
+        public string Message { get; set; }
     }
 }

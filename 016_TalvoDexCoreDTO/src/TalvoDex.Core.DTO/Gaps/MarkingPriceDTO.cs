@@ -2,5 +2,6 @@ namespace TalvoDex.Core.DTO
 {
     public class MarkingPriceDTO
     {
+        public decimal Price { get; set; }
     }
 }

@@ -12,5 +12,10 @@ namespace TalvoDex.Core.DTO
         public string Message { get; set; }
         public Guid MarkingPositionId { get; set; }
         public Guid MarkingTypeId { get; set; }
+        public MarkingTypeDTO MarkingType { get; set; }
+        public MarkingPositionDTO MarkingPosition { get; set; }
+        public string ImageName { get; set; }
+        public long ImageSize { get; set; }
+        public Guid CustomerAddressId { get; set; }
     }
 }

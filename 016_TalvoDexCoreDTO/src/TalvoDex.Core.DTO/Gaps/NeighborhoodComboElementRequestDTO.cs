@@ -4,5 +4,6 @@ namespace TalvoDex.Core.DTO
 {
     public class NeighborhoodComboElementRequestDTO : QueryRequest<NeighborhoodComboElementDTO>
     {
+        public Guid CityId { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace TalvoDex.Core.DTO
 {
     public class NotificationsByCustomerCollectionFullInfoResponseDTO : QueryResponse<NotificationsByCustomerDTO>
     {
+        public List<NotificationsByCustomerDTO> EntityCollection { get; set; } = new();
     }
 }

@@ -6,5 +6,6 @@ namespace TalvoDex.Core.DTO
     public class NotificationsByCustomerInformationRequestDTO : QueryRequest<NotificationsByCustomerDTO>
     {
         public Guid CustomerId { get; set; }
+        public Guid NotificationByCustomerId { get; set; }
     }
 }

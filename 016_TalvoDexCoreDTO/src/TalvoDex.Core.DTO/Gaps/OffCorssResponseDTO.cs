@@ -4,5 +4,6 @@ namespace TalvoDex.Core.DTO
 {
     public class OffCorssResponseDTO : QueryResponse<OffCorssDTO>
     {
+        public string Url { get; set; }
     }
 }

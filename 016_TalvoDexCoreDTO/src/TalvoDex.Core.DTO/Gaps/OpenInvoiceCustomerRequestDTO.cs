@@ -4,5 +4,6 @@ namespace TalvoDex.Core.DTO
 {
     public class OpenInvoiceCustomerRequestDTO : QueryRequest<OpenInvoiceCustomerDTO>
     {
+        public string Identification { get; set; }
     }
 }

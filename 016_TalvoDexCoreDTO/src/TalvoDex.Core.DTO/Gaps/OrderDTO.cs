@@ -33,5 +33,8 @@ namespace TalvoDex.Core.DTO
         public string PaymentMethodCode { get; set; }
         public decimal PositiveBalance { get; set; }
         public decimal GiftBonusValue { get; set; }
+        public decimal MarkingValue { get; set; }
+        public decimal EarlyPaymentTotalAmount { get; set; }
+        public string ClientImei { get; set; }
     }
 }

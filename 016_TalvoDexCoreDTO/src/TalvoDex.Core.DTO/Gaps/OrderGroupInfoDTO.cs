@@ -2,5 +2,6 @@ namespace TalvoDex.Core.DTO
 {
     public class OrderGroupInfoDTO
     {
+        public List<CreateOrderInfoDTO> Orders { get; set; } = new();
     }
 }

@@ -4,5 +4,6 @@ namespace TalvoDex.Core.DTO
 {
     public class OrderSummaryCardRequestDTO : QueryRequest<OrderSummaryCardDTO>
     {
+        public string ShowIn { get; set; }
     }
 }

@@ -27,7 +27,10 @@ namespace TalvoDex.Core.Shared.Attributes
             Image,
             Video,
             Document,
-            Url
+            Url,
+            Text,
+            Link = Url,
+            PowerPoint = Document
 
         }
     }

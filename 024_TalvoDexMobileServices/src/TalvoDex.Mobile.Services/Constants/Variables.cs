@@ -110,4 +110,6 @@ public static class Variables
     public const string VerifyAccountCommercialCertificateComplete = nameof(VerifyAccountCommercialCertificateComplete);
 
     public const string WebCheckoutProcessed = nameof(WebCheckoutProcessed);
+
+    public const string SetDepartmentFromProductCatalogSuccess = nameof(SetDepartmentFromProductCatalogSuccess);
 }

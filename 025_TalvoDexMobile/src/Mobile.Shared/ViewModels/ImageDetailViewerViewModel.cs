@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Services;
 using System.Windows.Input;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -19,6 +19,7 @@ using Microsoft.Maui.Controls;
 using TalvoDex.Mobile.Entity;
 using Evmeria.Mobile.Core;
 using Evmeria.Core.Mvvm;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -1,4 +1,5 @@
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace TalvoDex.Mobile.Shared.Views

@@ -1,4 +1,3 @@
-using Evmeria.Core.Shared.LogTracking;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;

@@ -1,10 +1,8 @@
 using Microsoft.Maui.Controls.Xaml;
 using TalvoDex.Core.DTO.Entity;
 using TalvoDex.Core.FrontOffice;
-using TalvoDex.Core.FrontOffice.ViewModels;
 using TalvoDex.Mobile.Shared.ViewModels;
 using Telerik.Maui.Controls.Compatibility.DataControls.ListView;
-using CommunityToolkit.Maui.Core.Extensions;
 using System.Collections.ObjectModel;
 
 namespace TalvoDex.Mobile.Shared.Views

@@ -7,6 +7,7 @@ using TalvoDex.Mobile.Converters;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Shared.ViewModels;
 using Telerik.Maui.Controls;
+using Application = Microsoft.Maui.Controls.Application;
 
 namespace TalvoDex.Mobile.Shared.Views
 {
@@ -20,6 +21,7 @@ namespace TalvoDex.Mobile.Shared.Views
             InitializeComponent();
 
             AutoBindViewModel = true;
+            ViewModel.ProductNumericInputTapped += ViewModel_ProductNumericInputTapped;
         }
 
         private void InitializeComponent()

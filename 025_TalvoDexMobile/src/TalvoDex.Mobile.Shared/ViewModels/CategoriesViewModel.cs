@@ -19,6 +19,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using static TalvoDex.Mobile.Services.Constants.Variables;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
@@ -251,7 +252,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                     CategoryName = platformOption.Name,
                     CategoryId = platformOption.Id,
                     DepartmentName = SelectedDepartment.Name,
-                    SearchType = SearchType.ProductosPrenda,
+                    SearchType = TalvoDex.Mobile.Entity.Enums.SearchType.ProductosPrenda,
                     AllianceImageUrl = AllianceImageUrl,
                     SubCategoryName = CategoryName.Replace(AppResources.Department_Label, string.Empty).Trim(),
                     AccountOption = await _strategyService.GetStrategy<IAccountOptionStrategy>(platformOption.Behaviour).Strategy.GetOptionAsync()

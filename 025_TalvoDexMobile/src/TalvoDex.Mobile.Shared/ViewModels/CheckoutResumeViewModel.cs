@@ -6,7 +6,6 @@ using Evmeria.Core.Mvvm;
 using Evmeria.Mobile.Core;
 using Evmeria.Mobile.Core.Enums;
 using Evmeria.Mobile.Core.Interfaces;
-using CommunityToolkit.Maui.Core.Extensions;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Core.Shared.Enums;

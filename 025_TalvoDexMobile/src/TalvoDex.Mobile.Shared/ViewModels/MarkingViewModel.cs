@@ -21,6 +21,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
@@ -323,7 +324,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 isProcessing => { },
                 () => false,
                 null,
-                onFinallyCallback: () => UserDialogs.Instance.HideHud()
+                finallyHandler: () => UserDialogs.Instance.HideHud()
             );
         }
         private async Task SelectImageAsync(MarkingPurchaseDTO marking)

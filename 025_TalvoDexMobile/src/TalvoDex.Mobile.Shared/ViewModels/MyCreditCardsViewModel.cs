@@ -143,7 +143,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 "Aceptar",
                 "Cancelar",
                 Evmeria.Mobile.Core.Enums.AlertType.Confirm,
-                acceptAction: async () =>
+                acceptCallback: async () =>
                 {
                     await ExcecuteFuncAsync(async () =>
                     {

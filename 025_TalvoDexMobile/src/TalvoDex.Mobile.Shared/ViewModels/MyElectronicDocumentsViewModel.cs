@@ -79,7 +79,7 @@ public class MyElectronicDocumentsViewModel : PlatformViewModelBase
             .Cast<ElectronicDocumentEnum>()
             .Select(item => new ElectronicDocument
             {
-                Name = item.GetDescription(),
+                Name = EnumsHelper.GetDescription(item),
                 ElectronicDocumentEnum = item
             });
 
@@ -144,7 +144,7 @@ public class MyElectronicDocumentsViewModel : PlatformViewModelBase
     {
         await ExcecuteFuncAsync(async () =>
         {
-            await GetSpecificDocumentAsync(electronicDocument, ElectronicDocumentFileTypeEnum.Pdf.GetDescription());
+            await GetSpecificDocumentAsync(electronicDocument, EnumsHelper.GetDescription(ElectronicDocumentFileTypeEnum.Pdf));
         }, ExceptionHandlerHelper.HandleConnectionException);
     }
 
@@ -152,7 +152,7 @@ public class MyElectronicDocumentsViewModel : PlatformViewModelBase
     {
         await ExcecuteFuncAsync(async () =>
         {
-            await GetSpecificDocumentAsync(electronicDocument, ElectronicDocumentFileTypeEnum.Xml.GetDescription());
+            await GetSpecificDocumentAsync(electronicDocument, EnumsHelper.GetDescription(ElectronicDocumentFileTypeEnum.Xml));
         }, ExceptionHandlerHelper.HandleConnectionException);
     }
 
@@ -179,7 +179,7 @@ public class MyElectronicDocumentsViewModel : PlatformViewModelBase
             return;
         }
 
-        if (fileType.Equals(ElectronicDocumentFileTypeEnum.Xml.GetDescription()))
+        if (fileType.Equals(EnumsHelper.GetDescription(ElectronicDocumentFileTypeEnum.Xml)))
         {
             if (DeviceInfo.Platform == DevicePlatform.iOS)
             {
@@ -196,7 +196,7 @@ public class MyElectronicDocumentsViewModel : PlatformViewModelBase
                 });
             }
         }
-        else if (fileType.Equals(ElectronicDocumentFileTypeEnum.Pdf.GetDescription()))
+        else if (fileType.Equals(EnumsHelper.GetDescription(ElectronicDocumentFileTypeEnum.Pdf)))
         {
             await NavigateToPdfViewer(response.Data.Payload.Entity, response.Data.Payload.Url);
         }

@@ -1,6 +1,5 @@
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using TalvoDex.Core.Shared.Endpoints;
 using TalvoDex.Mobile.Shared.ViewModels;
 using System;
 using System.Diagnostics;

@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.Messaging;
 using TalvoDex.Mobile.Services.TaskQueue;
 
 namespace TalvoDex.Mobile.Shared.Views;
+using Services = TalvoDex.Mobile.Services;
 
 public partial class MainView
 {

@@ -1,7 +1,7 @@
 using Evmeria.Mobile.Core;
 using TalvoDex.Mobile.Shared.ViewModels;
 using Telerik.Maui.Controls;
-using Telerik.Maui.Controls.Compatibility.Input;
+using Application = Microsoft.Maui.Controls.Application;
 
 namespace TalvoDex.Mobile.Shared.Views;
 
@@ -162,7 +162,7 @@ public partial class MyTipsView : Evmeria.Mobile.Core.ContentPage
         };
         UxTipsColletionView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("ContentBySupplierCards"));
         UxTipsColletionView.EmptyView = emptyGrid;
-        UxTipsColletionView.ItemTemplate = new DataTemplate(LoadDataTemplate);
+        UxTipsColletionView.ItemTemplate = new DataTemplate(CreateTipItemView);
 
         var refreshView = new RefreshView();
         refreshView.SetBinding(RefreshView.CommandProperty, new Binding("RefreshCommand"));
@@ -217,8 +217,16 @@ public partial class MyTipsView : Evmeria.Mobile.Core.ContentPage
     private void uxSearchTipBar_TextChanged(object sender, TextChangedEventArgs e)
     {
         var viewModel = BindingContext as MyTipsViewModel;
-        viewModel?.SearchTipsCommand.Execute(null);
+        viewModel?.SearchTip(((SearchBar)sender).Text);
     }
 
     #endregion events
+
+    public MyTipsView()
+    {
+        InitializeComponent();
+
+        RatingPopup.OutsideBackgroundColor = Color.FromRgba(128, 128, 128, 64); // Fixed transparency value. 
+
+    }
 }

@@ -1,4 +1,5 @@
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using Microsoft.Maui.Controls.Xaml;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Shared.ViewModels;

@@ -1,6 +1,6 @@
 using Evmeria.Core.Extensions;
 using Evmeria.Mobile.Core;
-using Evmeria.Mobile.Core.ViewModels;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Xaml;
 using TalvoDex.Mobile.Controls;

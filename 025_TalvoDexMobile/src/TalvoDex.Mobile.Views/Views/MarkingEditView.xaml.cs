@@ -1,19 +1,15 @@
-using Evmeria.Core.Shared.Exceptions;
 using Evmeria.Mobile.Core;
 using Evmeria.Mobile.Core.Enums;
 using Evmeria.Mobile.Core.Extensions;
-using Evmeria.Mobile.Core.IoC;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using TalvoDex.Core.DTO.Response.Inventory;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Entity.Enums;
-using TalvoDex.Mobile.Entity.FrontOffice;
 using TalvoDex.Mobile.Mapper;
 using TalvoDex.Mobile.Shared.ViewModels;
 using Telerik.Maui.Controls;
-using Application = TalvoDex.Mobile.Entity.FrontOffice.Application;
+using Telerik.Maui.Controls.BusyIndicator;
 
 namespace TalvoDex.Mobile.Shared.Views;
 
@@ -309,17 +305,17 @@ public partial class MarkingEditView : Evmeria.Mobile.Core.ContentPage
     private void uxMarkingMessage_SelectionChanged(object? sender, ComboBoxSelectionChangedEventArgs e)
     {
         if (e.AddedItems.Count > 0 && 
-            e.AddedItems[0] is GetLayoutProductMarkingModalResponseMarkingMessage markingMessage &&
-            string.IsNullOrWhiteSpace(markingMessage.Id) == false)
+            e.AddedItems[0] is string markingMessage &&
+            string.IsNullOrWhiteSpace(markingMessage) == false)
         {
-            uxMarkingMessageLabel.Text = string.Join(Environment.NewLine, markingMessage.Id.SplitMessage(Constants.MarkingMessageMaxLength));
+            uxMarkingMessageLabel.Text = string.Join(Environment.NewLine, markingMessage.SplitMessage(GetViewModel<MarkingEditViewModel>().MarkingMessageMaxLength));
         }
     }
 
     private void Editor_TextChanged(object? sender, TextChangedEventArgs e)
     {
-        if (e.NewTextValue.Length > Constants.MarkingMessageMaxLength)
-            uxMarkingMessageLabel.Text = e.NewTextValue[..Constants.MarkingMessageMaxLength];
+        if (e.NewTextValue.Length > GetViewModel<MarkingEditViewModel>().MarkingMessageMaxLength)
+            uxMarkingMessageLabel.Text = e.NewTextValue[..GetViewModel<MarkingEditViewModel>().MarkingMessageMaxLength];
     }
 
     private object? FindResource(string key)

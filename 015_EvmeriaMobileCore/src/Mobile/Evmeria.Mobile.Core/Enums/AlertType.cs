@@ -15,4 +15,17 @@ public enum AlertType
     Question = 5,
 
     Alternative = 6,
+    Success = Successful,
+    Info = Information,
+    NOTICE = Information,
+    Basic = Information,
+    YesNo = Question,
+    Confirmation = Question,
+    ConfirmationQuestion = Question,
+    Confirm = Question,
+    OkAndCancelButtons = Question,
+    OkCancel = Question,
+    Action = Question,
+    Two = Alternative,
+    LeftRightButtons = Alternative
 }

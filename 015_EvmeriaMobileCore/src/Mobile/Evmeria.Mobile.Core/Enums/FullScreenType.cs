@@ -8,5 +8,7 @@ public enum FullScreenType
 
     EdgeToEdge = 2,
 
-    EdgeToEdgeWithNavigationBar = 3
+    EdgeToEdgeWithNavigationBar = 3,
+    TransparentLoginView = 4,
+    DisableBlockHardwareButtons = 5
 }

@@ -11,5 +11,12 @@ public enum SendMethod
     [Description("SMS")]
     SMS,
     [Description("Ambos")]
-    Both
+    Both,
+    ByBoth = Both,
+    ByMobileAndMail = Both,
+    SMSandEmail = Both,
+    All = Both,
+    EMAIL = Email,
+    ByMail = Email,
+    ByMobile = SMS
 }

@@ -13,5 +13,7 @@ public enum VerificationStatus
     [Description("Fallo")]
     Failure,
     [Description("Código Expiró")]
-    CodeExpired
+    CodeExpired,
+    Involved,
+    Valid = Successful
 }

@@ -5,5 +5,7 @@ public enum NotificationGenericType
     UserValidationPasswordChange,
     UserValidationCertification,
     UserValidation2FA,
-    VerificationCode
+    VerificationCode,
+    UserTemporaryActivationCode,
+    GenericNotification
 }

@@ -8,6 +8,7 @@ namespace TalvoDex.Mobile.Entity
         FavoriteListView,
         ShoppingCartView,
         AccountView,
-        ManufacturersView
+        ManufacturersView,
+        Default = None
     }
 }

@@ -4,6 +4,10 @@ namespace TalvoDex.Mobile.Entity
     {
         None = 0,
         Standard = 1,
-        External = 2
+        External = 2,
+        Pedidospr = 3,
+        Automaticbillingvalid = 4,
+        TalvoDex = Standard,
+        TalvoDexBackOffice = External
     }
 }

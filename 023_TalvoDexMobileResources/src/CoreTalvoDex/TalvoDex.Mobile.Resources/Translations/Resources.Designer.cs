@@ -2423,6 +2423,12 @@ namespace TalvoDex.Mobile.Resources {
             }
         }
         
+        public static string SalesAdvisor {
+            get {
+                return ResourceManager.GetString("SalesAdvisor", resourceCulture);
+            }
+        }
+        
         public static string Rating_SalesAdvisor_RatingPopupButtonText {
             get {
                 return ResourceManager.GetString("Rating_SalesAdvisor_RatingPopupButtonText", resourceCulture);

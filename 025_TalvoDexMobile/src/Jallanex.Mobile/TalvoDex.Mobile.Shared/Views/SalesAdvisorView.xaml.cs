@@ -5,6 +5,7 @@ using Microsoft.Maui.Controls;
 using TalvoDex.Core.DTO;
 using TalvoDex.Mobile.Resources;
 using Telerik.Maui.Controls;
+using Application = Microsoft.Maui.Controls.Application;
 
 namespace TalvoDex.Mobile.Shared.Views;
 

@@ -3,6 +3,7 @@ using Microsoft.Maui.Controls;
 using TalvoDex.Mobile.Controls;
 using TalvoDex.Mobile.Entity;
 using Colors = Microsoft.Maui.Graphics.Colors;
+using ProductImage = TalvoDex.Mobile.Controls.ProductImage;
 
 namespace TalvoDex.Mobile.Shared.Views;
 

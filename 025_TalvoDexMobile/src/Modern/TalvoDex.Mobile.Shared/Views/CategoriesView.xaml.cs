@@ -4,7 +4,6 @@ using TalvoDex.Mobile.Shared.ViewModels;
 
 namespace TalvoDex.Mobile.Shared.Views;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class CategoriesView : Evmeria.Mobile.Core.ContentPage
 {
     private void BuildLayout()

@@ -1,7 +1,3 @@
-using TalvoDex.Mobile.Service;
-using TalvoDex.Mobile.Service.Interface;
-using TalvoDex.Mobile.Shared.Mvvm;
-using TalvoDex.Mobile.Shared.Mvvm.Models;
 
 namespace TalvoDex.Mobile.Shared.Views;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Evmeria.Mobile.Core.ViewModels;
 using TalvoDex.Core.DTO;
 using TalvoDex.Mobile.Shared.Models;
 

@@ -14,6 +14,7 @@ using TalvoDex.Mobile.Services.Extensions;
 using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Shared.Resources;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
@@ -100,7 +101,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 if (response is not null
                     && response.Data.HasErrors.Equals(false)
                     && response.Data.Payload is not null
-                    && response.Data.Payload.Success
+                    && response.Data.Payload.Successful
                     )
                 {
                     _positiveBalance = response.Data.Payload.Amount;

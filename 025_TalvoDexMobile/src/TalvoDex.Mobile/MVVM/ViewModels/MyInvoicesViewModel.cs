@@ -8,6 +8,7 @@ using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Shared.Resources;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

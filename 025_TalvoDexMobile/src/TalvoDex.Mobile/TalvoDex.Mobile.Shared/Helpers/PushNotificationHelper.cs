@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 
 namespace TalvoDex.Mobile.Shared.Helpers
 {
+    using Services = TalvoDex.Mobile.Services;
     public static class PushNotificationHelper
     {
         public static void Init()

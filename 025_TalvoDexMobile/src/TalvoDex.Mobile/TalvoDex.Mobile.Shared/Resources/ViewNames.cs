@@ -11,6 +11,7 @@ namespace TalvoDex.Mobile.Shared.Resources
 		
 		public static string CategoriesView => nameof(CategoriesView);
 		public static string SearchResultsView => nameof(SearchResultsView);
+		public static string ProductsView => nameof(SearchResultsView);
 		public static string ProductDetailView => nameof(ProductDetailView);
 		public static string FavoriteListDetailView => nameof(FavoriteListDetailView);
 		

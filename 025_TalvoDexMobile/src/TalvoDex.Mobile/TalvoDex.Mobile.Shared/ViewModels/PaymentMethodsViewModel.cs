@@ -10,6 +10,7 @@ using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Shared.Helpers;
 using OnlinePayments.Core.DTO.CreditCard;
 using System.Windows.Input;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

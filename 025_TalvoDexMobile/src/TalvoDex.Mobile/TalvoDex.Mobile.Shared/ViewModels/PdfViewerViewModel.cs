@@ -18,7 +18,7 @@ using Microsoft.Maui.Storage;
 using Color = Microsoft.Maui.Graphics.Color;
 using Colors = Microsoft.Maui.Graphics.Colors;
 using Microsoft.Maui.Devices;
-using Telerik.Windows.Documents.Common.FormatProviders;
+using ResourceHelper = TalvoDex.Mobile.Resources.Helpers.ResourceHelper;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -1,6 +1,5 @@
 using Evmeria.Core.Mvvm;
 using Evmeria.Mobile.Core;
-using TalvoDex.Core.FrontOffice.DTO.Payments;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Resources.Helpers;
 using TalvoDex.Mobile.Services.Constants;

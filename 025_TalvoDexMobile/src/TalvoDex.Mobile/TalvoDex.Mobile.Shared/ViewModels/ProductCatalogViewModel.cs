@@ -16,8 +16,8 @@ using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Shared.Models;
-using TalvoDex.Mobile.Shared.Models.Logic;
 using TalvoDex.Mobile.Shared.Helpers;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

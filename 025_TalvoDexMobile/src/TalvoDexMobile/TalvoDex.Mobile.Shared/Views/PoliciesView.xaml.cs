@@ -1,4 +1,5 @@
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 
 namespace TalvoDex.Mobile.Shared.Views;
 

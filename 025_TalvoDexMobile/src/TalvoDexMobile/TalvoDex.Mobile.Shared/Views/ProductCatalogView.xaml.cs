@@ -1,4 +1,5 @@
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using CommunityToolkit.Maui.Views;
 using TalvoDex.Core.DTO;
 using TalvoDex.Mobile.Shared.ViewModels;

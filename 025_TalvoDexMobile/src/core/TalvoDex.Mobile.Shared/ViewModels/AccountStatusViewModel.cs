@@ -73,7 +73,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                     LatestAccountStatus = null;
                 }
                 OnPropertyChanged(nameof(ShowLatestAccountStatus));
-            }, exceptionAction: ExceptionHandlerHelper.HandleConnectionException);
+            }, errorHandler: ExceptionHandlerHelper.HandleConnectionException);
         }
 
         private async Task GenerateAsync()
@@ -116,7 +116,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                         await CompleteGenerateAccountStateAsync();
                         break;
                 }
-            }, exceptionAction: ExceptionHandlerHelper.HandleConnectionException);
+            }, errorHandler: ExceptionHandlerHelper.HandleConnectionException);
         }
 
         private async Task CompleteGenerateAccountStateAsync()

@@ -162,7 +162,7 @@ internal class ActivateAccountNewJourneyViewModel : SecureViewModelBase
             var loginRequest = ApiHelper.GetLoginRequest(AccountActivation.UserName, "");
 
             await _securityService.AuthenticateAsync(loginRequest);
-        }, exHandler: ExceptionHandlerHelper.HandleConnectionException);
+        }, errorHandler: ExceptionHandlerHelper.HandleConnectionException);
     }
 
     private async Task SendValidationCodeAsync(SendMethod method = SendMethod.ByMobileAndMail)
@@ -225,7 +225,7 @@ internal class ActivateAccountNewJourneyViewModel : SecureViewModelBase
             {
                 await SendValidationCodeAsync(SendMethod.ByMobile);
             }
-        }, exHandler: ExceptionHandlerHelper.HandleConnectionException);
+        }, errorHandler: ExceptionHandlerHelper.HandleConnectionException);
     }
 
     private async Task SendVerificationCodeByMailAsync()
@@ -236,7 +236,7 @@ internal class ActivateAccountNewJourneyViewModel : SecureViewModelBase
             {
                 await SendValidationCodeAsync(SendMethod.ByMail);
             }
-        }, exHandler: ExceptionHandlerHelper.HandleConnectionException);
+        }, errorHandler: ExceptionHandlerHelper.HandleConnectionException);
     }
 
     private void UnsubscribeEvents() => _securityService.OnLoginException -= SecurityService_OnLoginException;

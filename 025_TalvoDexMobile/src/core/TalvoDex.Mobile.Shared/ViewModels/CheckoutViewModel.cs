@@ -21,6 +21,7 @@ using TalvoDex.Mobile.Services.Extensions;
 using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 // ReSharper disable ArrangeAccessorOwnerBody
 // ReSharper disable UnusedMember.Local

@@ -4,31 +4,27 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.DTO.Entity;
-using TalvoDex.Core.FrontOffice.API.Reports;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Entity.Enums;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;
-using TalvoDex.Mobile.Services.EnumsConstants;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Shared.Converters;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Models;
 using TalvoDex.Mobile.Shared.Resources;
 using Evmeria.Core.Configuration;
 using Evmeria.Core.Extensions;
 using Evmeria.Core.FrontOffice.Interfaces;
-using Evmeria.Mobile.Core.Mvvm;
 using Evmeria.Core.Mvvm;
 using Evmeria.Core.Patterns;
 using Evmeria.Core.Shared;
 using Telerik.Maui.Controls.Compatibility;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -6,7 +6,6 @@ using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Entity.Enums;
 using TalvoDex.Mobile.Mapper;
-using TalvoDex.Mobile.Entity.Constants;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Resources.Helpers;
 using TalvoDex.Mobile.Services;
@@ -32,10 +31,8 @@ using Evmeria.Core.Shared;
 using TalvoDex.Mobile.Services.Constants;
 using Environment = System.Environment;
 using ImageSource = Microsoft.Maui.Controls.ImageSource;
-using TalvoDex.Core.DTO.Configurations;
-using TalvoDex.Mobile.Resources.Resources.Color;
-using TalvoDex.Mobile.Helpers;
 using Microsoft.Maui.Devices;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
@@ -396,7 +393,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
 
             await ExcecuteFuncAsync(async () =>
             {
-                OrderDTO order = await GetShoppingCartAsync();
+                ShoppingCart order = await GetShoppingCartAsync();
                 _applicationMonitoringService.TrackBeginCheckout(order);
                 await _navigationService.NavigateToModalAsync(ViewNames.CheckOutAddressesView);
             }, ExceptionHandlerHelper.HandleConnectionException);
@@ -452,7 +449,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                         return;
                     }
 
-                    var orderChanged = await _shoppingCartService.AddItemAsync(itemCart.Quantity * -1, itemCart.Product.Id, @remove: false, deleteMarkingProducts: false);
+                    var orderChanged = await _shoppingCartService.AddItemAsync(itemCart.Quantity * -1, itemCart.Product.Id);
 
                     var errorMessage = orderChanged is not null && orderChanged.Message.IsNotNullOrEmpty() ? orderChanged.Message : null;
 

@@ -6,7 +6,6 @@ using Evmeria.Core.Mvvm;
 using Evmeria.Mobile.Core;
 using Evmeria.Mobile.Core.Helpers;
 using Evmeria.Mobile.Core.Interfaces;
-using CommunityToolkit.Maui.Storage;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.Maui.Networking;
 using Microsoft.Maui.Storage;
@@ -208,7 +207,7 @@ internal class SplashViewModel : MobileViewModelBase
                 return;
             }
 
-            AccountRestrictionsCacheDTO restrictions = _accountCacheService.SaveAccountRestrictions(account);
+            AccountRestrictions restrictions = _accountCacheService.SaveAccountRestrictions(account);
 
             if (restrictions.Requires2FA)
             {

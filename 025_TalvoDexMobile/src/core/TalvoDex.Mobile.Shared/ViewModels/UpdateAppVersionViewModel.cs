@@ -3,6 +3,7 @@ using Evmeria.Mobile.Core;
 using TalvoDex.Core.DTO;
 using TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Shared.Helpers;
+using System.Windows.Input;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -13,6 +13,7 @@ using TalvoDex.Mobile.Services.Extensions;
 using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Resources;
+using System.Windows.Input;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -10,6 +10,7 @@ using TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
+using System.Windows.Input;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

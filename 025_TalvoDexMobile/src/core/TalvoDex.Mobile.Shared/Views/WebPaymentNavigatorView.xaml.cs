@@ -1,5 +1,6 @@
 using Evmeria.Core.IoC;
 using Evmeria.Mobile.Core;
+using ContentPage = Evmeria.Mobile.Core.ContentPage;
 using Evmeria.Mobile.Core.Interfaces;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;

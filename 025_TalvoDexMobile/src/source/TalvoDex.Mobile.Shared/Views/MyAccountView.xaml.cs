@@ -2,8 +2,6 @@ using TalvoDex.Mobile.Shared.ViewModels;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using CommunityToolkit.Maui.Core.Extensions;
-using CommunityToolkit.Maui.Extensions;
 using System.Windows.Input;
 using TalvoDex.Core.DTO;
 using Evmeria.Core.Api;

@@ -3,6 +3,7 @@ namespace TalvoDex.Mobile.Entity.Enums
     public enum AccountStatusDownloadType
     {
         Latest,
-        Generate
+        Generate,
+        DownloadLatest = Latest
     }
 }

@@ -3,6 +3,7 @@ namespace TalvoDex.Mobile.Entity.Enums
     public enum CommercialCertificateDownloadType
     {
         Latest,
-        New
+        New,
+        GenerateNew = New
     }
 }

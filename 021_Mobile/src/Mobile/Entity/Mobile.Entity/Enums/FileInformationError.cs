@@ -3,6 +3,7 @@ namespace TalvoDex.Mobile.Entity
     public enum FileInformationError
     {
         GeneralError,
-        SupportedFileExtensionError
+        SupportedFileExtensionError,
+        InvalidFile = SupportedFileExtensionError
     }
 }

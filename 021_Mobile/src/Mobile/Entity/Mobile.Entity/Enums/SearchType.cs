@@ -7,5 +7,12 @@ namespace TalvoDex.Mobile.Entity.Enums
         ProductsByCategory,
         MyProducts,
         ManufacturerProductsByCategory,
+        CategoryAndNotCategoryProductsWithSearch,
+        AllProducts = Products,
+        CategoryNoSearch = ProductsByCategory,
+        Category = ProductsByCategory,
+        MyProductsWithSearch = MyProducts,
+        ManufacturerArea = ManufacturerProductsByCategory,
+        ProductosPrenda = ProductsByCategory
     }
 }

@@ -19,6 +19,7 @@ using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
 using System.Windows.Input;
+using ExceptionHandlerHelper = TalvoDex.Mobile.Shared.Helpers.ExceptionHandlerHelper;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

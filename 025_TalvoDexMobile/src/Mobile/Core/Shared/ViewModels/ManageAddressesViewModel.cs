@@ -1,6 +1,7 @@
 using TalvoDex.Core.FrontOffice.Interfaces;
 using Evmeria.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Services;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -15,6 +15,7 @@ using System.Windows.Input;
 using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Core.DTO.Enums;
 using TalvoDex.Core.DTO;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -3,6 +3,7 @@ using Evmeria.Mobile.Core;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.Helpers;
 public static class MonitoringHelper

@@ -1,9 +1,7 @@
 using Evmeria.Core.Extensions;
 using Evmeria.Core.Shared.Enums;
-using Evmeria.Core.Shared.Exceptions;
 using Evmeria.Mobile.Core;
 using Evmeria.Mobile.Core.Helpers;
-using CommunityToolkit.Maui.Core.Extensions;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Mobile.Shared.ViewModels;

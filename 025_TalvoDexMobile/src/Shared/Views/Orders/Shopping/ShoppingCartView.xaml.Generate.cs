@@ -5,6 +5,8 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using TalvoDex.Mobile.Controls;
 using TalvoDex.Mobile.Resources;
+using TalvoDex.Mobile.Shared.ViewModels;
+using CommunityToolkit.Maui.Views;
 using Telerik.Maui.Controls;
 
 namespace TalvoDex.Mobile.Shared.Views
@@ -352,5 +354,25 @@ namespace TalvoDex.Mobile.Shared.Views
 
             return itemGrid;
         }
-    }
+    
+
+        private ShoppingCartViewModel ViewModel => GetViewModel<ShoppingCartViewModel>();
+
+        private async void ViewModel_ProductNumericInputTapped(object sender, EventArgs e)
+        {
+            object popupResult = await this.ShowPopupAsync(new ProductNumericInputPopupControl());
+                                    
+            if(popupResult is bool accept)
+            {
+                if (accept)
+                {
+                    await ViewModel.QuantityEntryAcceptButtonAsync();                
+                }
+                else
+                {
+                    ViewModel.QuantityEntryCancelButton();
+                }
+            }                
+        }
+}
 }

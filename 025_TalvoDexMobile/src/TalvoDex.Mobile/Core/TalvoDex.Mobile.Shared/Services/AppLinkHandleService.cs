@@ -18,6 +18,7 @@ using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Services.Strategies;
 using TalvoDex.Mobile.Services.TaskQueue;
 using TalvoDex.Mobile.Shared.Resources;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.Services;
 

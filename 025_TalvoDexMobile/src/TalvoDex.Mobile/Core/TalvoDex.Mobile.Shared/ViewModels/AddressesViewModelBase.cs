@@ -17,6 +17,8 @@ using Console = System.Console;
 using System.ComponentModel;
 using Environment = System.Environment;
 using TalvoDex.Mobile.Resources;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
+using Evmeria.Mobile.Core.Enums;
 
 namespace TalvoDex.Mobile.Shared.ViewModels;
 

@@ -1,5 +1,4 @@
 using Evmeria.Core.Api;
-using Evmeria.Core.Exceptions;
 using Evmeria.Core.Extensions;
 using Evmeria.Core.Mvvm;
 using TalvoDex.Core.DTO;

@@ -24,6 +24,7 @@ using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 using ViewNames = TalvoDex.Mobile.Shared.Resources.ViewNames;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
@@ -191,10 +192,10 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 }
 
                 await _deviceCommunicatorService.PopupAlertAsync(Title, "Vamos a registrar tu información, deseas continuar?",
-                    okText: "Aceptar", 
-                    cancelText: "Cancelar", 
-                    type: AlertType.Success,
-                    okAction: async () =>
+                    acceptButtonText: "Aceptar", 
+                    cancelButtonText: "Cancelar", 
+                    alertType: AlertType.Success,
+                    acceptCallback: async () =>
                 {
                     if (IsUserAuthenticated)
                     {
@@ -204,7 +205,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                     {
                         await SaveCustomerAndAddressAsync();
                     }
-                }, msgTextAlignment: Microsoft.Maui.TextAlignment.Center);                
+                }, textAlignment: Microsoft.Maui.TextAlignment.Center);                
                 
             }, ExceptionHandlerHelper.HandleConnectionException);
         }
@@ -711,12 +712,12 @@ namespace TalvoDex.Mobile.Shared.ViewModels
             await ExcecuteFuncAsync(async () =>
             {
                 await _deviceCommunicatorService.PopupAlertAsync("Mi Registro", "Vas a cambiar de Departamento o Ciudad y esto recarga la tienda. Deseas continuar? ",
-                    okText: "Aceptar",
-                    cancelText: "Cancelar",
-                    type: AlertType.Success,
-                    okAction: () => {
+                    acceptButtonText: "Aceptar",
+                    cancelButtonText: "Cancelar",
+                    alertType: AlertType.Success,
+                    acceptCallback: () => {
                         changeAccepted = true;
-                    }, msgTextAlignment: Microsoft.Maui.TextAlignment.Center);
+                    }, textAlignment: Microsoft.Maui.TextAlignment.Center);
             }, TalvoDex.Mobile.Shared.Helpers.ExceptionHandlerHelper.HandleConnectionException);
 
             return changeAccepted;

@@ -1,6 +1,7 @@
 using System.Windows.Input;
 using Evmeria.Core.Extensions;
 using Evmeria.Core.Mvvm;
+using Evmeria.Mobile.Core;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Entity;

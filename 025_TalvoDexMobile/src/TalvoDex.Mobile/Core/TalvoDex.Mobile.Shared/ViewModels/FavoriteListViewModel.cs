@@ -11,6 +11,7 @@ using TalvoDex.Mobile.Shared.Models;
 using TalvoDex.Mobile.Shared.Resources;
 using System.Windows.Input;
 using Command = Microsoft.Maui.Controls.Command;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
@@ -286,7 +287,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
 
             IsBusy = true;
 
-            await _navigationService.NavigateToModalAsync(ViewNames.FavoriteListDetailView, new Evmeria.Core.Mvvm.NavigationParameters() { { Constants.Variables.FavoriteList, favoriteList } }, cleanNavigation: false);
+            await _navigationService.NavigateToModalAsync(ViewNames.FavoriteListDetailView, new Evmeria.Core.Mvvm.NavigationParameters() { { Constants.Variables.FavoriteList, favoriteList } }, newInstance: false);
 
             IsBusy = false;
         }

@@ -1,10 +1,12 @@
 using Evmeria.Core.Mvvm;
+using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Extensions;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
+using TalvoDex.Mobile.Resources;
 
 namespace TalvoDex.Mobile.Shared.ViewModels;
 internal class MyExternalOrdersViewModel : MyOrdersViewModelBase

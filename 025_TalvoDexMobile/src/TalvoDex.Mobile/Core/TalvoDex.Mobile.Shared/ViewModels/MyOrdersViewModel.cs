@@ -4,6 +4,7 @@ using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Extensions;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 internal class MyOrdersViewModel : MyOrdersViewModelBase
 {

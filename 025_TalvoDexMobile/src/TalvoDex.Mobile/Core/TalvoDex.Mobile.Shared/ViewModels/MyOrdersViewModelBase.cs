@@ -7,6 +7,11 @@ using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
+using System.Windows.Input;
+using Constants = TalvoDex.Mobile.Services.Constants;
+using TalvoDex.Mobile.Resources.Helpers;
+using TalvoDex.Mobile.Shared.Resources;
+using Evmeria.Core.Mvvm;
 
 internal abstract class MyOrdersViewModelBase : RatingViewModelBase
 {

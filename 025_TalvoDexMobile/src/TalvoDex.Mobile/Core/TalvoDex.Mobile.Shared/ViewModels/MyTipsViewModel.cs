@@ -16,11 +16,9 @@ using TalvoDex.Core.DTO;
 using TalvoDex.Core.DTO.Entity;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Core.Shared.Attributes;
-using TalvoDex.Core.Shared.Attributes.Description;
 using TalvoDex.Core.Shared.Helpers;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Entity.Enums;
-using TalvoDex.Mobile.Entity.Requests;
 using TalvoDex.Mobile.Resources.Helpers;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;
@@ -33,6 +31,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Storage;
+using TalvoDex.Mobile.Resources.Messages;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -19,7 +19,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
         private readonly INotificationsByCustomerService _notificationsByCustomerService;
         private readonly ICustomerCacheService _customerCacheService;
         private readonly ICustomerNotificationService _customerNotificationService;
-        private ObservableList<NotificationsByCustomerFullInfoDTO> _notifications = new ObservableList<NotificationsByCustomerFullInfoDTO>();
+        private ObservableList<NotificationsByCustomerDTO> _notifications = new ObservableList<NotificationsByCustomerDTO>();
         private bool _isEmptyCollection;
 
         public ICommand ShowNotificationDetailCommand { get; }
@@ -60,7 +60,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
             }, ExceptionHandlerHelper.HandleConnectionException);
         }
 
-        public ObservableList<NotificationsByCustomerFullInfoDTO> Notifications
+        public ObservableList<NotificationsByCustomerDTO> Notifications
         {
             get => _notifications;
             set => SetProperty(ref _notifications, value);

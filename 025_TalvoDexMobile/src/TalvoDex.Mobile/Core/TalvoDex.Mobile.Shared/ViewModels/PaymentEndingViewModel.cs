@@ -4,12 +4,11 @@ using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Resources.Helpers;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Shared.Messages;
 using TalvoDex.Mobile.Shared.Resources;
 using System.Windows.Input;
-using CommunityToolkit.Maui.Core.Extensions;
 using TalvoDex.Mobile.Services.Constants;
 using Evmeria.Core.Mvvm;
+using Application = Microsoft.Maui.Controls.Application;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {

@@ -24,13 +24,14 @@ using Evmeria.Mobile.Core.Helpers;
 using Evmeria.Mobile.Core.Extensions;
 using Evmeria.Mobile.Core.Enums;
 using Evmeria.Core.Patterns;
+using ExceptionHandlerHelper = TalvoDex.Mobile.Shared.Helpers.ExceptionHandlerHelper;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
     /// <summary>
     /// Contiene la lógica de enlace para la VistaProductoDetalle
     /// </summary>
-    internal class ProductDetailViewModel : StoreViewModelBase
+    internal partial class ProductDetailViewModel : StoreViewModelBase
     {
         #region Variables
 
@@ -198,7 +199,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                                 acceptButtonText: "Aceptar",
                                 cancelButtonText: "Cancelar",
                                 alertType: AlertType.Question,
-                                acceptAction: async () => await NavigateToProductKitView(orderItem),
+                                acceptCallback: async () => await NavigateToProductKitView(orderItem),
                                 textAlignment: Microsoft.Maui.TextAlignment.Center);
                     }
                 }
@@ -442,7 +443,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
         /// </summary>
         private async Task ShowRelatedProductDetailsAsync(RelatedProductStoreCardUI productCard) => await ExcecuteFuncAsync(async () =>
         {
-            var relatedProduct = new OrderItemUI(productCard.ToProductUI())
+            var relatedProduct = new OrderItemUI(ProductMapper.ToProductUI(productCard))
             {
                 Quantity = 1
             };

@@ -16,7 +16,6 @@ using Evmeria.Core.Extensions;
 using Microsoft.AppCenter.Crashes;
 using System;
 using System.Collections.Generic;
-using Evmeria.Mobile.Core.Resources;
 using TalvoDex.Mobile.Services.Constants;
 using Evmeria.Core.Mvvm;
 using Variables = TalvoDex.Mobile.Services.Constants.Variables;

@@ -7,17 +7,14 @@ using Microsoft.AppCenter.Crashes;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.DTO.Entity;
 using TalvoDex.Core.FrontOffice.Interfaces;
-using TalvoDex.Mobile.Controls.Forms;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Resources.Helpers;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Services.Extensions;
-using TalvoDex.Mobile.Shared.Constants;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
 using System.Windows.Input;
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui;
 using TalvoDex.Core.Shared.Enums;
 

@@ -5,7 +5,6 @@ using Controls.UserDialogs.Maui;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.FrontOffice.Interfaces;
 using Microsoft.AppCenter.Crashes;
-using TalvoDex.Mobile.Services.Socket.Client.Enum;
 using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Entity;
@@ -17,6 +16,7 @@ using Evmeria.Core.Api;
 using Evmeria.Core.Network.Entity;
 using System.Text.RegularExpressions;
 using Evmeria.Core.Mvvm;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.ViewModels
 {
@@ -204,7 +204,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                             IsCheckout = false
                         };
 
-                        _navigationService.SetRootPage(ViewNames.ActivateAccountNewJourneyView, true, parameters: new NavigationParameters
+                        _navigationService.SetRootPage(ViewNames.ActivateAccountNewJourneyView, true, navigationParameters: new NavigationParameters
                         {
                             {Constants.Variables.AccountActivation, acivateRequest}
                         });

@@ -3,7 +3,6 @@ using Evmeria.Core.Api.Helpers;
 using Evmeria.Core.Extensions;
 using Evmeria.Core.FrontOffice.Interfaces;
 using Evmeria.Core.Mvvm;
-using Evmeria.Mobile.Core.DI;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Controls.UserDialogs.Maui;
 using Microsoft.AppCenter.Crashes;

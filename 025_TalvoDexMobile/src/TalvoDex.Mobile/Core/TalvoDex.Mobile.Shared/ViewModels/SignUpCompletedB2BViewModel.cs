@@ -2,7 +2,6 @@ using Evmeria.Core.Extensions;
 using Evmeria.Core.FrontOffice.Interfaces;
 using Evmeria.Core.Mvvm;
 using Evmeria.Mobile.Core;
-using Evmeria.Mobile.Core.DI;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Shared.Resources;

@@ -1,5 +1,4 @@
 using Evmeria.Mobile.Core;
-using Evmeria.Mobile.Core.DI;
 using CommunityToolkit.Mvvm.ComponentModel;
 using TalvoDex.Mobile.Entity.Enums;
 using TalvoDex.Mobile.Services;

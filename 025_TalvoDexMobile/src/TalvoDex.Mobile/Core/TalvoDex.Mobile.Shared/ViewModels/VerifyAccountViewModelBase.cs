@@ -289,7 +289,7 @@ internal partial class VerifyAccountViewModelBase : SecureViewModelBase
                 _applicationMonitoringService.TrackFailedVerificationAccount(_sendCode.Email, _sendCode.Phone);
             }
 
-        }, null, ExceptionHandlerHelper.HandleConnectionException);
+        }, ExceptionHandlerHelper.HandleConnectionException);
 
         return verifySuccess;
     }

@@ -1,7 +1,5 @@
-using TalvoDex.Core.FrontOffice.Dtos;
 using TalvoDex.Mobile.Shared.ViewModels;
 using Evmeria.Core.Extensions;
-using static Evmeria.Core.Shared.ACConstants;
 
 namespace TalvoDex.Mobile.Shared.Views;
 

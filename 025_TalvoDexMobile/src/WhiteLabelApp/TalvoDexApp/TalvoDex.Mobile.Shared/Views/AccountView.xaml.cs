@@ -1,11 +1,8 @@
 using CommunityToolkit.Maui.Core;
 using Microsoft.Maui.Controls.Xaml;
 using TalvoDex.Mobile.Controls;
-using TalvoDex.Mobile.Entity.Args;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Shared.Interfaces.Providers;
-using TalvoDex.Mobile.Shared.Providers;
 using TalvoDex.Mobile.Shared.ViewModels;
 using Telerik.Maui.Controls;
 

@@ -15,6 +15,7 @@ using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Models.Payments.Wompi;
 using TalvoDex.Mobile.Shared.Resources;
+using Constants = TalvoDex.Mobile.Services.Constants;
 
 namespace TalvoDex.Mobile.Shared.Models.Payments;
 
@@ -122,7 +123,7 @@ public class WompiService : IPaymentProviderService, IPayment
     }
 
     public async Task DisplayCardTokenizationViewAsync()
-        => await _navigationService.NavigateToModalAsync(ViewNames.CreditCardView, ignoreNavigationContainer:false);
+        => await _navigationService.NavigateToModalAsync(ViewNames.CreditCardView, newInstance:false);
 
     public void RaiseOnCardAddedEvent() 
         => OnCardAdded?.Invoke(this, _backedCardAdded);

@@ -2,6 +2,7 @@ using CommunityToolkit.Maui.Views;
 using TalvoDex.Mobile.Controls;
 using TalvoDex.Mobile.Entity;
 using TalvoDex.Mobile.Shared.ViewModels;
+using ProductImage = TalvoDex.Mobile.Entity.ProductImage;
 
 namespace TalvoDex.Mobile.Shared.Views;
 

@@ -29,6 +29,8 @@ namespace TalvoDex.Core.Shared.Enums
         [BannerStyleInfo("PHB", view: "HomeNeighborhoodPopup", isAvailable: true, type: BannerStyleInfoAttribute.BannerTypeEnum.PopUp, description: "En el inicio, del barrio")]
         HomeSectionNeightborhood,
         ProductSection = PopUpCategories,
-        HomeSection = PopUpPromotions
+        HomeSection = PopUpPromotions,
+        Checkout = PopUpCheckOut,
+        Categories = PopUpCategories
     }
 }

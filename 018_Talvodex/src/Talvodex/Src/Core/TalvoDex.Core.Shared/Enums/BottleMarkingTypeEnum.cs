@@ -9,6 +9,11 @@ namespace TalvoDex.Core.Shared.Enums
         [BottleMarkingTypeInfo("IMG", "Imagen", "Image")]
         Image,
         [BottleMarkingTypeInfo("BOTH", "Ambos", "Both")]
-        TextAndImage
+        TextAndImage,
+        MESSAGE = Text,
+        LegendMessage = Text,
+        IMAGE = Image,
+        BothMessage = TextAndImage,
+        DEFAULTIMAGEANDMESSAGE = TextAndImage
     }
 }

@@ -11,6 +11,10 @@ namespace TalvoDex.Core.Shared.Enums
         [Description("ContentLabel")]
         ContentLabel,
         [Description("PayMyBills")]
-        PayMyBills
+        PayMyBills,
+        MANAGE_ACCOUNT = ManageMyAccountLabel,
+        ORDERS = MyOrdersLabel,
+        TIPS_CONTENT = ContentLabel,
+        PAY_BILLS = PayMyBills
     }
 }

@@ -10,6 +10,7 @@ namespace TalvoDex.Core.Shared.Enums
         Checkout,
         Create,
         Payment,
-        RECALCULATE_STORECART_INFORMATION = RecalculateStoreCart
+        RECALCULATE_STORECART_INFORMATION = RecalculateStoreCart,
+        Validate = StoreCartValidations
     }
 }

@@ -27,6 +27,8 @@ namespace TalvoDex.Core.Shared.Enums
         SubCategory,
         ContentSubCategory,
         Content,
-        Product
+        Product,
+        ManufacturerDepartment,
+        DefaultDisplayItemInSubmenu
     }
 }

@@ -59,6 +59,7 @@ namespace TalvoDex.Core.Shared.Enums
         [OrderStatusInfo("ORX", "Pedido pendiente para descontar Inventario", "Order Pending for Inventory discount")]
         OrderPendingForInventoryDiscount,
         [OrderStatusInfo("SMF", "Falla al guardar la marcación", "Save Marking Fail")]
-        SaveMarkingFail
+        SaveMarkingFail,
+        Unpaid = OrderWithoutPayment
     }
 }

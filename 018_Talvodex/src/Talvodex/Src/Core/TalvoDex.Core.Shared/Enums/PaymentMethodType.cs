@@ -23,6 +23,8 @@ namespace TalvoDex.Core.Shared.Enums
         [PaymentMethod("Transferencia Bancaria", "TBM")]
         ManualBankTransfer,
         [PaymentMethod("PSE Dividido", "PSD")]
-        ManualPSESplit
+        ManualPSESplit,
+        Card = CreditCard,
+        QuotasForJournals = Credit
     }
 }

@@ -7,6 +7,7 @@ namespace TalvoDex.Core.Shared.Enums
         [RatingEntityType("SellerId", true, false, "Asesor")]
         Seller = 0,
         [RatingEntityType("OrderReferenceCode", false, true, "Transportador")]
-        Transporter
+        Transporter,
+        Order = Transporter
     }
 }

@@ -20,5 +20,8 @@ namespace TalvoDex.Core.Shared.Enums
         [Attributes.RegistrationImageTypeCode("Certificado de establecimiento")]
         [Description("ASOC")]
         Association,
+        RUT = Rut,
+        Identification = IdentificationCard,
+        EstablishmentPhoto = Establishment
     }
 }

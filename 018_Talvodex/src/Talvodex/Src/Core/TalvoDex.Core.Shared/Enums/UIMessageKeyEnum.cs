@@ -11,6 +11,8 @@ namespace TalvoDex.Core.Shared.Enums
         PurchaseOrderDeliveryMobileMessageKey,
         PromotionSingularKey,
         PromotionPluralKey,
-        UpdateInformationMessageKey
+        UpdateInformationMessageKey,
+        UpdateCustomerInformation = UpdateInformationMessageKey,
+        DateFirstIdentificationDocument = SecurityQuestionExpeditionDate
     }
 }

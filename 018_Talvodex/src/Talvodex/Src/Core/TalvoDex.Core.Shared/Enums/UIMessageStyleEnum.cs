@@ -11,6 +11,14 @@ namespace TalvoDex.Core.Shared.Enums
         [Description("Error")]
         ERROR = 2,
         [Description("Custom")]
-        CUSTOM = 3
+        CUSTOM = 3,
+        [Description("Promocional")]
+        Promotional = 4,
+        Warning = WARNING,
+        Information = INFORMATION,
+        Info = INFORMATION,
+        Error = ERROR,
+        Custom = CUSTOM,
+        CustomMessage = CUSTOM
     }
 }

@@ -1,6 +1,5 @@
 using Evmeria.Core.Extensions;
 using Evmeria.Core.FrontOffice.Interfaces;
-using Evmeria.Core.Shared.Constants;
 using Evmeria.Mobile.Core.Interfaces;
 using Microsoft.Maui.Controls;
 using TalvoDex.Core.DTO;
@@ -8,8 +7,6 @@ using TalvoDex.Core.FrontOffice.Interfaces;
 using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Services.Settings;
-using TalvoDex.Mobile.Services.Settings.ApplicationDB;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
 using System;

@@ -1,6 +1,5 @@
 using Evmeria.Core.Extensions;
 using Evmeria.Core.FrontOffice.Interfaces;
-using Evmeria.Core.Shared.Constants;
 using Evmeria.Mobile.Core.Interfaces;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.Maui.Controls;
@@ -11,7 +10,6 @@ using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Services.Settings.ApplicationDB;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
 using System;

@@ -1,4 +1,3 @@
-using Evmeria.Mobile.Core.Mvvm;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.Maui.Controls;
 using TalvoDex.Core.DTO;

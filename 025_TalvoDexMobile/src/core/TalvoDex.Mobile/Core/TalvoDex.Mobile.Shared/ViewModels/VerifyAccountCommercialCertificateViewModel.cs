@@ -1,7 +1,5 @@
 using Evmeria.Core.FrontOffice.Interfaces;
-using Evmeria.Core.Shared.Constants;
 using Evmeria.Mobile.Core.Interfaces;
-using Evmeria.Mobile.Core.Mvvm;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.Maui.Controls;
 using TalvoDex.Core.DTO;
@@ -11,8 +9,6 @@ using TalvoDex.Core.Shared.Enums;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Services.Settings;
-using TalvoDex.Mobile.Services.Settings.ApplicationDB;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
 using System;

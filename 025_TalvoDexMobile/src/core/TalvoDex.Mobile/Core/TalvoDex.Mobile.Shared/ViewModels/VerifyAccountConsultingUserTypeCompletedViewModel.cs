@@ -1,6 +1,5 @@
 using Evmeria.Core.FrontOffice.Interfaces;
 using Evmeria.Mobile.Core.Interfaces;
-using Evmeria.Mobile.Core.Mvvm;
 using Microsoft.AppCenter.Crashes;
 using TalvoDex.Core.DTO;
 using TalvoDex.Core.DTO.Enums;
@@ -11,8 +10,6 @@ using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Services.Settings;
-using TalvoDex.Mobile.Services.Settings.ApplicationDB;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
 using System;

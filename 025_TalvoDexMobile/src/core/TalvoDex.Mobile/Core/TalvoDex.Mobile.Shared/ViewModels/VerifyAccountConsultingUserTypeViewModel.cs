@@ -1,9 +1,7 @@
 using Evmeria.Core.Extensions;
 using Evmeria.Core.FrontOffice.Interfaces;
 using Evmeria.Core.Mvvm;
-using Evmeria.Core.Shared.Constants;
 using Evmeria.Mobile.Core.Interfaces;
-using Evmeria.Mobile.Core.Mvvm;
 using Controls.UserDialogs.Maui;
 using Microsoft.AppCenter.Crashes;
 using TalvoDex.Core.DTO;
@@ -14,7 +12,6 @@ using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Services.Helpers;
-using TalvoDex.Mobile.Services.Settings.ApplicationDB;
 using TalvoDex.Mobile.Shared.Helpers;
 using TalvoDex.Mobile.Shared.Resources;
 using System;

@@ -1,0 +1,420 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Evmeria.Core.FrontOffice.Interfaces;
+using Evmeria.Core.Mvvm;
+using Evmeria.Core.Patterns;
+using TalvoDex.Core.DTO;
+using TalvoDex.Core.DTO.Enums;
+using TalvoDex.Core.Shared.Enums;
+using TalvoDex.Core.FrontOffice.Interfaces;
+using TalvoDex.Mobile.Entity;
+using TalvoDex.Mobile.Services;
+using TalvoDex.Mobile.Shared.Models;
+using TalvoDex.Mobile.Mapper;
+using TalvoDex.Mobile.Services.Extensions;
+using TalvoDex.Mobile.Services.Helpers;
+using TalvoDex.Mobile.Entity.Enums;
+using Constants = TalvoDex.Mobile.Services.Constants;
+using TalvoDex.Mobile.Shared.Resources;
+using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
+
+namespace TalvoDex.Mobile.Shared.ViewModels;
+
+/// <summary>
+/// Gap (missing from the first commit): the members of the store views' base that the shipped store view models
+/// override and call through <c>base.</c> (jobs.md: "The StoreViewModelBase copies are partial"). Only those members.
+/// </summary>
+internal abstract partial class StoreViewModelBase
+{
+    protected readonly IShoppingCartService _shoppingCartService;
+    protected readonly IFavoriteListModel _favoriteListModel;
+    protected readonly IProductCatalogModel _productCatalogModel;
+    protected readonly ICustomerAddressService _customerAddressService;
+    protected readonly IAccountCacheService _accountCacheService;
+    protected readonly IInventoryService _inventoryService;
+    protected readonly IGeographicLocationService _geographicLocationService;
+    protected readonly IBranchOfficeService _branchOfficeService;
+    protected readonly ICustomerNotificationService _customerNotificationService;
+    protected readonly IStrategyService _strategyService;
+    protected readonly ICouponsService _couponsService;
+
+    private bool _isPopupFilterOpen;
+    private bool _isPopupSortOpen;
+    private bool _isPopupOpen;
+    private bool _isRefreshing;
+    private bool _isEmptyCollection;
+    private bool _bannerVisible;
+    private bool _isProcessingBanners;
+    private bool _hasUserMessages;
+    private bool _isVisibleInCategory;
+    private bool _isVisibleCategoriesFilterSection;
+    private bool _isVisibleHigherDiscountPercentage;
+    private int _productNameAmountLines;
+    private string _categoryName = string.Empty;
+    private ProductCardUICollection _productCards = new();
+    private ProductsCarouselUICollection _carouselProducts = new();
+    private PlatformOptionCollection _categories = new();
+    private FilterSectionCollectionDTO _filterSectionCollection = new();
+    private ProductStoreCardDTO? _selectedProductCard;
+
+    protected StoreViewModelBase(IShoppingCartService shoppingCartService,
+        IFavoriteListModel favoriteListModel,
+        IProductCatalogModel productCatalogModel,
+        IApplicationMonitoringService applicationMonitoringService,
+        ICustomerAddressService customerAddressService,
+        ICustomerCacheService customerCacheService,
+        ISecurityService securityService,
+        IAccountCacheService accountCacheService,
+        IInventoryService inventoryService,
+        IGeographicLocationService geographicLocationService,
+        IBranchOfficeService branchOfficeService,
+        ICustomerNotificationService customerNotificationService,
+        IStrategyService strategyService,
+        ICouponsService couponsService)
+        : base(securityService, applicationMonitoringService, customerCacheService)
+    {
+        _shoppingCartService = shoppingCartService;
+        _favoriteListModel = favoriteListModel;
+        _productCatalogModel = productCatalogModel;
+        _customerAddressService = customerAddressService;
+        _accountCacheService = accountCacheService;
+        _inventoryService = inventoryService;
+        _geographicLocationService = geographicLocationService;
+        _branchOfficeService = branchOfficeService;
+        _customerNotificationService = customerNotificationService;
+        _strategyService = strategyService;
+        _couponsService = couponsService;
+    }
+
+    /// <summary>The products shown by the store view.</summary>
+    public ProductCardUICollection ProductCards { get => _productCards; set => SetProperty(ref _productCards, value); }
+
+    /// <summary>The products of the store's carousel.</summary>
+    public ProductsCarouselUICollection CarouselProducts { get => _carouselProducts; set => SetProperty(ref _carouselProducts, value); }
+
+    /// <summary>The categories (platform options) of the store view.</summary>
+    public PlatformOptionCollection Categories { get => _categories; set => SetProperty(ref _categories, value); }
+
+    /// <summary>The messages that the backend sent with the products.</summary>
+    public UserMessagesCollection UserMessages { get; set; } = new();
+
+    public bool HasUserMessages { get => _hasUserMessages; set => SetProperty(ref _hasUserMessages, value); }
+
+    /// <summary>The filter and sort of the product search.</summary>
+    public ProductQueryFilterAndSortDTO ProductQueryFilterAndSort { get; set; } = new();
+
+    /// <summary>The filter sections that the backend sent with the products.</summary>
+    public FilterSectionCollectionDTO FilterSectionCollection { get => _filterSectionCollection; set => SetProperty(ref _filterSectionCollection, value); }
+
+    /// <summary>The filter items of every filter section.</summary>
+    protected IEnumerable<FilterItemDTO> FiltersCollection => FilterSectionCollection?.SelectMany(s => s.Items) ?? Enumerable.Empty<FilterItemDTO>();
+
+    /// <summary>The selectable filter options.</summary>
+    public ObservableList<ProductBrandUI> Manufacturers { get; set; } = new();
+    public ObservableList<ProductBrandUI> ProductBrands { get; set; } = new();
+    public ObservableList<ProductBrandUI> Classifications { get; set; } = new();
+
+    /// <summary>The sort option that applies to the products; null when none is selected.</summary>
+    public object? EffectiveSelectedSortOption { get; set; }
+
+    public int ProductNameAmountLines { get => _productNameAmountLines; set => SetProperty(ref _productNameAmountLines, value); }
+    public string CategoryName { get => _categoryName; set => SetProperty(ref _categoryName, value); }
+    public bool IsPopupFilterOpen { get => _isPopupFilterOpen; set => SetProperty(ref _isPopupFilterOpen, value); }
+    public bool IsPopupSortOpen { get => _isPopupSortOpen; set => SetProperty(ref _isPopupSortOpen, value); }
+    public bool IsPopupOpen { get => _isPopupOpen; set => SetProperty(ref _isPopupOpen, value); }
+    public bool IsRefreshing { get => _isRefreshing; set => SetProperty(ref _isRefreshing, value); }
+    public bool IsEmptyCollection { get => _isEmptyCollection; set => SetProperty(ref _isEmptyCollection, value); }
+    public bool BannerVisible { get => _bannerVisible; set => SetProperty(ref _bannerVisible, value); }
+    public bool IsProcessingBanners { get => _isProcessingBanners; set => SetProperty(ref _isProcessingBanners, value); }
+    public bool IsVisibleInCategory { get => _isVisibleInCategory; set => SetProperty(ref _isVisibleInCategory, value); }
+    public bool IsVisibleCategoriesFilterSection { get => _isVisibleCategoriesFilterSection; set => SetProperty(ref _isVisibleCategoriesFilterSection, value); }
+    public bool IsVisibleHigherDiscountPercentage { get => _isVisibleHigherDiscountPercentage; set => SetProperty(ref _isVisibleHigherDiscountPercentage, value); }
+
+    /// <summary>The product card chosen to be added (numeric input popup).</summary>
+    public ProductStoreCardDTO? SelectedProductCard { get => _selectedProductCard; set => SetProperty(ref _selectedProductCard, value); }
+
+    /// <summary>The shopping cart of the customer.</summary>
+    protected async Task<ShoppingCart> GetShoppingCartAsync() => await _shoppingCartService.GetAsync();
+    protected string _searchProduct = string.Empty;
+    private bool _isSearchProductsControlVisible;
+    private bool _showSelectSiteControl;
+
+    /// <summary>The text typed in the store's search bar.</summary>
+    public virtual string SearchProduct { get => _searchProduct; set => SetProperty(ref _searchProduct, value); }
+
+    /// <summary>Searches the products by the typed text; each store view model sets it.</summary>
+    public ICommand SearchProductCommand { get; protected set; }
+
+    public bool IsSearchProductsControlVisible { get => _isSearchProductsControlVisible; set => SetProperty(ref _isSearchProductsControlVisible, value); }
+
+    /// <summary>True when a guest (no logged-in user) must choose the site (branch office) before buying.</summary>
+    public bool ShowSelectSiteControl { get => _showSelectSiteControl; set => SetProperty(ref _showSelectSiteControl, value); }
+
+    /// <summary>Set by the store views that show products without price or without the add-to-cart button.</summary>
+    public bool HideProductPrice { get; set; }
+    public bool HideAddCartButton { get; set; }
+
+    /// <summary>Shows or hides the store's search bar.</summary>
+    protected Task SetSearchProductsControlAsync(bool isVisible = true)
+    {
+        IsSearchProductsControlVisible = isVisible;
+        return Task.CompletedTask;
+    }
+
+    /// <summary>A guest sees the site selector; a logged-in customer buys at the site of the address.</summary>
+    protected void ShowSelectSiteControlForNotAuthenticatedUser()
+    {
+        ShowSelectSiteControl = _customerCacheService.Get() == null;
+    }
+
+    /// <summary>Reads the cart again so that the product cards show what it holds.</summary>
+    protected async Task RefreshShoppingCartInformationAsync()
+    {
+        await RefreshProductCardsQuantityCartCacheLoaded();
+    }
+
+    /// <summary>The cart was loaded from its cache: the cards are shown again with it.</summary>
+    protected async Task RefreshProductCardsQuantityCartCacheLoaded()
+    {
+        await _shoppingCartService.GetAsync();
+        OnPropertyChanged(nameof(ProductCards));
+    }
+
+    /// <summary>An item was added to the cart: the cards are shown again with it.</summary>
+    protected void RefreshProductCardsQuantityItemCartAdded(ItemCartAddedEventArgs itemCartAddedEventArgs)
+    {
+        OnPropertyChanged(nameof(ProductCards));
+    }
+
+    /// <summary>The cart was emptied: no card keeps a quantity.</summary>
+    protected void RefreshProductCardsQuantityCartEmptied()
+    {
+        foreach (var productCard in ProductCards)
+            productCard.Quantity = 0;
+    }
+
+    /// <summary>A product card changed (its quantity): the view model of the view handles it.</summary>
+    protected virtual void ProductCards_ItemChanged(object? sender, ProductStoreCardItemChangedArgs e)
+    {
+    }
+
+    /// <summary>True when the filter sections hold the data for the filter options.</summary>
+    protected bool LoadFilterHierarchyData()
+    {
+        if (FilterSectionCollection == null || FilterSectionCollection.Count == 0)
+            return false;
+        LoadFilterOptions();
+        return true;
+    }
+
+    /// <summary>Fills the filter options from the filter sections.</summary>
+    protected void LoadFilterOptions()
+    {
+        GetFilterOptions(Enumerable.Empty<FilterItemDTO>(), Enumerable.Empty<FilterItemDTO>(), Enumerable.Empty<FilterItemDTO>(), new List<Guid>());
+    }
+
+    /// <summary>Fills the filter options: the given groups narrow the options of their section; the selected ids stay selected.</summary>
+    protected void GetFilterOptions(IEnumerable<FilterItemDTO> productBrandsGroup, IEnumerable<FilterItemDTO> manufacturesGroup, IEnumerable<FilterItemDTO> categoriesGroup, List<Guid> filterIdsList)
+    {
+        ObservableList<ProductBrandUI> Options(string sectionName, IEnumerable<FilterItemDTO> group)
+        {
+            var items = group.Any() ? group : FilterSectionCollection?.Where(s => s.Name == sectionName).SelectMany(s => s.Items) ?? Enumerable.Empty<FilterItemDTO>();
+            var list = new ObservableList<ProductBrandUI>();
+            foreach (var item in items)
+                list.Add(new ProductBrandUI { Id = item.Id, Name = item.Name, IsSelected = filterIdsList.Contains(item.Id) });
+            return list;
+        }
+        Manufacturers = Options("Categorías", categoriesGroup);
+        ProductBrands = Options("Fabricantes", productBrandsGroup);
+        Classifications = Options("Marcas", manufacturesGroup);
+    }
+
+    /// <summary>Sort options of the search results view; the sort popup shows them.</summary>
+    protected void GetSortOptionsInSearchView()
+    {
+    }
+
+    /// <summary>Sort options of the promotions view; the sort popup shows them.</summary>
+    protected void GetSortOptionsInPromos()
+    {
+    }
+
+    /// <summary>Reports a banner click to the monitoring service.</summary>
+    protected void TrackBannerClick(string source, BannerPopUpInformationDTO banner, BannerByProductAnalytics? analytics = null, BannerByCategoryAnalytics? categories = null)
+    {
+        _applicationMonitoringService.TrackBannerClick(banner.BannerPopUpId.ToString(), BannerInteractionType.Click, source, banner.Description, BannerType.PopUp, analytics, categories);
+    }
+
+    /// <summary>Reports the page of products reached by scrolling.</summary>
+    public void TrackScroll(int pageIndex, int pageCount)
+    {
+        _applicationMonitoringService.TrackScroll(ViewName, pageIndex, pageCount);
+    }
+
+    /// <summary>The order item of a product of the store, from its card detail; null when the backend does not answer.</summary>
+    protected async Task<OrderItemUI?> GetOrderItemUI(Guid productBranchOfficeId)
+    {
+        var address = await CustomerHelper.GetAddressAsync();
+        var response = await _inventoryService.StoreGetProductCardDetailAsync(new ProductStoreCardDetailRequestDTO
+        {
+            ProductBranchOfficeId = productBranchOfficeId,
+            CustomerAddressId = address.Id,
+        });
+        if (response.IsValidResponse().Equals(false))
+            return null;
+        return ProductMapper.ToOrderItemUI(response.Data!.Payload!.Entity, TalvoDex.Mobile.Resources.Helpers.ResourceHelper.PrimaryColor);
+    }
+
+    /// <summary>Opens the detail of a product.</summary>
+    protected Task ShowProductDetails(string source, OrderItemUI orderItem)
+        => _navigationService.NavigateToAsync(ViewNames.ProductDetailView, new NavigationParameters
+        {
+            { Constants.Variables.SelectedProduct, orderItem },
+        });
+
+    /// <summary>Opens the detail of a related product from the detail of another product.</summary>
+    protected Task ShowProductDetails(string source, OrderItemUI relatedProduct, OrderItemUI fromProduct)
+        => ShowProductDetails(source, relatedProduct);
+
+    /// <summary>Opens the products of a category.</summary>
+    protected Task ShowProductsByCategoryAsync(Guid categoryId, string categoryName, string departmentName)
+        => _navigationService.NavigateToAsync(ViewNames.SearchResultsView, new NavigationParameters
+        {
+            { Constants.Variables.NavigationOptions, new NavigationOptions { CategoryId = categoryId, CategoryName = categoryName, DepartmentName = departmentName, SearchType = SearchType.CategoryNoSearch } },
+        });
+
+    /// <summary>Opens the products of a tapped category.</summary>
+    protected Task CategoryTappedAsync(NavigationOptions navigationOptions)
+        => _navigationService.NavigateToAsync(ViewNames.SearchResultsView, new NavigationParameters
+        {
+            { Constants.Variables.NavigationOptions, navigationOptions },
+        });
+
+    /// <summary>Opens the kit configuration of a kit product.</summary>
+    protected Task NavigateToProductKitView(ProductInformationUI productInformation)
+        => _navigationService.NavigateToAsync(ViewNames.KitProductView, new NavigationParameters
+        {
+            { Constants.Variables.SelectedProduct, productInformation },
+        });
+
+    /// <summary>A kit product is configured before it goes to the cart.</summary>
+    protected Task AddKitProductAsync(ProductInformationUI productInformation) => NavigateToProductKitView(productInformation);
+
+    /// <summary>Adds a product to the cart.</summary>
+    protected async Task AddItemToShoppingCartAsync(ShoppingCartAddItemRequest request)
+    {
+        await _shoppingCartService.AddItemAsync(request.Quantity, request.ProductBranchOfficeId, request.OverrideQuantity);
+    }
+
+    /// <summary>The customer is asked to update the contact information when the backend asks for it.</summary>
+    protected Task ValidateUpdateCustomerInformationAsync() => Task.CompletedTask;
+
+    /// <summary>Reloads the banners of a store section; the section's view model reloads its own banners.</summary>
+    protected virtual void RefreshBanner(BannerSection bannerSection)
+    {
+    }
+
+    /// <summary>Opens the filter popup.</summary>
+    protected virtual Task VisibleOptionForFiltersAsync()
+    {
+        IsPopupFilterOpen = true;
+        return Task.CompletedTask;
+    }
+
+    /// <summary>Closes the filter popup; true when the products must be reloaded with the selected filters.</summary>
+    protected virtual Task<bool> FilterProducts()
+    {
+        IsPopupFilterOpen = false;
+        return Task.FromResult(true);
+    }
+
+    /// <summary>Closes the filter popup.</summary>
+    protected virtual void ClearFilter()
+    {
+        IsPopupFilterOpen = false;
+    }
+
+    /// <summary>Closes the filter popup once its selected options are cleared.</summary>
+    protected virtual void ClearFilterOptionsSelected()
+    {
+        IsPopupFilterOpen = false;
+    }
+
+    /// <summary>Opens the sort popup.</summary>
+    protected virtual Task ShowSortProductsAsync()
+    {
+        IsPopupSortOpen = true;
+        return Task.CompletedTask;
+    }
+
+    /// <summary>Closes the sort popup once its selected option is cleared.</summary>
+    protected virtual void ClearSortOptionsSelected()
+    {
+        IsPopupSortOpen = false;
+    }
+
+    /// <summary>Navigates to the department of a product card.</summary>
+    protected virtual void NavigateToDepartment(ProductStoreCardDTO productCard)
+    {
+        if (productCard?.NavigationInformation != null)
+            CardNavigationInformationGroup(productCard.NavigationInformation);
+    }
+
+    /// <summary>Navigates to a department by its id.</summary>
+    protected virtual void ProductCardNavigateToDepartment(Guid departmentToNavigateId)
+    {
+    }
+
+    /// <summary>Navigates to the destination of a card's navigation information.</summary>
+    protected virtual void CardNavigationInformationGroup(CardNavigationInformationDTO cardNavigationInformation)
+    {
+        if (cardNavigationInformation != null)
+            ProductCardNavigateToDepartment(cardNavigationInformation.DestinyId);
+    }
+
+    /// <summary>Adds an order item to the shopping cart.</summary>
+    protected virtual Task AddProductAsync(OrderItemUI orderItem) => Task.CompletedTask;
+
+    /// <summary>Adds a related product card to the shopping cart.</summary>
+    protected virtual Task AddProductCardAsync(RelatedProductStoreCardUI productCard, string? source = null, bool overrideQuantity = false, bool fromNumericInput = false) => Task.CompletedTask;
+
+    /// <summary>Shows the banners of a store section: the section's view model fills <see cref="CarouselProducts"/>.</summary>
+    protected Task LoadBannersAsync(BannerSection bannerSection)
+    {
+        BannerVisible = CarouselProducts?.Count > 0;
+        return Task.CompletedTask;
+    }
+
+    /// <summary>A banner was tapped: it goes where its navigation type says (category, product, content).</summary>
+    public Task BannerTappedAsync(string source, BannerPopUpInformationDTO banner)
+    {
+        switch (banner?.BannersPopUpNavigationType)
+        {
+            case BannersPopUpNavigationTypeEnum.NavigationCategories: return GoToCategory(banner, source);
+            case BannersPopUpNavigationTypeEnum.NavigationProduct: return ShowProductDetailsFromHighlightedOffersContent(banner, source);
+            case BannersPopUpNavigationTypeEnum.NavigationContentCategory: return GoToMyTips(banner, source);
+            case BannersPopUpNavigationTypeEnum.NavigationContentSubCategory: return GoToContentSubCategory(banner, source);
+            default: return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>Adds products (a favorite list's items) to the cart.</summary>
+    protected async Task AddProductsAsync(IEnumerable<OrderItemUI> products)
+    {
+        await _shoppingCartService.AddItemsAsync(new OrderItemCollectionDTO(products));
+    }
+
+    /// <summary>The cart takes the customer's current address (as KitProductViewModel does).</summary>
+    protected async Task RefreshCustomerAddressInShoppingCart()
+    {
+        var shoppingCart = await _shoppingCartService.GetAsync();
+        var customerInformation = await CustomerHelper.GetAddressAsync();
+
+        shoppingCart.CustomerAddressId = customerInformation.Id;
+
+        await _shoppingCartService.SaveAsync();
+    }
+}

@@ -1,0 +1,48 @@
+using Microsoft.Maui.Controls;
+using TalvoDex.Mobile.Entity;
+using TalvoDex.Mobile.Shared.ViewModels;
+
+namespace TalvoDex.Mobile.Shared.Views;
+
+/// <summary>
+/// Gap (missing from the first commit): what the checkout page written in code
+/// (<c>MainTalvoDex/TalvoDex.Mobile/Shared/Views/CheckoutView.xaml.cs</c>) uses and no piece of the class holds: the
+/// item templates of its lists (a checkout of the slide view: its title, subtotal and payment method; a deleted
+/// product: its name) and the handlers of its previous/next buttons, which move through the checkouts of the slide view
+/// and have CheckoutViewModel process each one (the last one with its purchase order).
+/// </summary>
+public partial class CheckoutView
+{
+    private object LoadCheckoutTemplate()
+    {
+        var title = new Label();
+        title.SetBinding(Label.TextProperty, nameof(CheckoutInformationUI.Title));
+        var subtotal = new Label();
+        subtotal.SetBinding(Label.TextProperty, nameof(CheckoutInformationUI.SubTotalOrder));
+        var paymentMethod = new Label();
+        paymentMethod.SetBinding(Label.TextProperty, nameof(CheckoutInformationUI.PaymentMethodToShow));
+        return new VerticalStackLayout { title, subtotal, paymentMethod };
+    }
+
+    private object LoadDeletedProductTemplate()
+    {
+        var name = new Label();
+        name.SetBinding(Label.TextProperty, "Product.Name");
+        return name;
+    }
+
+    private void uxCheckoutPreviousButton_Clicked(object? sender, EventArgs e)
+    {
+        if (uxCheckoutSlideView.CurrentIndex > 0)
+            uxCheckoutSlideView.CurrentIndex--;
+    }
+
+    private async void uxCheckoutNextButton_Clicked(object? sender, EventArgs e)
+    {
+        if (BindingContext is not CheckoutViewModel viewModel || viewModel.Checkouts.Count == 0) return;
+        int index = uxCheckoutSlideView.CurrentIndex;
+        bool isLast = index >= viewModel.Checkouts.Count - 1;
+        if (await viewModel.ProcessCheckoutAsync(viewModel.Checkouts[index], isLast) && !isLast)
+            uxCheckoutSlideView.CurrentIndex = index + 1;
+    }
+}

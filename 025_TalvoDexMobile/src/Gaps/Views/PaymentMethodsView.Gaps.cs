@@ -1,0 +1,21 @@
+using Microsoft.Maui.Controls.Internals;
+
+namespace TalvoDex.Mobile.Shared.Views;
+
+/// <summary>
+/// Gap (missing from the first commit): the name scopes that the XAML compiler's generated template class
+/// <c>eo</c> of PaymentMethodsView held (the page's and its templates'); <c>PaymentMethodsView.2.xaml.cs</c> looks up
+/// the payment-methods list in them. Whoever creates the template gives them.
+/// </summary>
+public partial class PaymentMethodsView
+{
+    private sealed partial class eo
+    {
+        internal INameScope _scope0;
+        internal INameScope _scope28;
+        internal INameScope _scope122;
+        internal INameScope _scope146;
+        internal INameScope _scope148;
+        internal INameScope _scope163;
+    }
+}
