@@ -71,7 +71,8 @@ namespace Telerik.Maui.Controls
         private void OnIsOpenChanged(bool open)
         {
             IsVisible = open;
-            HostBridge.Report("popup", (open ? "opened" : "closed") + (StyleId is { Length: > 0 } id ? " " + id : ""));
+            HostBridge.Report("popup", (open ? "opened" : "closed") + (StyleId is { Length: > 0 } id ? " " + id : "")
+                + (open && Content != null ? ": " + string.Join(" | ", Content.Descendants().OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrWhiteSpace(t))) : ""));
             (open ? Opened : Closed)?.Invoke(this, EventArgs.Empty);
         }
     }

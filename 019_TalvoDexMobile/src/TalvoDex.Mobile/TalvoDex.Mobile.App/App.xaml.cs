@@ -9,10 +9,12 @@ using TalvoDex.Core.FrontOffice;
 using TalvoDex.Mobile.Services;
 using TalvoDex.Mobile.Resources;
 using Microsoft.Maui.Handlers;
+#if ANDROID
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.Graphics;
+#endif
 using Microsoft.Maui.Graphics;
 using TalvoDex.Mobile.Shared.Resources.Styles;
 
@@ -27,6 +29,7 @@ public partial class App : Evmeria.Mobile.Core.Application
 
         Microsoft.Maui.Controls.Application.Current.UserAppTheme = AppTheme.Light;
 
+#if ANDROID
         EntryHandler.Mapper.AppendToMapping("Entry", (handler, view) =>
         {
             handler.PlatformView.Background = null;
@@ -40,6 +43,7 @@ public partial class App : Evmeria.Mobile.Core.Application
             handler.PlatformView.SetBackgroundColor(Android.Graphics.Color.Transparent);
             handler.PlatformView.BackgroundTintList = ColorStateList.ValueOf(Colors.Transparent.ToAndroid());
         });
+#endif
 
         SearchBarHandler.Mapper.AppendToMapping("SearchBar", (handler, view) =>
         {

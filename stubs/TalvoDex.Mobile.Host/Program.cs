@@ -1,0 +1,16 @@
+// Stand-in for the phone, written for TalvoDex.Mobile: starts the app and replays the user's commands from standard input.
+using TalvoDex.Mobile.Host;
+
+if (Environment.GetEnvironmentVariable("TALVODEX_TRACE") == "1")
+{
+    System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(Console.Error));
+}
+
+var phone = new Phone(Console.Out);
+phone.Start();
+await Phone.SettleAsync();
+phone.Show();
+Console.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | pick NAME INDEX | back | show | quit");
+while (Console.ReadLine() is { } line && await phone.RunAsync(line))
+{
+}
