@@ -1,4 +1,5 @@
 using System.Globalization;
+using TalvoDex.Mobile.Resources.Helpers;
 
 namespace TalvoDex.Mobile.Converters;
 
@@ -8,7 +9,7 @@ namespace TalvoDex.Mobile.Converters;
 public class BoolToSeparatorColorConverter : IValueConverter
 {
     public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-        => value is true ? AppResource.Find("PrimaryColor", Color.FromArgb("#67AD2B")) : Colors.Transparent;
+        => value is true ? ResourceHelper.Get<Color>("PrimaryColor") ?? Color.FromArgb("#67AD2B") : Colors.Transparent;
 
     public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => throw new NotSupportedException();
 }

@@ -1,4 +1,5 @@
 using System.Globalization;
+using TalvoDex.Mobile.Resources.Helpers;
 
 namespace TalvoDex.Mobile.Converters;
 
@@ -20,7 +21,7 @@ public class ProductPriceStyleConverter : IValueConverter
         var styleKey = key == OldPriceLabel
             ? (hasNewPrice ? OldPriceLabel : PriceLabel)
             : (hasNewPrice ? PriceLabel : key);
-        return AppResource.Find(styleKey, BasicStyle(styleKey));
+        return ResourceHelper.Get<Style>(styleKey) ?? BasicStyle(styleKey);
     }
 
     private static Style BasicStyle(string key)

@@ -1,4 +1,5 @@
 using System.Globalization;
+using TalvoDex.Mobile.Resources.Helpers;
 
 namespace TalvoDex.Mobile.Converters;
 
@@ -8,7 +9,7 @@ namespace TalvoDex.Mobile.Converters;
 public class RadListPickerErrorBorderColorConverter : IValueConverter
 {
     public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-        => value is true ? AppResource.Find("DangerColor700", Colors.Red) : Colors.Transparent;
+        => value is true ? ResourceHelper.Get<Color>("DangerColor700") ?? Colors.Red : Colors.Transparent;
 
     public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => throw new NotSupportedException();
 }
