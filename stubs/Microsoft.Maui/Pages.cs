@@ -413,13 +413,16 @@ namespace Microsoft.Maui.Controls
             {
                 if (ReferenceEquals(_mainPage, value)) return;
                 var old = _mainPage;
-                if (IsStarted && _modal.Count == 0) old?.SendDisappearing();
+                // As in MAUI, a new main page replaces the window's content, modal pages included.
+                if (IsStarted) (_modal.Count > 0 ? _modal[^1] : old)?.SendDisappearing();
+                foreach (var modal in _modal) RemoveLogicalChild(modal);
+                _modal.Clear();
                 if (old != null) RemoveLogicalChild(old);
                 OnPropertyChanging(nameof(MainPage));
                 _mainPage = value;
                 if (value != null) AddLogicalChild(value);
                 OnPropertyChanged(nameof(MainPage));
-                if (IsStarted && _modal.Count == 0) value?.SendAppearing();
+                if (IsStarted) value?.SendAppearing();
             }
         }
 

@@ -9,6 +9,10 @@ namespace TalvoDex.Mobile.Host;
 public sealed class Phone
 {
     private readonly TextWriter _out;
+    private readonly MainLooper _main = new();
+
+    /// <summary>The phone's main thread, where the app runs.</summary>
+    public MainLooper Main => _main;
 
     public Phone(TextWriter output)
     {
@@ -18,18 +22,28 @@ public sealed class Phone
         HostBridge.Reported += (kind, text) => _out.WriteLine($"[{kind}] {text}");
     }
 
-    public Application Start()
+    public Application Start() => _main.RunAsync(() => Task.FromResult(StartOnMain())).GetAwaiter().GetResult();
+
+    private Application StartOnMain()
     {
         // What Android's head registers before the app starts.
-        Evmeria.Core.IoC.DependencyLocator.Register(typeof(TalvoDex.Mobile.Services.IApiLevelOSService), typeof(MachineApiLevelOSService), Evmeria.Core.Shared.Enums.Lifespan.Singleton);
+        // The phone's GPS fix (Bogotá), as a phone with location on reports it.
+        Microsoft.Maui.Devices.Sensors.Geolocation.Current ??= new Microsoft.Maui.Devices.Sensors.Location(4.6097, -74.0817);
+        DependencyService.Register<TalvoDex.Mobile.Services.IApiLevelOSService, MachineApiLevelOSService>();
         DependencyService.Register<TalvoDex.Mobile.Services.ISMSService, NoSmsRetrieverService>();
+        DependencyService.Register<TalvoDex.Mobile.Services.IFirebaseAnalyticsService, NoAnalyticsService>();
+        DependencyService.Register<TalvoDex.Mobile.Services.ICleverTapAnalyticsService, NoAnalyticsService>();
+        DependencyService.Register<TalvoDex.Mobile.Services.Clevertap.IClevertapService, NoAnalyticsService>();
+        DependencyService.Register<Evmeria.Mobile.Core.Interfaces.IPushNotificationService, NoPushNotificationService>();
         var app = TalvoDex.Mobile.App.MauiProgram.CreateMauiApp().CreateApplication();
         HostBridge.Start(app);
         return app;
     }
 
-    /// <summary>Runs one command; false when the user quits.</summary>
-    public async Task<bool> RunAsync(string line)
+    /// <summary>Runs one command on the main thread; false when the user quits.</summary>
+    public Task<bool> RunAsync(string line) => _main.RunAsync(() => RunOnMainAsync(line));
+
+    private async Task<bool> RunOnMainAsync(string line)
     {
         var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (parts.Length == 0) return true;
@@ -53,8 +67,15 @@ public sealed class Phone
             case "pick" when parts.Length > 2 && int.TryParse(parts[2], out var index):
                 Pick(page, parts[1], index);
                 break;
+            case "tab" when parts.Length > 1 && Tabs() is { } tabs:
+                var tab = line.Trim()[4..].Trim();
+                tabs.CurrentPage = tabs.Children.FirstOrDefault(p => p.Title == tab) ?? (int.TryParse(tab, out var i) && i < tabs.Children.Count ? tabs.Children[i] : tabs.CurrentPage);
+                break;
+            case "network" when parts.Length > 1:
+                Microsoft.Maui.Networking.Connectivity.SetNetworkAccess(parts[1] == "off" ? Microsoft.Maui.Networking.NetworkAccess.None : Microsoft.Maui.Networking.NetworkAccess.Internet);
+                break;
             default:
-                _out.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | pick NAME INDEX | back | show | quit");
+                _out.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | pick NAME INDEX | tab TITLE-OR-INDEX | network off|on | back | show | quit");
                 return true;
         }
 
@@ -80,12 +101,24 @@ public sealed class Phone
     {
         var page = HostBridge.CurrentPage;
         _out.WriteLine($"== {page?.GetType().Name ?? "(no page)"} {page?.Title}");
+        if (Tabs() is { } tabs)
+        {
+            _out.WriteLine("  [tabs] " + string.Join(" | ", tabs.Children.Select(p => (ReferenceEquals(p, tabs.CurrentPage) ? "*" : string.Empty) + p.Title)));
+        }
         if (page != null)
         {
-            foreach (var element in Visible(page))
+            foreach (var element in Visible(page, inLists: false))
             {
                 var text = Describe(element);
                 if (text != null) _out.WriteLine("  " + text);
+            }
+            foreach (var popup in Telerik.Maui.Controls.PopupBase.OpenPopups)
+            {
+                foreach (var element in Visible(popup, inLists: false))
+                {
+                    var text = Describe(element);
+                    if (text != null) _out.WriteLine("  (popup) " + text);
+                }
             }
         }
     }
@@ -99,26 +132,51 @@ public sealed class Phone
             ImageButton => $"[button] {name}",
             InputView input => $"[entry] {name}{input.Text}{(input is Entry { Placeholder: { } p } ? $" ({p})" : string.Empty)}",
             Label label => string.IsNullOrWhiteSpace(label.Text ?? label.FormattedText?.ToString()) ? null : $"[label] {name}{label.Text ?? label.FormattedText?.ToString()}",
-            Picker picker => $"[picker] {name}{picker.SelectedItem} ({picker.Items.Count} items)",
-            ItemsView items => $"[list] {name}{string.Join(" | ", items.GetItems().Take(20))}",
+            Picker picker => $"[picker] {name}{picker.GetDisplayText(picker.SelectedItem)} ({string.Join(" | ", (picker.ItemsSource?.Cast<object>() ?? picker.Items).Select(picker.GetDisplayText))})",
+            ItemsView items => $"[list] {name}{string.Join(" | ", items.GetItemViews().Take(20).Select(Text))}",
             View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && name.Length > 0 => $"[tappable] {name}",
             _ => null
         };
     }
 
-    private static IEnumerable<Element> Visible(Element root)
+    /// <summary>The tabbed page on the path to the page on top, unless a modal page covers it.</summary>
+    private static TabbedPage? Tabs()
+    {
+        var app = Application.Current;
+        Page? page = app?.MainPage?.Navigation.ModalStack.Count > 0 ? null : app?.MainPage;
+        while (page is NavigationPage navigation) page = navigation.CurrentPage;
+        return page as TabbedPage;
+    }
+
+    /// <summary>What a list item shows: the texts of its labels and buttons.</summary>
+    private static string Text(View item)
+        => string.Join(" ", new Element[] { item }.Concat(Visible(item)).Select(e => e switch
+        {
+            Label label => label.Text ?? label.FormattedText?.ToString(),
+            Button button => button.Text,
+            _ => null
+        }).Where(t => !string.IsNullOrWhiteSpace(t)));
+
+    /// <summary>The visible elements under root; a list's items are shown on the list's line, but can still be tapped.</summary>
+    private static IEnumerable<Element> Visible(Element root, bool inLists = true)
     {
         foreach (var child in root.LogicalChildren)
         {
             if (child is VisualElement { IsVisible: false }) continue;
             yield return child;
-            foreach (var inner in Visible(child)) yield return inner;
+            if (!inLists && child is ItemsView) continue;
+            foreach (var inner in Visible(child, inLists)) yield return inner;
         }
     }
 
+    /// <summary>An element of the open popups, the top one first, else of the page, by x:Name, else by its text.</summary>
     private static Element? Find(Page? page, string nameOrText)
-        => page == null ? null : Visible(page).FirstOrDefault(e => e.StyleId == nameOrText)
-           ?? Visible(page).FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText);
+    {
+        var elements = Telerik.Maui.Controls.PopupBase.OpenPopups.Reverse().SelectMany(p => Visible(p))
+            .Concat(page == null ? [] : Visible(page)).ToList();
+        return elements.FirstOrDefault(e => e.StyleId == nameOrText)
+           ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText);
+    }
 
     private void Tap(Page? page, string nameOrText)
     {
@@ -144,7 +202,17 @@ public sealed class Phone
 
     private void Pick(Page? page, string name, int index)
     {
-        switch (Find(page, name))
+        var found = Find(page, name);
+        if (found is ItemsView items && index >= 0 && index < items.GetItemViews().Count
+            && new Element[] { items.GetItemViews()[index] }.Concat(Visible(items.GetItemViews()[index])).OfType<View>()
+                .FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) is { } target)
+        {
+            // The item's own tap handler takes the tap, as on the phone.
+            target.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(target);
+            return;
+        }
+
+        switch (found)
         {
             case CollectionView collection:
                 collection.SelectItemAt(index);

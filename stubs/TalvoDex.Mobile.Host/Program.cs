@@ -8,9 +8,8 @@ if (Environment.GetEnvironmentVariable("TALVODEX_TRACE") == "1")
 
 var phone = new Phone(Console.Out);
 phone.Start();
-await Phone.SettleAsync();
-phone.Show();
-Console.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | pick NAME INDEX | back | show | quit");
+await phone.RunAsync("show");
+Console.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | pick NAME INDEX | tab TITLE-OR-INDEX | network off|on | back | show | quit");
 while (Console.ReadLine() is { } line && await phone.RunAsync(line))
 {
 }

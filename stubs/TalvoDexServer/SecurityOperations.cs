@@ -252,8 +252,9 @@ public static class SecurityOperations
         return map;
     }
 
+    /// <summary>The account of a session; its Datamap carries the user's restriction codes ("RestrictionsByUser").</summary>
     public static Account ToAccount(Store store, Session session, UserRecord user) =>
-        new(session.SystemDefId, new Token(session.Token), ToUser(store, user));
+        new(session.SystemDefId, new Token(session.Token), ToUser(store, user)) { Datamap = new Container { ["RestrictionsByUser"] = user.Restrictions } };
 
     public static User ToUser(Store store, UserRecord user) => new()
     {

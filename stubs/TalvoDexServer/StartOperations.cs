@@ -28,6 +28,7 @@ public static class StartOperations
         handlers[Ops.Settings.GetMarkingImageSize] = call => new Reply(new SettingValueResponseDTO { Value = call.Store.Setting("MarkingImageSize") });
         handlers[CoreOps.Globalization.GetCultureSettings] = CultureSettings;
         handlers[Ops.SettingsPublic.GetUILabels] = UILabels;
+        handlers[Ops.Settings.GetAllLabelsInMyAccountModule] = AccountLabels;
         handlers[Ops.AppVersionManager.ValidateUserUpdate] = ValidateUserUpdate;
         handlers[Ops.SettingsPublic.GetBranchOfficeDefault] = DefaultBranchOffice;
         handlers[Ops.SettingsPublic.GetAllClientMessage] = ClientMessages;
@@ -167,6 +168,14 @@ public static class StartOperations
         EntityCollection = call.Store.Data.UILabels.Select(l => new UIStoreSettingDTO { Key = l.Key, Value = l.Value }).ToList()
     });
 
+    /// <summary>The labels of the account menu, keyed as the app names them (LabelsInMyAccountModuleEnum).</summary>
+    private static Reply AccountLabels(Call call) => new(new SettingsCollectionResponseDTO
+    {
+        Successful = true,
+        EntityCollection = call.Store.Data.AccountLabels
+            .Select(l => new SettingsDTO { Key = Enum.Parse<TalvoDex.Core.Shared.Enums.LabelsInMyAccountModuleEnum>(l.Key).ToString(), Value = l.Value }).ToList()
+    });
+
     /// <summary>Compares the device's app version with the seed's minimum and latest versions for its platform.</summary>
     private static Reply ValidateUserUpdate(Call call)
     {
@@ -177,12 +186,14 @@ public static class StartOperations
         if (versions is not null && Version.TryParse(device?.AppVersion, out var reported))
         {
             var current = Full(reported);
-            result.MustUpdate = current < Full(Version.Parse(versions.MinimumVersion));
-            result.ShowMessage = result.MustUpdate || current < Full(Version.Parse(versions.LatestVersion));
+            var minimum = Full(Version.Parse(call.Store.MinimumAppVersion ?? versions.MinimumVersion));
+            var latest = new[] { minimum, Full(Version.Parse(versions.LatestVersion)) }.Max()!;
+            result.MustUpdate = current < minimum;
+            result.ShowMessage = result.MustUpdate || current < latest;
             result.UpdateText = result.MustUpdate
-                ? $"Tu versión {current} ya no es compatible. Actualiza a la versión {versions.LatestVersion} para seguir comprando."
-                : result.ShowMessage ? $"Hay una nueva versión ({versions.LatestVersion}) disponible." : "";
-            result.ButtonText = result.MustUpdate ? "Actualizar" : "Más tarde";
+                ? $"Tu versión {current.ToString(3)} ya no es compatible. Actualiza a la versión {latest.ToString(3)} para seguir comprando."
+                : result.ShowMessage ? $"Hay una nueva versión ({latest.ToString(3)}) disponible." : "";
+            result.ButtonText = result.MustUpdate ? "Continuar" : "Más tarde";
             result.StoreInformationCollection.Add(new AppVersionStoreInformationDTO { ImageUrl = versions.ImageUrl, StoreUrl = versions.StoreUrl });
         }
         return new Reply(new AppVersionValidationResponseDTO { Successful = true, Entity = result });

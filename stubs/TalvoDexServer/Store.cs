@@ -14,7 +14,7 @@ public sealed class UserRecord
     public Guid Id; public string Username = ""; public string Email = ""; public string PhoneNumber = "";
     public string FirstName = ""; public string LastName = ""; public int Status; public string UserType = "";
     public string? Comments; public List<Guid> BranchOfficeIds = new(); public string PasswordHash = "";
-    public List<ExternalLogin> ExternalLogins = new();
+    public List<ExternalLogin> ExternalLogins = new(); public List<string> Restrictions = new();
 }
 public sealed class CustomerRecord
 {
@@ -74,6 +74,7 @@ public sealed class SeedData
     public List<ScreenMessageRecord> ScreenMessages = new();
     public List<AppVersionRecord> AppVersions = new();
     public Dictionary<string, string> UILabels = new();
+    public Dictionary<string, string> AccountLabels = new();
     public Dictionary<string, string> Settings = new();
     public CultureRecord Culture = new();
 }
@@ -90,6 +91,8 @@ public sealed class Store
     public TimeSpan CodeLifetime { get; init; } = TimeSpan.FromMinutes(10);
     public TimeSpan LinkLifetime { get; init; } = TimeSpan.FromMinutes(30);
     public string LinkFormat { get; init; } = "talvodex://access?code={0}";
+    /// <summary>A minimum app version that overrides the seed's (setting MinimumAppVersion), to make the app ask for an update.</summary>
+    public string? MinimumAppVersion { get; init; }
 
     public Dictionary<string, Session> Sessions { get; } = new();
     public Dictionary<(Guid UserId, OTPType Type), IssuedCode> Codes { get; } = new();
@@ -107,7 +110,8 @@ public sealed class Store
             SessionLifetime = TimeSpan.FromDays(settings?.GetValue("SessionTimeoutInDays", 7) ?? 7),
             CodeLifetime = TimeSpan.FromMinutes(settings?.GetValue("SecurityCodeTimeoutInMinutes", 10) ?? 10),
             LinkLifetime = TimeSpan.FromMinutes(settings?.GetValue("AccessLinkTimeoutInMinutes", 30) ?? 30),
-            LinkFormat = settings?["AccessLinkFormat"] ?? "talvodex://access?code={0}"
+            LinkFormat = settings?["AccessLinkFormat"] ?? "talvodex://access?code={0}",
+            MinimumAppVersion = settings?["MinimumAppVersion"]
         };
     }
 

@@ -1,15 +1,38 @@
 using System.Net;
 using System.Net.Sockets;
+using Evmeria.Core.IoC;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.Maui.Controls;
 using TalvoDex.Mobile.Host;
 using Xunit;
 
 namespace TalvoDex.Mobile.App.Tests;
 
-public class AppJobsTests
+/// <summary>
+/// The app can start once a process (its container is static), so every job runs on one started app, in the phone
+/// stand-in, against the server stand-in on a free loopback port. The server asks for an app update at the start.
+/// </summary>
+public sealed class StartedApp : IAsyncLifetime
 {
-    [Fact]
-    public async Task App_StartsOnTheGuestStartPage_AndOpensTheLogin()
+    private WebApplication? _server;
+
+    private readonly StringWriter _printed = new();
+
+    public StartedApp() => Output = TextWriter.Synchronized(_printed);
+
+    /// <summary>Where the phone prints; the synchronized writer locks on itself.</summary>
+    public TextWriter Output { get; }
+
+    public string Printed
+    {
+        get { lock (Output) return _printed.ToString(); }
+    }
+
+    public Phone Phone { get; private set; } = null!;
+
+    public string UpdateNotice { get; private set; } = string.Empty;
+
+    public async Task InitializeAsync()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -17,18 +40,151 @@ public class AppJobsTests
         listener.Stop();
         Environment.SetEnvironmentVariable("ServerConfigs__0__EndPointConfiguration__PrimaryEndPointFormat", $"http://127.0.0.1:{port}/{{0}}/api/{{1}}/{{2}}");
         Environment.SetEnvironmentVariable("TALVODEX_APPDATA", Path.Combine(Path.GetTempPath(), "talvodex-app-tests-" + Guid.NewGuid()));
-        await using var server = TalvoDexServer.StandInServer.Build(["--port", port.ToString()]);
-        await server.StartAsync();
+        _server = TalvoDexServer.StandInServer.Build(["--port", port.ToString(), "--MinimumAppVersion", "99.0.0"]);
+        await _server.StartAsync();
 
-        var phone = new Phone(new StringWriter());
-        phone.Start();
-
-        await WaitForPageAsync("StartupWithoutSignInB2BView");
-        await phone.RunAsync("tap Tengo una cuenta");
-        await WaitForPageAsync("LoginView");
+        Phone = new Phone(Output);
+        Phone.Start();
+        await AppJobsTests.WaitForPageAsync("UpdateAppVersionView");
+        await Phone.RunAsync("pick uxStoreInformationCollection 0");
+        await Phone.RunAsync("tap Continuar");
+        UpdateNotice = Printed;
     }
 
-    private static async Task WaitForPageAsync(string pageName)
+    public async Task DisposeAsync() => await _server!.DisposeAsync();
+}
+
+public class AppJobsTests : IClassFixture<StartedApp>
+{
+    private const string Welcome = "StartupWithoutSignInB2BView";
+    private readonly StartedApp _app;
+
+    public AppJobsTests(StartedApp app) => _app = app;
+
+    [Fact]
+    public void Start_WithAnOldVersion_ShowsTheUpdateNotice_OpensTheStore_AndGoesOnToWelcome()
+    {
+        Assert.Contains("Actualiza a la versión 99.0.0", _app.UpdateNotice);
+        Assert.Contains("[launcher] https://play.google.com/store/apps/details?id=co.talvodex.mobile", _app.UpdateNotice);
+        Assert.Contains("== " + Welcome, _app.UpdateNotice);
+    }
+
+    [Fact]
+    public async Task Guest_OpensTheStoreWithItsTabs_AndTheAccountTabAsksToLogIn()
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("tap Echar un vistazo");
+        await WaitForPageAsync("CategoriesView");
+        Assert.Equal(["Tienda", "Promos", "Marcas", "Favoritos", "Cuenta"], Tabs().Children.Select(p => p.Title));
+
+        var output = await RunAsync("tab Cuenta");
+        Assert.Equal("AccountView", HostBridge.CurrentPage?.GetType().Name);
+        Assert.Contains("[button] Tengo una Cuenta", output);
+    }
+
+    [Fact]
+    public async Task Login_OpensTheStoreForTheCustomer_WithTheAccountMenuOfTheFlags()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+
+        var account = await RunAsync("tab Cuenta");
+        Assert.Contains("[label] Carolina Rojas", account);
+        Assert.Contains("#uxAccountColletionView Mi Cuenta | Cambiar Contraseña | Mis compras | Mis Tarjetas | Mis Direcciones | Tips y contenido | Eliminar Cuenta", account);
+        Assert.Contains("[phone] 3015550101", await RunAsync("tap uxAccountCellphoneImageButton"));
+
+        await RunAsync("pick UxAccountBranchOfficePicker 1");
+        await RunAsync("tap Aceptar");
+        var branchOffice = await _app.Phone.Main.RunAsync(() => TalvoDex.Mobile.Services.Helpers.CustomerHelper.GetBranchOfficeAsync());
+        Assert.Equal("Medellín", branchOffice.Name);
+    }
+
+    [Fact]
+    public async Task Login_WithAnEmptyField_OrAWrongPassword_StaysOnLoginWithTheAppsMessage()
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("tap Tengo una cuenta");
+        Assert.Contains("Olvidaste ingresar tu usuario o contraseña", await RunAsync("tap uxLoginButton"));
+        await RunAsync("tap uxAcceptButton");
+
+        await RunAsync("type uxUsernameRadEntry cliente@talvodex.co");
+        await RunAsync("type uxPasswordRadEntry Equivocada1!");
+        Assert.Contains("No es posible autenticar el usuario", await RunAsync("tap uxLoginButton"));
+        Assert.Equal("LoginView", HostBridge.CurrentPage?.GetType().Name);
+        await RunAsync("tap uxAcceptButton");
+    }
+
+    [Theory]
+    [InlineData("inactivo@talvodex.co", "Si", "ActivateAccountView")]
+    [InlineData("cambio@talvodex.co", "Aceptar", "VerifyAccountChangePasswordView")]
+    public async Task Login_OfAnInactiveUser_OrOneWhoMustChangePassword_TakesTheirPath(string user, string answer, string page)
+    {
+        await LogInAsync(user);
+        await RunAsync("tap " + answer);
+        await WaitForPageAsync(page);
+    }
+
+    [Fact]
+    public async Task LogOut_EndsTheSession_AndReturnsToWelcome()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Cuenta");
+        await RunAsync("tap uxAccountCloseSessionButton");
+        await RunAsync("tap Aceptar");
+
+        await WaitForPageAsync(Welcome);
+        Assert.False(await _app.Phone.Main.RunAsync(() => DependencyLocator.GetInstance<Evmeria.Core.FrontOffice.Interfaces.ISecurityService>().IsAuthenticatedAsync()));
+    }
+
+    [Fact]
+    public async Task NetworkOff_ShowsTheOfflineNotice_AndBackOn_ClosesIt()
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("network off");
+        await WaitForPageAsync("ConnectivityView");
+        await RunAsync("network on");
+        await WaitForPageAsync(Welcome);
+    }
+
+    /// <summary>Puts the app back on the welcome view, with no user, as a new start would.</summary>
+    private async Task StartAtWelcomeAsync()
+    {
+        await _app.Phone.Main.RunAsync(async () =>
+        {
+            var security = DependencyLocator.GetInstance<Evmeria.Core.FrontOffice.Interfaces.ISecurityService>();
+            if (await security.IsAuthenticatedAsync()) await security.LogOffAsync();
+            DependencyLocator.GetInstance<Evmeria.Mobile.Core.Interfaces.INavigationService>().SetRootPage(Welcome);
+            return true;
+        });
+        await WaitForPageAsync(Welcome);
+    }
+
+    private async Task LogInAsync(string user)
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("tap Tengo una cuenta");
+        await RunAsync("type uxUsernameRadEntry " + user);
+        await RunAsync("type uxPasswordRadEntry TalvoDex2026!");
+        await RunAsync("tap uxLoginButton");
+    }
+
+    /// <summary>Runs one host command and returns what the host printed for it.</summary>
+    private async Task<string> RunAsync(string command)
+    {
+        var before = _app.Printed.Length;
+        await _app.Phone.RunAsync(command);
+        return _app.Printed[before..];
+    }
+
+    private static TabbedPage Tabs()
+    {
+        Element? element = HostBridge.CurrentPage;
+        while (element is not null and not TabbedPage) element = element.Parent;
+        return Assert.IsType<TabbedPage>(element, exactMatch: false);
+    }
+
+    internal static async Task WaitForPageAsync(string pageName)
     {
         for (var i = 0; i < 100 && HostBridge.CurrentPage?.GetType().Name != pageName; i++)
         {

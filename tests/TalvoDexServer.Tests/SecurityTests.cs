@@ -32,7 +32,7 @@ public class SecurityTests
         Assert.True(account.IsAuthenticated);
         Assert.Equal("Carolina", account.User.FisrtName);
         Assert.Equal("TalvoDex Mobile", account.SystemDef.Name);
-        Assert.Equal("Bogotá", Assert.Single(account.User.BranchOffices).Name);
+        Assert.Equal(["Bogotá", "Medellín"], account.User.BranchOffices.Select(b => b.Name));
         Assert.True(await security.RefreshAccountAsync());
         Assert.Equal(account.Token.Id, security.GetAccount().Token.Id);
     }

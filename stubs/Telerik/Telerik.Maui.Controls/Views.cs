@@ -68,9 +68,16 @@ namespace Telerik.Maui.Controls
         public event EventHandler? Opened;
         public event EventHandler? Closed;
 
+        private static readonly List<PopupBase> Open = new();
+
+        /// <summary>The popups open now, the last one on top: the host shows them over the page and passes on taps to them.</summary>
+        public static IReadOnlyList<PopupBase> OpenPopups => Open;
+
         private void OnIsOpenChanged(bool open)
         {
             IsVisible = open;
+            Open.Remove(this);
+            if (open) Open.Add(this);
             HostBridge.Report("popup", (open ? "opened" : "closed") + (StyleId is { Length: > 0 } id ? " " + id : "")
                 + (open && Content != null ? ": " + string.Join(" | ", Content.Descendants().OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrWhiteSpace(t))) : ""));
             (open ? Opened : Closed)?.Invoke(this, EventArgs.Empty);

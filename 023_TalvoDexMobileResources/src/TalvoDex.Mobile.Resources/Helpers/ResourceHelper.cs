@@ -20,5 +20,17 @@ public static class ResourceHelper
     public static T Get<T>(string resourceKey)
         => Application.Current != null && Application.Current.Resources.TryGetValue(resourceKey, out var value) && value is T typed ? typed : default!;
 
-    public static NavigationOptions GetDefaultNavigationOptions() => new();
+    /// <summary>
+    /// The store's own navigation: no category chosen, the platform option painted with the app's colors.
+    /// </summary>
+    public static NavigationOptions GetDefaultNavigationOptions() => new()
+    {
+        PlatformOption = new PlatformOption(string.Empty, string.Empty)
+        {
+            AllianceColor = PrimaryColor,
+            PrimaryBackgroundColor = Get<Color>("PrimaryBackgroundColor"),
+            PrimaryButtonColor = Get<Color>("PrimaryButtonColor"),
+            PrimaryButtonTextColor = Get<Color>("PrimaryButtonTextColor")
+        }
+    };
 }

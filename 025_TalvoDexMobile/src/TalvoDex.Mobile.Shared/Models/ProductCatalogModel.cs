@@ -17,6 +17,13 @@ namespace TalvoDex.Mobile.Shared.Models
         private IBannerPopUpService _bannerPopUpService;
         private IProductStoreManagerService _productStoreManagerService;
         private IShoppingCartService _shoppingCartService;
+
+        public ProductCatalogModel()
+        {
+            _bannerPopUpService = DependencyLocator.GetInstance<IBannerPopUpService>();
+            _productStoreManagerService = DependencyLocator.GetInstance<IProductStoreManagerService>();
+            _shoppingCartService = DependencyLocator.GetInstance<IShoppingCartService>();
+        }
         private int _currentPage;
         private int _initialRecord;
         private int _finalRecord;

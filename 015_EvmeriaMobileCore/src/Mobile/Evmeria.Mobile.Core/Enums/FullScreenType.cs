@@ -10,5 +10,9 @@ public enum FullScreenType
 
     EdgeToEdgeWithNavigationBar = 3,
     TransparentLoginView = 4,
-    DisableBlockHardwareButtons = 5
+    DisableBlockHardwareButtons = 5,
+    Full = EdgeToEdge,
+    FullScreen = EdgeToEdge,
+    True = EdgeToEdge,
+    Modal = EdgeToEdgeWithNavigationBar
 }

@@ -31,6 +31,10 @@ namespace TalvoDex.Core.Shared.Enums
         ProductSection = PopUpCategories,
         HomeSection = PopUpPromotions,
         Checkout = PopUpCheckOut,
-        Categories = PopUpCategories
+        Categories = PopUpCategories,
+        PopUp = PopUpPromotions,
+        SearchResults = PopUpCategories,
+        Manufacturers = PopUpManufacturer,
+        FavoriteList = PopUpFavorites
     }
 }
