@@ -171,8 +171,10 @@ namespace Microsoft.Maui.Controls
 
     public abstract class StructuredItemsView : ItemsView
     {
-        public static readonly BindableProperty HeaderProperty = BindableProperty.Create(nameof(Header), typeof(object), typeof(StructuredItemsView), null);
-        public static readonly BindableProperty HeaderTemplateProperty = BindableProperty.Create(nameof(HeaderTemplate), typeof(DataTemplate), typeof(StructuredItemsView), null);
+        public static readonly BindableProperty HeaderProperty = BindableProperty.Create(nameof(Header), typeof(object), typeof(StructuredItemsView), null,
+            propertyChanged: (b, o, n) => ((StructuredItemsView)b).MakeHeaderView());
+        public static readonly BindableProperty HeaderTemplateProperty = BindableProperty.Create(nameof(HeaderTemplate), typeof(DataTemplate), typeof(StructuredItemsView), null,
+            propertyChanged: (b, o, n) => ((StructuredItemsView)b).MakeHeaderView());
         public static readonly BindableProperty FooterProperty = BindableProperty.Create(nameof(Footer), typeof(object), typeof(StructuredItemsView), null);
         public static readonly BindableProperty FooterTemplateProperty = BindableProperty.Create(nameof(FooterTemplate), typeof(DataTemplate), typeof(StructuredItemsView), null);
         public static readonly BindableProperty ItemsLayoutProperty = BindableProperty.Create(nameof(ItemsLayout), typeof(IItemsLayout), typeof(StructuredItemsView), null,
@@ -190,6 +192,18 @@ namespace Microsoft.Maui.Controls
         public DataTemplate? FooterTemplate { get => (DataTemplate?)GetValue(FooterTemplateProperty); set => SetValue(FooterTemplateProperty, value); }
         public IItemsLayout ItemsLayout { get => (IItemsLayout)GetValue(ItemsLayoutProperty)!; set => SetValue(ItemsLayoutProperty, value); }
         public ItemSizingStrategy ItemSizingStrategy { get; set; }
+
+        /// <summary>The header shown above the items: the Header view, or HeaderTemplate made with Header as its binding context (for the host).</summary>
+        public View? HeaderView { get; private set; }
+
+        private void MakeHeaderView()
+        {
+            if (HeaderView != null) RemoveLogicalChild(HeaderView);
+            HeaderView = HeaderTemplate != null ? TemplateHelper.CreateItemView(HeaderTemplate, Header, this) : Header as View;
+            if (HeaderView == null) return;
+            AddLogicalChild(HeaderView);
+            if (HeaderTemplate != null) HeaderView.BindingContext = Header;
+        }
     }
 
     public class SelectableItemsView : StructuredItemsView
@@ -246,7 +260,8 @@ namespace Microsoft.Maui.Controls
             propertyChanged: (b, o, n) => ((CarouselView)b).PositionChanged?.Invoke(b, new PositionChangedEventArgs((int)o, (int)n)));
         public static readonly BindableProperty CurrentItemProperty = BindableProperty.Create(nameof(CurrentItem), typeof(object), typeof(CarouselView), null, BindingMode.TwoWay);
         public int Position { get => (int)GetValue(PositionProperty)!; set => SetValue(PositionProperty, value); }
-        public object? CurrentItem { get => GetValue(CurrentItemProperty); set => SetValue(CurrentItemProperty, value); }
+        /// <summary>The item shown: the one set, else the one at Position.</summary>
+        public object? CurrentItem { get => GetValue(CurrentItemProperty) ?? GetItems().ElementAtOrDefault(Position); set => SetValue(CurrentItemProperty, value); }
         public bool Loop { get; set; }
         public bool IsSwipeEnabled { get; set; } = true;
         public IItemsLayout? ItemsLayout { get; set; }

@@ -60,6 +60,15 @@ public sealed class Phone
             case "tap" when parts.Length > 1:
                 Tap(page, line.Trim()[4..].Trim());
                 break;
+            case "enter" when parts.Length > 1:
+                // The keyboard's return (search) key.
+                switch (Find(page, parts[1]))
+                {
+                    case SearchBar searchBar: searchBar.OnSearchButtonPressed(); break;
+                    case Entry entry: entry.SendCompleted(); break;
+                    default: _out.WriteLine($"[no entry named {parts[1]}]"); break;
+                }
+                break;
             case "type" when parts.Length > 2:
                 if (Find(page, parts[1]) is InputView input) input.Text = parts[2];
                 else _out.WriteLine($"[no entry named {parts[1]}]");
@@ -71,11 +80,15 @@ public sealed class Phone
                 var tab = line.Trim()[4..].Trim();
                 tabs.CurrentPage = tabs.Children.FirstOrDefault(p => p.Title == tab) ?? (int.TryParse(tab, out var i) && i < tabs.Children.Count ? tabs.Children[i] : tabs.CurrentPage);
                 break;
+            case "link" when parts.Length > 1:
+                // A link the phone opens with the app, as Android's head hands it on.
+                TalvoDex.Mobile.App.MauiProgram.HandleAppLink(parts[1]);
+                break;
             case "network" when parts.Length > 1:
                 Microsoft.Maui.Networking.Connectivity.SetNetworkAccess(parts[1] == "off" ? Microsoft.Maui.Networking.NetworkAccess.None : Microsoft.Maui.Networking.NetworkAccess.Internet);
                 break;
             default:
-                _out.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | pick NAME INDEX | tab TITLE-OR-INDEX | network off|on | back | show | quit");
+                _out.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | enter NAME | pick NAME INDEX | tab TITLE-OR-INDEX | link URL | network off|on | back | show | quit");
                 return true;
         }
 
@@ -112,7 +125,7 @@ public sealed class Phone
                 var text = Describe(element);
                 if (text != null) _out.WriteLine("  " + text);
             }
-            foreach (var popup in Telerik.Maui.Controls.PopupBase.OpenPopups)
+            foreach (var popup in OpenPopups(page))
             {
                 foreach (var element in Visible(popup, inLists: false))
                 {
@@ -133,10 +146,27 @@ public sealed class Phone
             InputView input => $"[entry] {name}{input.Text}{(input is Entry { Placeholder: { } p } ? $" ({p})" : string.Empty)}",
             Label label => string.IsNullOrWhiteSpace(label.Text ?? label.FormattedText?.ToString()) ? null : $"[label] {name}{label.Text ?? label.FormattedText?.ToString()}",
             Picker picker => $"[picker] {name}{picker.GetDisplayText(picker.SelectedItem)} ({string.Join(" | ", (picker.ItemsSource?.Cast<object>() ?? picker.Items).Select(picker.GetDisplayText))})",
+            Telerik.Maui.Controls.RadSlideView slides => $"[slides] {name}{slides.Items.Count} (showing {slides.CurrentIndex})",
+            ItemsView { EmptyView: View empty } items when items.GetItemViews().Count == 0 => $"[list] {name}(empty: {Text(empty)})",
             ItemsView items => $"[list] {name}{string.Join(" | ", items.GetItemViews().Take(20).Select(Text))}",
             View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && name.Length > 0 => $"[tappable] {name}",
             _ => null
         };
+    }
+
+    /// <summary>The open popups over the page on top: those declared in that page or in a page that holds it, and those made in code (alerts).</summary>
+    private static IEnumerable<Telerik.Maui.Controls.PopupBase> OpenPopups(Page? page)
+    {
+        static Page? PageOf(Element? element)
+        {
+            while (element != null && element is not Page) element = element.Parent;
+            return element as Page;
+        }
+
+        var shown = new List<Element>();
+        for (Element? e = page; e != null; e = e.Parent) shown.Add(e);
+        return Telerik.Maui.Controls.PopupBase.OpenPopups
+            .Where(p => PageOf(p) is not { } owner || shown.Contains(owner));
     }
 
     /// <summary>The tabbed page on the path to the page on top, unless a modal page covers it.</summary>
@@ -164,7 +194,16 @@ public sealed class Phone
         {
             if (child is VisualElement { IsVisible: false }) continue;
             yield return child;
-            if (!inLists && child is ItemsView) continue;
+            if (!inLists && child is ItemsView items)
+            {
+                // The list's header (banners, messages) is shown; its items are on the list's line.
+                if (items is StructuredItemsView { HeaderView: { IsVisible: true } header })
+                {
+                    yield return header;
+                    foreach (var inner in Visible(header, inLists)) yield return inner;
+                }
+                continue;
+            }
             foreach (var inner in Visible(child, inLists)) yield return inner;
         }
     }
@@ -172,7 +211,7 @@ public sealed class Phone
     /// <summary>An element of the open popups, the top one first, else of the page, by x:Name, else by its text.</summary>
     private static Element? Find(Page? page, string nameOrText)
     {
-        var elements = Telerik.Maui.Controls.PopupBase.OpenPopups.Reverse().SelectMany(p => Visible(p))
+        var elements = OpenPopups(page).Reverse().SelectMany(p => Visible(p))
             .Concat(page == null ? [] : Visible(page)).ToList();
         return elements.FirstOrDefault(e => e.StyleId == nameOrText)
            ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText);
@@ -214,6 +253,10 @@ public sealed class Phone
 
         switch (found)
         {
+            case Telerik.Maui.Controls.RadSlideView slides:
+                slides.CurrentIndex = index;
+                slides.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault()?.SendTapped(slides);
+                break;
             case CollectionView collection:
                 collection.SelectItemAt(index);
                 break;

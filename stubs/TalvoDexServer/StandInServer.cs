@@ -95,6 +95,7 @@ public sealed class Dispatcher
         _log = loggers.CreateLogger("TalvoDexServer");
         SecurityOperations.Register(_handlers, _log);
         StartOperations.Register(_handlers);
+        CatalogOperations.Register(_handlers);
     }
 
     public IReadOnlyCollection<string> OperationNames => _handlers.Keys;

@@ -1,6 +1,6 @@
 // TalvoDex backend stand-in for this project (not the real TalvoDex backend): the operations of the app's start
-// chain (splash, settings sync, version check, default branch office, customer, saved cart, menu bar), answered
-// from the seed in the app's own TalvoDex.Core.DTO response types.
+// chain (splash, settings sync, version check, default branch office, customer, saved cart), answered from the seed
+// in the app's own TalvoDex.Core.DTO response types. The menu bar and the catalogue are in CatalogOperations.
 using System.Globalization;
 using Evmeria.Core.Api;
 using Evmeria.Core.Configuration.Settings;
@@ -34,16 +34,15 @@ public static class StartOperations
         handlers[Ops.SettingsPublic.GetAllClientMessage] = ClientMessages;
         handlers[Ops.CustomerActiveInformation.GetFullInfo] = CustomerFullInfo;
         handlers[Ops.StoreCart.GetSaved] = SavedCart;
-        handlers[Ops.MenuBar.GetAll] = MenuBar;
     }
 
     // ---- helpers ---------------------------------------------------------------------------------
 
-    private static T Failed<T>(string code, string message) where T : ResponseBase, new() =>
+    internal static T Failed<T>(string code, string message) where T : ResponseBase, new() =>
         new() { Successful = false, ErrorCode = code, Message = message, UserMessage = message };
 
     /// <summary>Runs <paramref name="work"/> for the caller's customer, or answers INVALID_TOKEN.</summary>
-    private static Reply ForCustomer<T>(Call call, Func<Session, UserRecord, CustomerRecord, T> work) where T : ResponseBase, new()
+    internal static Reply ForCustomer<T>(Call call, Func<Session, UserRecord, CustomerRecord, T> work) where T : ResponseBase, new()
     {
         var session = call.Store.FindSession(call.TokenId);
         var user = session is null ? null : call.Store.UserById(session.UserId);
@@ -59,12 +58,9 @@ public static class StartOperations
     private static JObject PayloadObject(Call call) =>
         string.IsNullOrWhiteSpace(call.PayloadJson) ? new JObject() : JObject.Parse(call.PayloadJson);
 
-    private static Guid GuidOf(JObject json, string name) =>
-        Guid.TryParse(json.Value<string>(name), out var id) ? id : Guid.Empty;
+    internal static string Money(decimal value) => value.ToString("C0", Colombia);
 
-    private static string Money(decimal value) => value.ToString("C0", Colombia);
-
-    private static Guid StableId(string text) =>
+    internal static Guid StableId(string text) =>
         new(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(text)));
 
     // ---- splash and navigation -------------------------------------------------------------------
@@ -278,25 +274,28 @@ public static class StartOperations
     public static UIStoreCartDTO Price(Store store, CartRecord cart)
     {
         var result = new UIStoreCartDTO { Id = cart.Id, ClientCartId = cart.ClientCartId };
+        var branchOfficeId = store.Address(cart.AddressId)?.BranchOfficeId ?? Guid.Empty;
         var unavailable = new List<string>();
         decimal gross = 0, net = 0;
         foreach (var line in cart.Items)
         {
             var product = store.Product(line.ProductId);
             if (product is null) continue;
-            var soldOut = product.Stock < line.Quantity;
+            var stock = store.StockAt(product, branchOfficeId);
+            var soldOut = stock < line.Quantity || !product.SoldAt(branchOfficeId);
             if (soldOut) unavailable.Add(product.Name);
-            var lineGross = product.Price * line.Quantity;
+            var lineGross = product.NewPrice() * line.Quantity;
             var lineNet = Math.Round(lineGross * (1 + product.TaxPercent / 100m), 0);
             if (!soldOut) { gross += lineGross; net += lineNet; }
             var category = store.Data.Categories.FirstOrDefault(c => c.Id == product.CategoryId);
             result.StoreItemCartCollection.Add(new UIStoreCartItemDTO
             {
-                InternalId = Guid.NewGuid(), ProductId = product.Id, Name = product.Name, ReferenceCode = product.Sku,
-                UnitMeasure = product.Unit, ManufacturerName = product.Manufacturer, ProductCategory = category?.Name,
+                InternalId = Guid.NewGuid(), ProductId = product.Id, ProductBranchOfficeId = product.Id, ProductType = product.Type,
+                Name = product.Name, ReferenceCode = product.Sku,
+                UnitMeasure = product.Unit, ManufacturerName = store.Manufacturer(product.ManufacturerId)?.Name, ProductCategory = category?.Name,
                 ImageName = product.Image, ImageBaseUrl = store.Setting("ImageBaseUrl"), FullImagePath = store.Setting("ImageBaseUrl") + product.Image,
-                Price = product.Price, NewPrice = product.Price, Quantity = line.Quantity, MaxQuantity = product.Stock, SoldOut = soldOut,
-                SubTotalGross = lineGross, SubTotalNet = lineNet, PriceFormatted = Money(product.Price), NewPriceFormatted = Money(product.Price),
+                Price = product.Price, NewPrice = product.NewPrice(), Quantity = line.Quantity, MaxQuantity = stock, SoldOut = soldOut,
+                SubTotalGross = lineGross, SubTotalNet = lineNet, PriceFormatted = Money(product.Price), NewPriceFormatted = Money(product.NewPrice()),
                 SubTotalGrossFormatted = Money(lineGross), SubTotalNetFormatted = Money(lineNet), TotalItemFormatted = Money(lineNet)
             });
         }
@@ -316,28 +315,5 @@ public static class StartOperations
             TotalOrder = net - discount, TotalOrderFormatted = Money(net - discount)
         };
         return result;
-    }
-
-    // ---- menu bar --------------------------------------------------------------------------------
-
-    /// <summary>
-    /// The category cards under SourceId (top level when empty). PlatformOptionCardDTO has no members yet in 016,
-    /// so each card is sent with the member names of the app's PlatformOption model (021).
-    /// </summary>
-    private static Reply MenuBar(Call call)
-    {
-        var store = call.Store;
-        var parent = GuidOf(PayloadObject(call), "SourceId");
-        Guid? parentId = parent == Guid.Empty ? null : parent;
-        Container Card(CategoryRecord c) => new()
-        {
-            ["Id"] = c.Id, ["Name"] = c.Name, ["NameToDisplay"] = c.Name, ["ImageFullPath"] = store.Setting("ImageBaseUrl") + c.Image,
-            ["SourceId"] = c.Id, ["SourceType"] = "Category", ["SourceBase"] = "Product", ["Behaviour"] = "Product",
-            ["Items"] = store.Data.Categories.Where(s => s.ParentId == c.Id).OrderBy(s => s.Sort).Select(Card).ToList()
-        };
-        var cards = store.Data.Categories.Where(c => c.ParentId == parentId).OrderBy(c => c.Sort).Select(Card).ToList();
-        if (cards.Count == 0)
-            return new Reply(Failed<QueryCollectionResponse<Container>>("MENU_EMPTY", "No hay categorías para mostrar."));
-        return new Reply(new QueryCollectionResponse<Container> { Successful = true, EntityCollection = cards });
     }
 }

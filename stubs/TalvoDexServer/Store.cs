@@ -28,10 +28,32 @@ public sealed class AddressRecord
     public string Neighborhood = ""; public string City = ""; public string State = ""; public Guid BranchOfficeId; public Guid ZoneId; public bool IsDefault;
 }
 public sealed class CategoryRecord { public Guid Id; public Guid? ParentId; public string Name = ""; public int Sort; public string Image = ""; }
+public sealed class ManufacturerRecord { public Guid Id; public string Name = ""; public string Image = ""; }
+public sealed class BrandRecord { public Guid Id; public string Name = ""; public Guid ManufacturerId; }
+/// <summary>A product of a kit (type KD): how many the kit brings and how many the customer may choose.</summary>
+public sealed class KitComponentRecord { public Guid ProductId; public int Quantity; public int MinQuantity; public int MaxQuantity; }
 public sealed class ProductRecord
 {
-    public Guid Id; public string Sku = ""; public string Name = ""; public Guid CategoryId; public string Manufacturer = "";
-    public decimal Price; public decimal TaxPercent; public int Stock; public string Unit = ""; public string Image = "";
+    public Guid Id; public string Sku = ""; public string Name = ""; public string Description = ""; public Guid CategoryId;
+    public Guid ManufacturerId; public Guid BrandId; public string Type = "P"; public decimal Price; public decimal DiscountPercent;
+    public decimal TaxPercent; public int Stock; public int CustomerLimit; public string Unit = ""; public string Image = "";
+    public List<string> Images = new(); public List<KitComponentRecord> Components = new();
+    /// <summary>The branch offices that sell it (none = all) and the stock of an office when it differs from <see cref="Stock"/>.</summary>
+    public List<Guid> BranchOfficeIds = new(); public Dictionary<Guid, int> StockByBranchOffice = new();
+
+    public bool SoldAt(Guid branchOfficeId) => BranchOfficeIds.Count == 0 || BranchOfficeIds.Contains(branchOfficeId);
+    public decimal NewPrice() => Math.Round(Price * (1 - DiscountPercent / 100m), 0);
+}
+/// <summary>
+/// A banner or popup: Style is a BannerStyleEnum name, Sections the BannerSection names it shows in, CategoryIds the
+/// categories (or departments) it belongs to, NavigationType a BannersPopUpNavigationTypeEnum name and NavigationId the
+/// category or product it opens.
+/// </summary>
+public sealed class BannerRecord
+{
+    public Guid Id; public string Description = ""; public string Image = ""; public string Style = ""; public int Ordinal;
+    public List<string> Sections = new(); public List<Guid> CategoryIds = new(); public List<Guid> BranchOfficeIds = new();
+    public string NavigationType = "NoNavigation"; public Guid? NavigationId; public bool HideShoppingButton;
 }
 public sealed class LineRecord { public Guid ProductId; public int Quantity; public decimal UnitPrice; public decimal TaxPercent; }
 public sealed class CartRecord { public Guid Id; public string ClientCartId = ""; public Guid CustomerId; public Guid AddressId; public string? CouponCode; public List<LineRecord> Items = new(); }
@@ -63,7 +85,10 @@ public sealed class SeedData
     public List<CustomerRecord> Customers = new();
     public List<AddressRecord> Addresses = new();
     public List<CategoryRecord> Categories = new();
+    public List<ManufacturerRecord> Manufacturers = new();
+    public List<BrandRecord> Brands = new();
     public List<ProductRecord> Products = new();
+    public List<BannerRecord> Banners = new();
     public List<CartRecord> Carts = new();
     public List<OrderRecord> Orders = new();
     public List<InvoiceRecord> Invoices = new();
@@ -130,6 +155,23 @@ public sealed class Store
     public CustomerRecord? CustomerOf(Guid userId) => Data.Customers.FirstOrDefault(c => c.UserId == userId);
     public AddressRecord? Address(Guid id) => Data.Addresses.FirstOrDefault(a => a.Id == id);
     public ProductRecord? Product(Guid id) => Data.Products.FirstOrDefault(p => p.Id == id);
+    public CategoryRecord? Category(Guid id) => Data.Categories.FirstOrDefault(c => c.Id == id);
+    public ManufacturerRecord? Manufacturer(Guid id) => Data.Manufacturers.FirstOrDefault(m => m.Id == id);
+    public BrandRecord? Brand(Guid id) => Data.Brands.FirstOrDefault(b => b.Id == id);
+
+    /// <summary>The branch office asked for, else the one of the address, else the default one.</summary>
+    public Guid BranchOfficeOf(Guid branchOfficeId, Guid addressId) =>
+        branchOfficeId != Guid.Empty ? branchOfficeId
+        : Address(addressId)?.BranchOfficeId ?? Data.BranchOffices.FirstOrDefault(b => b.IsDefault)?.Id ?? Guid.Empty;
+
+    /// <summary>Units on hand at an office; a kit has as many as its components allow.</summary>
+    public int StockAt(ProductRecord product, Guid branchOfficeId)
+    {
+        var stock = product.StockByBranchOffice.TryGetValue(branchOfficeId, out var own) ? own : product.Stock;
+        foreach (var component in product.Components)
+            stock = Math.Min(stock, Product(component.ProductId) is { } part ? StockAt(part, branchOfficeId) / Math.Max(component.Quantity, 1) : 0);
+        return Math.Max(stock, 0);
+    }
     public string Setting(string key, string fallback = "") => Data.Settings.TryGetValue(key, out var value) ? value : fallback;
 
     public Session OpenSession(UserRecord user, Guid systemDefId)

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using CommunityToolkit.Mvvm.Messaging;
 using Evmeria.Core.IoC;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Maui.Controls;
@@ -73,8 +74,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
     public async Task Guest_OpensTheStoreWithItsTabs_AndTheAccountTabAsksToLogIn()
     {
         await StartAtWelcomeAsync();
-        await RunAsync("tap Echar un vistazo");
-        await WaitForPageAsync("CategoriesView");
+        await GoToStoreAsync();
         Assert.Equal(["Tienda", "Promos", "Marcas", "Favoritos", "Cuenta"], Tabs().Children.Select(p => p.Title));
 
         var output = await RunAsync("tab Cuenta");
@@ -147,6 +147,91 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await WaitForPageAsync(Welcome);
     }
 
+    [Fact]
+    public async Task Categories_ListDepartmentsAndCategories_AndACategoryOpensItsProducts()
+    {
+        await StartAtWelcomeAsync();
+        var store = await GoToStoreAsync();
+        Assert.Contains("#UxDepartmentCollectionView Despensa | Bebidas | Aseo", store);
+        Assert.Contains("#UxCategoryCollectionView Granos | Aceites | Combos", store);
+
+        var products = await RunAsync("pick UxCategoryCollectionView 0");
+        Assert.Equal("SearchResultsView", HostBridge.CurrentPage?.GetType().Name);
+        Assert.Contains("#UxProductCollection Arroz blanco 500 g $ 3.200", products);
+    }
+
+    [Fact]
+    public async Task Search_ByName_ListsTheMatches_AndNoMatchShowsTheEmptyState()
+    {
+        await StartAtWelcomeAsync();
+        await GoToStoreAsync();
+        await RunAsync("type uxSearchBar JUGO");
+        var found = await RunAsync("enter uxSearchBar");
+        Assert.Contains("#UxProductCollection Jugo de mango 1 L $ 5.040 -10% Ver detalles - + | Jugo de naranja 1 L", found);
+
+        await RunAsync("type uxSearchBar xyzzy");
+        Assert.Contains("#UxProductCollection (empty: " + TalvoDex.Mobile.Resources.AppResources.ProductCatalog_EmptyList_LabelText, await RunAsync("enter uxSearchBar"));
+    }
+
+    [Fact]
+    public async Task Promos_ListTheDiscountedProductsAndBanners_AndABannerGoesWhereItSays()
+    {
+        await StartAtWelcomeAsync();
+        await GoToStoreAsync();
+        var promos = await RunAsync("tab Promos");
+        Assert.Contains("#UxProductCollection Fríjol rojo 500 g $ 6.120 -10%", promos);
+        Assert.DoesNotContain("Arroz blanco", promos);
+        Assert.Contains("[slides] #uxSlideBanners 2", promos);
+
+        Assert.Contains("== SearchResultsView Granos", await RunAsync("pick uxSlideBanners 0"));
+    }
+
+    [Fact]
+    public async Task Manufacturers_ListTheManufacturers_AndOneListsItsProducts()
+    {
+        await StartAtWelcomeAsync();
+        await GoToStoreAsync();
+        Assert.Contains("Hogar Limpio", await RunAsync("tab Marcas"));
+        await RunAsync("pick uxManufacturersList 2");
+        var products = await RunAsync("pick uxManufacturersList 0");
+        Assert.Contains("== SearchResultsView Todo Hogar Limpio", products);
+        Assert.Contains("#UxProductCollection Detergente en polvo 1 kg", products);
+        Assert.DoesNotContain("Arroz", products);
+    }
+
+    [Fact]
+    public async Task ProductDetail_ShowsPriceDiscountImagesAndRelatedProducts()
+    {
+        await StartAtWelcomeAsync();
+        await GoToStoreAsync();
+        await RunAsync("pick UxCategoryCollectionView 0");
+        var detail = await RunAsync("pick UxProductCollection 1");
+        Assert.Contains("#uxProductNameLabel Fríjol rojo 500 g", detail);
+        Assert.Contains("#uxProductPriceLabel $ 6.800", detail);
+        Assert.Contains("#uxProductNewPriceLabel $ 6.120", detail);
+        Assert.Contains("#uxProductDiscountLabel -10%", detail);
+        Assert.Contains("#uxRelatedProducts Arroz blanco 500 g", detail);
+
+        await RunAsync("tap uxProductCardDetailImages");
+        Assert.Equal("ImageDetailViewerView", HostBridge.CurrentPage?.GetType().Name);
+    }
+
+    [Fact]
+    public async Task DeepLinks_OpenAProductsDetail_AndACategorysProducts()
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("link https://www.talvodex.co/producto/ARZ-500");
+        await WaitForPageAsync("ProductDetailView");
+        Assert.Contains("#uxProductNameLabel Arroz blanco 500 g", await RunAsync("show"));
+
+        await RunAsync("back");
+        await RunAsync("link https://www.talvodex.co/categoria/limpieza-del-hogar");
+        await WaitForPageAsync("SearchResultsView");
+        var category = await RunAsync("show");
+        Assert.Contains("== SearchResultsView Limpieza del hogar", category);
+        Assert.Contains("Limpiador multiusos 1 L", category);
+    }
+
     /// <summary>Puts the app back on the welcome view, with no user, as a new start would.</summary>
     private async Task StartAtWelcomeAsync()
     {
@@ -154,10 +239,20 @@ public class AppJobsTests : IClassFixture<StartedApp>
         {
             var security = DependencyLocator.GetInstance<Evmeria.Core.FrontOffice.Interfaces.ISecurityService>();
             if (await security.IsAuthenticatedAsync()) await security.LogOffAsync();
+            // As the app's log off does: the store that is left stops taking links.
+            WeakReferenceMessenger.Default.Send(new TalvoDex.Mobile.Entity.DeepLinkCloseSessionMessage(TalvoDex.Mobile.Services.Constants.Variables.DeepLinkCloseSession));
             DependencyLocator.GetInstance<Evmeria.Mobile.Core.Interfaces.INavigationService>().SetRootPage(Welcome);
             return true;
         });
         await WaitForPageAsync(Welcome);
+    }
+
+    /// <summary>"Echar un vistazo": the guest's store; what it shows once it opened.</summary>
+    private async Task<string> GoToStoreAsync()
+    {
+        await RunAsync("tap Echar un vistazo");
+        await WaitForPageAsync("CategoriesView");
+        return await RunAsync("show");
     }
 
     private async Task LogInAsync(string user)

@@ -13,6 +13,8 @@ public class SearchProductsControl : ContentView
     public SearchProductsControl()
     {
         Content = _searchBar;
+        _searchBar.SetBinding(SearchBar.TextProperty, new Binding("SearchProduct", BindingMode.TwoWay));
+        _searchBar.SetBinding(SearchBar.SearchCommandProperty, new Binding("SearchProductCommand"));
     }
 
     /// <summary>The page that shows the control.</summary>

@@ -231,7 +231,8 @@ namespace Telerik.Maui.Controls
         public static readonly BindableProperty ItemTemplateProperty = Bp.Create<RadSlideView, DataTemplate>(nameof(ItemTemplate), null, BindingMode.OneWay,
             (b, o, n) => ((RadSlideView)b).Rebuild());
         public static readonly BindableProperty CurrentIndexProperty = Bp.Create<RadSlideView, int>(nameof(CurrentIndex), 0, BindingMode.TwoWay,
-            (b, o, n) => ((RadSlideView)b).OnPropertyChanged(nameof(CurrentView)));
+            (b, o, n) => ((RadSlideView)b).OnCurrentChanged());
+        public static readonly BindableProperty CurrentItemProperty = Bp.Create<RadSlideView, object>(nameof(CurrentItem), null, BindingMode.OneWayToSource);
         public static readonly BindableProperty HasLoopingProperty = Bp.Create<RadSlideView, bool>(nameof(HasLooping));
         public static readonly BindableProperty NavigationButtonsVisibilityProperty = Bp.Create<RadSlideView, ButtonVisibility>(nameof(NavigationButtonsVisibility), ButtonVisibility.Visible);
         public static readonly BindableProperty OrientationProperty = Bp.Create<RadSlideView, Telerik.Maui.Orientation>(nameof(Orientation), Telerik.Maui.Orientation.Horizontal);
@@ -243,6 +244,8 @@ namespace Telerik.Maui.Controls
         public IEnumerable? ItemsSource { get => (IEnumerable?)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public DataTemplate? ItemTemplate { get => (DataTemplate?)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
         public int CurrentIndex { get => (int)GetValue(CurrentIndexProperty)!; set => SetValue(CurrentIndexProperty, value); }
+        /// <summary>The item of the slide shown.</summary>
+        public object? CurrentItem { get => GetValue(CurrentItemProperty); private set => SetValue(CurrentItemProperty, value); }
         public bool HasLooping { get => (bool)GetValue(HasLoopingProperty)!; set => SetValue(HasLoopingProperty, value); }
         public ButtonVisibility NavigationButtonsVisibility { get => (ButtonVisibility)GetValue(NavigationButtonsVisibilityProperty)!; set => SetValue(NavigationButtonsVisibilityProperty, value); }
         public Telerik.Maui.Orientation Orientation { get => (Telerik.Maui.Orientation)GetValue(OrientationProperty)!; set => SetValue(OrientationProperty, value); }
@@ -282,6 +285,12 @@ namespace Telerik.Maui.Controls
             foreach (var item in Bp.Items(ItemsSource))
                 if (Bp.MakeItemView(item, ItemTemplate, this) is { } v) { _views.Add(v); AddLogicalChild(v); }
             if (CurrentIndex >= _views.Count && _views.Count > 0) CurrentIndex = _views.Count - 1;
+            OnCurrentChanged();
+        }
+
+        private void OnCurrentChanged()
+        {
+            CurrentItem = Bp.Items(ItemsSource).Cast<object?>().ElementAtOrDefault(CurrentIndex);
             OnPropertyChanged(nameof(CurrentView));
         }
     }

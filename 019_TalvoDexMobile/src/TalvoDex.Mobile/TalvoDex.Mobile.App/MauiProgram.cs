@@ -39,7 +39,7 @@ public static class MauiProgram
         return builder.Build();
     }
 
-    static void HandleAppLink(string url)
+    public static void HandleAppLink(string url)
     {
         if (Uri.TryCreate(url, UriKind.RelativeOrAbsolute, out var uri))
             Microsoft.Maui.Controls.Application.Current?.SendOnAppLinkRequestReceived(uri);

@@ -87,7 +87,32 @@ internal abstract partial class StoreViewModelBase
         _customerNotificationService = customerNotificationService;
         _strategyService = strategyService;
         _couponsService = couponsService;
+
+        ProductTappedCommand = new Command<ProductStoreCardDTO>(async productCard => await ShowProductDetailsAsync(productCard));
+        BannerTappedCommand = new Command<BannerPopUpInformationDTO>(async banner => await BannerTappedAsync("Banner", banner));
+        SearchProductCommand = new Command(async () => await SearchAllProductsAsync());
     }
+
+    /// <summary>Opens the detail of a tapped product card.</summary>
+    public ICommand ProductTappedCommand { get; }
+
+    /// <summary>A tapped banner of the store's carousel goes where its navigation type says.</summary>
+    public ICommand BannerTappedCommand { get; }
+
+    private Task ShowProductDetailsAsync(ProductStoreCardDTO productCard)
+        => _navigationService.NavigateToAsync(ViewNames.ProductDetailView, new NavigationParameters
+        {
+            { Constants.Variables.SelectedProductBranchOfficeId, (Guid?)productCard.ProductStoreInformation.ProductBranchOfficeId },
+        });
+
+    /// <summary>Searches the typed text in the whole store, as SearchResultsViewModel does from its other searches.</summary>
+    private Task SearchAllProductsAsync()
+        => _navigationService.NavigateToAsync(ViewNames.SearchResultsView, new NavigationParameters
+        {
+            { Constants.Variables.SearchValue, SearchProduct },
+            { Constants.Variables.SearchType, SearchType.AllProducts },
+            { Constants.Variables.NavigationOptions, NavigationOptions.SetPropery(x => x.SearchType = SearchType.AllProducts) }
+        });
 
     /// <summary>The products shown by the store view.</summary>
     public ProductCardUICollection ProductCards { get => _productCards; set => SetProperty(ref _productCards, value); }
@@ -312,9 +337,10 @@ internal abstract partial class StoreViewModelBase
     /// <summary>The customer is asked to update the contact information when the backend asks for it.</summary>
     protected Task ValidateUpdateCustomerInformationAsync() => Task.CompletedTask;
 
-    /// <summary>Reloads the banners of a store section; the section's view model reloads its own banners.</summary>
-    protected virtual void RefreshBanner(BannerSection bannerSection)
+    /// <summary>Reloads the banners of a store section.</summary>
+    protected virtual async void RefreshBanner(BannerSection bannerSection)
     {
+        await LoadBannersAsync(bannerSection);
     }
 
     /// <summary>Opens the filter popup.</summary>
@@ -381,11 +407,11 @@ internal abstract partial class StoreViewModelBase
     /// <summary>Adds a related product card to the shopping cart.</summary>
     protected virtual Task AddProductCardAsync(RelatedProductStoreCardUI productCard, string? source = null, bool overrideQuantity = false, bool fromNumericInput = false) => Task.CompletedTask;
 
-    /// <summary>Shows the banners of a store section: the section's view model fills <see cref="CarouselProducts"/>.</summary>
-    protected Task LoadBannersAsync(BannerSection bannerSection)
+    /// <summary>Shows the promotional banners of a store section, as SearchResultsViewModel shows a category's.</summary>
+    protected async Task LoadBannersAsync(BannerSection bannerSection)
     {
-        BannerVisible = CarouselProducts?.Count > 0;
-        return Task.CompletedTask;
+        BannerVisible = await _productCatalogModel.LoadBannerProductsAsync(bannerSection);
+        CarouselProducts = new ProductsCarouselUICollection(_productCatalogModel.CarouselProducts);
     }
 
     /// <summary>A banner was tapped: it goes where its navigation type says (category, product, content).</summary>

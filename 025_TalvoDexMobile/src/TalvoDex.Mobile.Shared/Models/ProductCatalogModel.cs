@@ -309,7 +309,7 @@ namespace TalvoDex.Mobile.Shared.Models
 
         #region Properties
 
-        public ProductsCarouselUICollection CarouselProducts { get; set; }
+        public ProductsCarouselUICollection CarouselProducts { get; set; } = new();
 
         public int CurrentPage => _currentPage;
 

@@ -7,7 +7,7 @@ namespace TalvoDex.Mobile.Entity.Enums
         ProductsByCategory,
         MyProducts,
         ManufacturerProductsByCategory,
-        CategoryAndNotCategoryProductsWithSearch,
+        CategoryAndNotCategoryProductsWithSearch = ManufacturerProductsByCategory,
         AllProducts = Products,
         CategoryNoSearch = ProductsByCategory,
         Category = ProductsByCategory,

@@ -1,3 +1,4 @@
+using CommunityToolkit.Mvvm.Messaging;
 using Evmeria.Core.Api;
 using Evmeria.Core.Extensions;
 using Evmeria.Core.Mvvm;
@@ -51,6 +52,7 @@ public class AppLinkHandleService : IAppLinkHandleService
         {
             await NavigateToAsync(uri);    
         });
+        WeakReferenceMessenger.Default.Send(new DeepLinkReceivedMessage(uri.ToString()));
     }
 
     private async Task NavigateToAsync(Uri uri)
