@@ -97,7 +97,8 @@ namespace CommunityToolkit.Maui.Views
         internal Task<object?> Open(Page owner)
         {
             _result = new TaskCompletionSource<object?>();
-            owner.Navigation.PushModalAsync(new ContentPage { Content = this });
+            // As in the toolkit, the popup takes the binding context of the page that shows it.
+            owner.Navigation.PushModalAsync(new ContentPage { Content = this, BindingContext = owner.BindingContext });
             return _result.Task;
         }
     }

@@ -146,6 +146,7 @@ public sealed class Phone
             InputView input => $"[entry] {name}{input.Text}{(input is Entry { Placeholder: { } p } ? $" ({p})" : string.Empty)}",
             Label label => string.IsNullOrWhiteSpace(label.Text ?? label.FormattedText?.ToString()) ? null : $"[label] {name}{label.Text ?? label.FormattedText?.ToString()}",
             Picker picker => $"[picker] {name}{picker.GetDisplayText(picker.SelectedItem)} ({string.Join(" | ", (picker.ItemsSource?.Cast<object>() ?? picker.Items).Select(picker.GetDisplayText))})",
+            Telerik.Maui.Controls.RadBadgeView badge => $"[badge] {name}{badge.BadgeText}",
             Telerik.Maui.Controls.RadSlideView slides => $"[slides] {name}{slides.Items.Count} (showing {slides.CurrentIndex})",
             ItemsView { EmptyView: View empty } items when items.GetItemViews().Count == 0 => $"[list] {name}(empty: {Text(empty)})",
             ItemsView items => $"[list] {name}{string.Join(" | ", items.GetItemViews().Take(20).Select(Text))}",
@@ -234,6 +235,14 @@ public sealed class Phone
                     tap.SendTapped(view);
                     return;
             }
+        }
+
+        // A container is tapped on what it holds.
+        switch (element == null ? null : Visible(element).FirstOrDefault(e => e is Button or ImageButton || e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()))
+        {
+            case Button button: button.SendClicked(); return;
+            case ImageButton imageButton: imageButton.SendClicked(); return;
+            case View view: view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view); return;
         }
 
         _out.WriteLine($"[nothing to tap named {nameOrText}]");

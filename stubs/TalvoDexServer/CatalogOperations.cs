@@ -45,7 +45,7 @@ public static class CatalogOperations
     private static bool IsModule(string? sourceType, StoreModule module) => string.Equals(sourceType, module.Name, StringComparison.OrdinalIgnoreCase);
 
     /// <summary>The category and, above it, its department (a department is its own department).</summary>
-    private static (CategoryRecord? Category, CategoryRecord? Department) Place(Store store, Guid categoryId)
+    internal static (CategoryRecord? Category, CategoryRecord? Department) Place(Store store, Guid categoryId)
     {
         var category = store.Category(categoryId);
         return (category, category?.ParentId is Guid parent ? store.Category(parent) ?? category : category);
@@ -54,7 +54,7 @@ public static class CatalogOperations
     private static bool InCategory(Store store, ProductRecord product, Guid categoryId) =>
         product.CategoryId == categoryId || store.Category(product.CategoryId)?.ParentId == categoryId;
 
-    private static string ImageUrl(Store store, string image) => image.StartsWith("http") ? image : store.Setting("ImageBaseUrl") + image;
+    internal static string ImageUrl(Store store, string image) => image.StartsWith("http") ? image : store.Setting("ImageBaseUrl") + image;
 
     private static CardNavigationInformationDTO? Navigation(Store store, ProductRecord product)
     {

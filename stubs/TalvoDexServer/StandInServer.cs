@@ -96,6 +96,7 @@ public sealed class Dispatcher
         SecurityOperations.Register(_handlers, _log);
         StartOperations.Register(_handlers);
         CatalogOperations.Register(_handlers);
+        CartOperations.Register(_handlers);
     }
 
     public IReadOnlyCollection<string> OperationNames => _handlers.Keys;

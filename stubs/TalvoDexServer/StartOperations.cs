@@ -251,7 +251,7 @@ public static class StartOperations
         };
     });
 
-    /// <summary>The customer's saved cart for the address, priced again from the catalogue (prices, taxes, stock, coupon).</summary>
+    /// <summary>The customer's saved cart for the address (kept by StoreCart.RecalculateStoreCart), priced again in CartOperations.</summary>
     private static Reply SavedCart(Call call) => ForCustomer(call, (session, user, customer) =>
     {
         var store = call.Store;
@@ -268,52 +268,6 @@ public static class StartOperations
             cart.ClientCartId = "cart-" + cart.Id.ToString("N")[..8];
             store.Data.Carts.Add(cart);
         }
-        return new StoreCartGetSavedResponseDTO { Successful = true, Entity = Price(store, cart) };
+        return new StoreCartGetSavedResponseDTO { Successful = true, Entity = CartOperations.Saved(store, cart) };
     });
-
-    public static UIStoreCartDTO Price(Store store, CartRecord cart)
-    {
-        var result = new UIStoreCartDTO { Id = cart.Id, ClientCartId = cart.ClientCartId };
-        var branchOfficeId = store.Address(cart.AddressId)?.BranchOfficeId ?? Guid.Empty;
-        var unavailable = new List<string>();
-        decimal gross = 0, net = 0;
-        foreach (var line in cart.Items)
-        {
-            var product = store.Product(line.ProductId);
-            if (product is null) continue;
-            var stock = store.StockAt(product, branchOfficeId);
-            var soldOut = stock < line.Quantity || !product.SoldAt(branchOfficeId);
-            if (soldOut) unavailable.Add(product.Name);
-            var lineGross = product.NewPrice() * line.Quantity;
-            var lineNet = Math.Round(lineGross * (1 + product.TaxPercent / 100m), 0);
-            if (!soldOut) { gross += lineGross; net += lineNet; }
-            var category = store.Data.Categories.FirstOrDefault(c => c.Id == product.CategoryId);
-            result.StoreItemCartCollection.Add(new UIStoreCartItemDTO
-            {
-                InternalId = Guid.NewGuid(), ProductId = product.Id, ProductBranchOfficeId = product.Id, ProductType = product.Type,
-                Name = product.Name, ReferenceCode = product.Sku,
-                UnitMeasure = product.Unit, ManufacturerName = store.Manufacturer(product.ManufacturerId)?.Name, ProductCategory = category?.Name,
-                ImageName = product.Image, ImageBaseUrl = store.Setting("ImageBaseUrl"), FullImagePath = store.Setting("ImageBaseUrl") + product.Image,
-                Price = product.Price, NewPrice = product.NewPrice(), Quantity = line.Quantity, MaxQuantity = stock, SoldOut = soldOut,
-                SubTotalGross = lineGross, SubTotalNet = lineNet, PriceFormatted = Money(product.Price), NewPriceFormatted = Money(product.NewPrice()),
-                SubTotalGrossFormatted = Money(lineGross), SubTotalNetFormatted = Money(lineNet), TotalItemFormatted = Money(lineNet)
-            });
-        }
-        var coupon = store.Data.Coupons.FirstOrDefault(c => c.Code.Equals(cart.CouponCode ?? "", StringComparison.OrdinalIgnoreCase));
-        var discount = coupon is { Active: true } && coupon.ValidUntil >= DateTime.Today && gross >= coupon.MinimumAmount
-            ? Math.Round(gross * coupon.DiscountPercent / 100m, 0) : 0;
-        var minimum = decimal.Parse(store.Setting("MinimumOrderAmount", "0"), CultureInfo.InvariantCulture);
-        result.MinimumOrderAmount = minimum;
-        result.MinimumOrderAmountFormatted = Money(minimum);
-        result.PositiveBalanceAmountFormatted = Money(0);
-        result.UnAvailableProducts = string.Join(", ", unavailable);
-        result.SubTotals = new OrderSubtotalsDTO
-        {
-            SubtotalProductsDueToPrices = gross, SubtotalProductsDueToPricesFormatted = Money(gross),
-            SubtotalGrossByProducts = gross, SubtotalGrossByProductsFormatted = Money(gross),
-            SubtotalProductDiscounts = discount, SubtotalProductDiscountsFormatted = Money(discount),
-            TotalOrder = net - discount, TotalOrderFormatted = Money(net - discount)
-        };
-        return result;
-    }
 }

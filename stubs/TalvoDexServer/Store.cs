@@ -55,7 +55,14 @@ public sealed class BannerRecord
     public List<string> Sections = new(); public List<Guid> CategoryIds = new(); public List<Guid> BranchOfficeIds = new();
     public string NavigationType = "NoNavigation"; public Guid? NavigationId; public bool HideShoppingButton;
 }
-public sealed class LineRecord { public Guid ProductId; public int Quantity; public decimal UnitPrice; public decimal TaxPercent; }
+/// <summary>A chosen component of a kit line: the product and how many of it each kit brings.</summary>
+public sealed class ComponentLineRecord { public Guid InternalId; public Guid ProductId; public int Quantity; }
+/// <summary>A cart or order line; InternalId is the app's line id, Components the chosen composition of a kit (none = its default one).</summary>
+public sealed class LineRecord
+{
+    public Guid InternalId; public Guid ProductId; public int Quantity; public decimal UnitPrice; public decimal TaxPercent;
+    public List<ComponentLineRecord> Components = new();
+}
 public sealed class CartRecord { public Guid Id; public string ClientCartId = ""; public Guid CustomerId; public Guid AddressId; public string? CouponCode; public List<LineRecord> Items = new(); }
 public sealed class OrderRecord
 {
@@ -63,6 +70,8 @@ public sealed class OrderRecord
     public string Status = ""; public string? CouponCode; public List<LineRecord> Items = new();
 }
 public sealed class InvoiceRecord { public Guid Id; public string Number = ""; public Guid CustomerId; public Guid OrderId; public DateTime IssueDate; public DateTime DueDate; public decimal Amount; public decimal Balance; }
+/// <summary>A gift bonus of a customer: Balance is what is left of Amount until ValidUntil.</summary>
+public sealed class GiftBonusRecord { public string Code = ""; public Guid CustomerId; public decimal Amount; public decimal Balance; public DateTime ValidUntil; }
 public sealed class CouponRecord { public string Code = ""; public string Description = ""; public decimal DiscountPercent; public decimal MinimumAmount; public DateTime ValidUntil; public bool Active; }
 public sealed class ZoneRecord { public Guid Id; public string Name = ""; public Guid? BranchOfficeId; public string ReferenceCode = ""; }
 public sealed class FunctionalityRecord { public string Name = ""; public string Value = ""; public string ApplyTo = ""; }
@@ -93,6 +102,7 @@ public sealed class SeedData
     public List<OrderRecord> Orders = new();
     public List<InvoiceRecord> Invoices = new();
     public List<CouponRecord> Coupons = new();
+    public List<GiftBonusRecord> GiftBonuses = new();
     public List<ZoneRecord> Zones = new();
     public List<FunctionalityRecord> PlatformFunctionalities = new();
     public List<ClientMessageRecord> ClientMessages = new();
@@ -108,7 +118,7 @@ public sealed record Session(string Token, Guid UserId, Guid SystemDefId, DateTi
 public sealed record IssuedCode(Guid UserId, string Code, DateTime ExpiresAt);
 public sealed record IssuedLink(Guid UserId, AccessLinkType Type, DateTime ExpiresAt);
 
-/// <summary>All the stand-in's data plus the state it creates: sessions, one-time codes, access links, sent mail.</summary>
+/// <summary>All the stand-in's data plus the state it creates: sessions, one-time codes, access links, sent mail, kit offices.</summary>
 public sealed class Store
 {
     public required SeedData Data { get; init; }
@@ -124,6 +134,8 @@ public sealed class Store
     public Dictionary<string, IssuedLink> Links { get; } = new();
     /// <summary>Messages the stand-in "sent" (recovery mail, codes); also written to the log.</summary>
     public List<string> Outbox { get; } = new();
+    /// <summary>The branch office a kit composition (its InternalId) was shown for, for the kit validation that follows.</summary>
+    public Dictionary<Guid, Guid> KitBranchOffices { get; } = new();
 
     public static Store Load(string seedPath, IConfiguration? settings = null)
     {
@@ -167,11 +179,14 @@ public sealed class Store
     /// <summary>Units on hand at an office; a kit has as many as its components allow.</summary>
     public int StockAt(ProductRecord product, Guid branchOfficeId)
     {
-        var stock = product.StockByBranchOffice.TryGetValue(branchOfficeId, out var own) ? own : product.Stock;
+        var stock = OwnStockAt(product, branchOfficeId);
         foreach (var component in product.Components)
             stock = Math.Min(stock, Product(component.ProductId) is { } part ? StockAt(part, branchOfficeId) / Math.Max(component.Quantity, 1) : 0);
         return Math.Max(stock, 0);
     }
+    /// <summary>Units of the product itself at an office (for a kit, not counting what its components allow).</summary>
+    public static int OwnStockAt(ProductRecord product, Guid branchOfficeId) =>
+        product.StockByBranchOffice.TryGetValue(branchOfficeId, out var own) ? own : product.Stock;
     public string Setting(string key, string fallback = "") => Data.Settings.TryGetValue(key, out var value) ? value : fallback;
 
     public Session OpenSession(UserRecord user, Guid systemDefId)

@@ -97,6 +97,9 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await RunAsync("tap Aceptar");
         var branchOffice = await _app.Phone.Main.RunAsync(() => TalvoDex.Mobile.Services.Helpers.CustomerHelper.GetBranchOfficeAsync());
         Assert.Equal("Medellín", branchOffice.Name);
+
+        await RunAsync("pick UxAccountBranchOfficePicker 0");
+        await RunAsync("tap Aceptar");
     }
 
     [Fact]
@@ -174,6 +177,16 @@ public class AppJobsTests : IClassFixture<StartedApp>
     }
 
     [Fact]
+    public async Task MyProducts_ListWhatTheCustomerBought()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        var mine = await RunAsync("tap uxMyProductsControl");
+        Assert.Contains("== SearchResultsView Mis Productos", mine);
+        Assert.Contains("#UxProductCollection Aceite de girasol 1 L $ 10.115 -15% Ver detalles - + | Jabón en barra x3", mine);
+    }
+
+    [Fact]
     public async Task Promos_ListTheDiscountedProductsAndBanners_AndABannerGoesWhereItSays()
     {
         await StartAtWelcomeAsync();
@@ -230,6 +243,24 @@ public class AppJobsTests : IClassFixture<StartedApp>
         var category = await RunAsync("show");
         Assert.Contains("== SearchResultsView Limpieza del hogar", category);
         Assert.Contains("Limpiador multiusos 1 L", category);
+    }
+
+    [Fact]
+    public async Task Cart_TakesAProductFromItsDetail_OnTheBadgeAndInTheCartView()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("pick UxCategoryCollectionView 0");
+        await RunAsync("pick UxProductCollection 1");
+        await RunAsync("tap Agregar");
+        await RunAsync("type uxQuantityEntry 2");
+        await RunAsync("tap Aceptar");
+        var store = await RunAsync("show");
+        Assert.True(store.Contains("[badge] 3"), store);
+
+        var cart = await RunAsync("tap uxShoppingCartControl");
+        Assert.Contains("== ShoppingCartView", cart);
+        Assert.True(cart.Contains("Fríjol rojo 500 g UND $ 6.120 $ 6.800"), cart);
     }
 
     /// <summary>Puts the app back on the welcome view, with no user, as a new start would.</summary>

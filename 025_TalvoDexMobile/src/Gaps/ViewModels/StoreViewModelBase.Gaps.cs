@@ -19,6 +19,7 @@ using TalvoDex.Mobile.Services.Helpers;
 using TalvoDex.Mobile.Entity.Enums;
 using Constants = TalvoDex.Mobile.Services.Constants;
 using TalvoDex.Mobile.Shared.Resources;
+using TalvoDex.Mobile.Resources;
 using IBranchOfficeService = TalvoDex.Core.FrontOffice.Interfaces.IBranchOfficeService;
 
 namespace TalvoDex.Mobile.Shared.ViewModels;
@@ -91,7 +92,23 @@ internal abstract partial class StoreViewModelBase
         ProductTappedCommand = new Command<ProductStoreCardDTO>(async productCard => await ShowProductDetailsAsync(productCard));
         BannerTappedCommand = new Command<BannerPopUpInformationDTO>(async banner => await BannerTappedAsync("Banner", banner));
         SearchProductCommand = new Command(async () => await SearchAllProductsAsync());
+        NavigateToShoppingCartViewCommand = new Command(async () => await _navigationService.NavigateToAsync(ViewNames.ShoppingCartView));
+        MyProductsCommand = new Command(async () => await _navigationService.NavigateToAsync(ViewNames.SearchResultsView, new NavigationParameters
+        {
+            { Constants.Variables.NavigationOptions, NavigationOptions.SetPropery(x => x.SearchType = SearchType.MyProductsWithSearch) }
+        }));
     }
+
+    /// <summary>Lists the products that the customer bought (the bag beside the search bar).</summary>
+    public ICommand MyProductsCommand { get; }
+
+    /// <summary>Opens the shopping cart (the cart beside the search bar, ShoppingCartControl).</summary>
+    public ICommand NavigateToShoppingCartViewCommand { get; }
+
+    private int _totalCount;
+
+    /// <summary>The number of lines in the cart, on the cart's badge.</summary>
+    public int TotalCount { get => _totalCount; set => SetProperty(ref _totalCount, value); }
 
     /// <summary>Opens the detail of a tapped product card.</summary>
     public ICommand ProductTappedCommand { get; }
@@ -204,7 +221,7 @@ internal abstract partial class StoreViewModelBase
     /// <summary>The cart was loaded from its cache: the cards are shown again with it.</summary>
     protected async Task RefreshProductCardsQuantityCartCacheLoaded()
     {
-        await _shoppingCartService.GetAsync();
+        TotalCount = (await _shoppingCartService.GetAsync()).Items.Count;
         OnPropertyChanged(nameof(ProductCards));
     }
 
@@ -401,8 +418,16 @@ internal abstract partial class StoreViewModelBase
             ProductCardNavigateToDepartment(cardNavigationInformation.DestinyId);
     }
 
-    /// <summary>Adds an order item to the shopping cart.</summary>
-    protected virtual Task AddProductAsync(OrderItemUI orderItem) => Task.CompletedTask;
+    /// <summary>Adds an order item to the shopping cart, as ShoppingCartViewModel adds a line; a refusal shows the app's message.</summary>
+    protected virtual async Task AddProductAsync(OrderItemUI orderItem)
+    {
+        var orderChanged = await _shoppingCartService.AddItemAsync((int)orderItem.ItemQuantity, orderItem.Product.Id);
+        if (orderChanged is null || orderChanged.Successed.Equals(false))
+        {
+            await _deviceCommunicatorService.PopupAlertAsync(AppResources.ShoppingCart_AlertTitle,
+                orderChanged?.Message ?? string.Format(AppResources.ShoppingCart_AddProductErrorMessage, orderItem.Product.Name));
+        }
+    }
 
     /// <summary>Adds a related product card to the shopping cart.</summary>
     protected virtual Task AddProductCardAsync(RelatedProductStoreCardUI productCard, string? source = null, bool overrideQuantity = false, bool fromNumericInput = false) => Task.CompletedTask;

@@ -124,7 +124,7 @@ namespace TalvoDex.Mobile.Shared.Views
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
             Grid.SetRow(uxShoppingCartCollectionView, 1);
-            uxShoppingCartCollectionView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("ShoppingCartCollection"));
+            uxShoppingCartCollectionView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("Items"));
             uxShoppingCartCollectionView.ItemTemplate = new DataTemplate(LoadShoppingCartItemTemplate);
             cartGrid.Children.Add(uxShoppingCartCollectionView);
 
