@@ -97,43 +97,47 @@ public sealed class Phone
         return true;
     }
 
-    /// <summary>Waits until the page on top has stayed the same for two seconds (at most twenty), as a user waits for the app.</summary>
+    /// <summary>Waits until what the phone shows has stayed the same for two seconds (at most twenty), as a user waits for the app.</summary>
     public static async Task SettleAsync()
     {
         var steady = 0;
-        var page = HostBridge.CurrentPage;
+        var screen = Render();
         for (var i = 0; i < 80 && steady < 8; i++)
         {
             await Task.Delay(250);
-            steady = ReferenceEquals(page, HostBridge.CurrentPage) ? steady + 1 : 0;
-            page = HostBridge.CurrentPage;
+            var now = Render();
+            steady = now == screen ? steady + 1 : 0;
+            screen = now;
         }
     }
 
-    public void Show()
+    public void Show() => _out.Write(Render());
+
+    /// <summary>The page on top as text: its class and title, its tabs, its visible elements, then the open popups.</summary>
+    private static string Render()
     {
+        var text = new StringWriter();
         var page = HostBridge.CurrentPage;
-        _out.WriteLine($"== {page?.GetType().Name ?? "(no page)"} {page?.Title}");
+        text.WriteLine($"== {page?.GetType().Name ?? "(no page)"} {page?.Title}");
         if (Tabs() is { } tabs)
         {
-            _out.WriteLine("  [tabs] " + string.Join(" | ", tabs.Children.Select(p => (ReferenceEquals(p, tabs.CurrentPage) ? "*" : string.Empty) + p.Title)));
+            text.WriteLine("  [tabs] " + string.Join(" | ", tabs.Children.Select(p => (ReferenceEquals(p, tabs.CurrentPage) ? "*" : string.Empty) + p.Title)));
         }
         if (page != null)
         {
             foreach (var element in Visible(page, inLists: false))
             {
-                var text = Describe(element);
-                if (text != null) _out.WriteLine("  " + text);
+                if (Describe(element) is { } line) text.WriteLine("  " + line);
             }
             foreach (var popup in OpenPopups(page))
             {
                 foreach (var element in Visible(popup, inLists: false))
                 {
-                    var text = Describe(element);
-                    if (text != null) _out.WriteLine("  (popup) " + text);
+                    if (Describe(element) is { } line) text.WriteLine("  (popup) " + line);
                 }
             }
         }
+        return text.ToString();
     }
 
     private static string? Describe(Element element)

@@ -107,6 +107,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
     {
         await StartAtWelcomeAsync();
         await RunAsync("tap Tengo una cuenta");
+        await WaitForPageAsync("LoginView");
         Assert.Contains("Olvidaste ingresar tu usuario o contraseña", await RunAsync("tap uxLoginButton"));
         await RunAsync("tap uxAcceptButton");
 
@@ -290,6 +291,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
     {
         await StartAtWelcomeAsync();
         await RunAsync("tap Tengo una cuenta");
+        await WaitForPageAsync("LoginView");
         await RunAsync("type uxUsernameRadEntry " + user);
         await RunAsync("type uxPasswordRadEntry TalvoDex2026!");
         await RunAsync("tap uxLoginButton");
