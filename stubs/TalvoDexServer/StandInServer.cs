@@ -97,6 +97,7 @@ public sealed class Dispatcher
         StartOperations.Register(_handlers);
         CatalogOperations.Register(_handlers);
         CartOperations.Register(_handlers);
+        FavoriteListOperations.Register(_handlers);
     }
 
     public IReadOnlyCollection<string> OperationNames => _handlers.Keys;

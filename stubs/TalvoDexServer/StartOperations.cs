@@ -33,6 +33,7 @@ public static class StartOperations
         handlers[Ops.SettingsPublic.GetBranchOfficeDefault] = DefaultBranchOffice;
         handlers[Ops.SettingsPublic.GetAllClientMessage] = ClientMessages;
         handlers[Ops.CustomerActiveInformation.GetFullInfo] = CustomerFullInfo;
+        handlers[Ops.CustomerAddress.GetCustomerContactInformation] = ContactInformation;
         handlers[Ops.StoreCart.GetSaved] = SavedCart;
     }
 
@@ -119,6 +120,27 @@ public static class StartOperations
         {
             Successful = true,
             Entity = new TreeZoneByCustomerAddressDTO { ZoneReferenceCode = zone.ReferenceCode }
+        });
+    }
+
+    /// <summary>Where a code can be sent to the customer: the user's e-mail and mobile, masked, at the default address.</summary>
+    private static Reply ContactInformation(Call call)
+    {
+        var store = call.Store;
+        var customer = store.Data.Customers.FirstOrDefault(c => c.Id == call.Read<CustomerContactInformationRequestDTO>().CustomerId);
+        var user = customer is null ? null : store.UserById(customer.UserId);
+        if (customer is null || user is null)
+            return new Reply(Failed<CustomerContactInformationCollectionResponseDTO>("CUSTOMER_NOT_FOUND", "No encontramos tus datos de contacto."));
+        var addressId = store.Data.Addresses.FirstOrDefault(a => a.CustomerId == customer.Id && a.IsDefault)?.Id ?? Guid.Empty;
+        var at = user.Email.IndexOf('@');
+        return new Reply(new CustomerContactInformationCollectionResponseDTO
+        {
+            Successful = true,
+            EntityCollection =
+            [
+                new() { CustomerAddressId = addressId, SendMethod = TalvoDex.Core.DTO.Enums.SendMethod.Email, Value = user.Email[..Math.Min(2, at)] + new string('*', Math.Max(at - 2, 0)) + user.Email[at..] },
+                new() { CustomerAddressId = addressId, SendMethod = TalvoDex.Core.DTO.Enums.SendMethod.SMS, Value = new string('*', user.PhoneNumber.Length - 3) + user.PhoneNumber[^3..] }
+            ]
         });
     }
 

@@ -64,6 +64,8 @@ public sealed class LineRecord
     public List<ComponentLineRecord> Components = new();
 }
 public sealed class CartRecord { public Guid Id; public string ClientCartId = ""; public Guid CustomerId; public Guid AddressId; public string? CouponCode; public List<LineRecord> Items = new(); }
+/// <summary>A favourite list of a customer: its name and the products in it (ProductIds, in the order they were added).</summary>
+public sealed class FavoriteListRecord { public Guid Id; public Guid CustomerId; public string Name = ""; public DateTime Created; public List<Guid> ProductIds = new(); }
 public sealed class OrderRecord
 {
     public Guid Id; public string Number = ""; public Guid CustomerId; public Guid AddressId; public DateTime Date;
@@ -99,6 +101,7 @@ public sealed class SeedData
     public List<ProductRecord> Products = new();
     public List<BannerRecord> Banners = new();
     public List<CartRecord> Carts = new();
+    public List<FavoriteListRecord> FavoriteLists = new();
     public List<OrderRecord> Orders = new();
     public List<InvoiceRecord> Invoices = new();
     public List<CouponRecord> Coupons = new();

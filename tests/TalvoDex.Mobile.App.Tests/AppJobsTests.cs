@@ -88,6 +88,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await LogInAsync("cliente@talvodex.co");
         await WaitForPageAsync("CategoriesView");
 
+        Assert.Contains("#uxFavoriteRadListView Mercado del mes 2 productos", await RunAsync("tab Favoritos"));
         var account = await RunAsync("tab Cuenta");
         Assert.Contains("[label] Carolina Rojas", account);
         Assert.Contains("#uxAccountColletionView Mi Cuenta | Cambiar Contraseña | Mis compras | Mis Tarjetas | Mis Direcciones | Tips y contenido | Eliminar Cuenta", account);

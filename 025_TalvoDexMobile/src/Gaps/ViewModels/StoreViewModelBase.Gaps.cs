@@ -110,6 +110,13 @@ internal abstract partial class StoreViewModelBase
     /// <summary>The number of lines in the cart, on the cart's badge.</summary>
     public int TotalCount { get => _totalCount; set => SetProperty(ref _totalCount, value); }
 
+    /// <summary>A store view that appears shows the cart's badge as the cart is now.</summary>
+    public override async Task OnViewAppearingAsync()
+    {
+        await base.OnViewAppearingAsync();
+        TotalCount = (await _shoppingCartService.GetAsync()).Items.Count;
+    }
+
     /// <summary>Opens the detail of a tapped product card.</summary>
     public ICommand ProductTappedCommand { get; }
 
