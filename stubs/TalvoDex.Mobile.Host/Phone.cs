@@ -26,9 +26,9 @@ public sealed class Phone
 
     private Application StartOnMain()
     {
-        // What Android's head registers before the app starts.
         // The phone's GPS fix (Bogotá), as a phone with location on reports it.
         Microsoft.Maui.Devices.Sensors.Geolocation.Current ??= new Microsoft.Maui.Devices.Sensors.Location(4.6097, -74.0817);
+        // What Android's head registers before the app starts.
         DependencyService.Register<TalvoDex.Mobile.Services.IApiLevelOSService, MachineApiLevelOSService>();
         DependencyService.Register<TalvoDex.Mobile.Services.ISMSService, NoSmsRetrieverService>();
         DependencyService.Register<TalvoDex.Mobile.Services.IFirebaseAnalyticsService, NoAnalyticsService>();

@@ -432,7 +432,7 @@ internal abstract partial class StoreViewModelBase
         if (orderChanged is null || orderChanged.Successed.Equals(false))
         {
             await _deviceCommunicatorService.PopupAlertAsync(AppResources.ShoppingCart_AlertTitle,
-                orderChanged?.Message ?? string.Format(AppResources.ShoppingCart_AddProductErrorMessage, orderItem.Product.Name));
+                string.IsNullOrEmpty(orderChanged?.Message) ? string.Format(AppResources.ShoppingCart_AddProductErrorMessage, orderItem.Product.Name) : orderChanged.Message);
         }
     }
 
