@@ -227,29 +227,32 @@ public sealed class Phone
         var element = Find(page, nameOrText);
         for (var current = element; current != null; current = current.Parent)
         {
-            switch (current)
-            {
-                case Button button:
-                    button.SendClicked();
-                    return;
-                case ImageButton imageButton:
-                    imageButton.SendClicked();
-                    return;
-                case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } tap:
-                    tap.SendTapped(view);
-                    return;
-            }
+            if (TryTap(current)) return;
         }
 
         // A container is tapped on what it holds.
-        switch (element == null ? null : Visible(element).FirstOrDefault(e => e is Button or ImageButton || e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()))
-        {
-            case Button button: button.SendClicked(); return;
-            case ImageButton imageButton: imageButton.SendClicked(); return;
-            case View view: view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view); return;
-        }
+        if (element != null && Visible(element).Any(TryTap)) return;
 
         _out.WriteLine($"[nothing to tap named {nameOrText}]");
+    }
+
+    /// <summary>Taps the element if it takes taps: a button, or a view with a tap gesture.</summary>
+    private static bool TryTap(Element element)
+    {
+        switch (element)
+        {
+            case Button button:
+                button.SendClicked();
+                return true;
+            case ImageButton imageButton:
+                imageButton.SendClicked();
+                return true;
+            case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } tap:
+                tap.SendTapped(view);
+                return true;
+            default:
+                return false;
+        }
     }
 
     private void Pick(Page? page, string name, int index)

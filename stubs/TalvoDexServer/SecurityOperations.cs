@@ -279,7 +279,7 @@ public static class SecurityOperations
         }))
     };
 
-    private static string Mask(string text, int keepStart, int maskEnd)
+    internal static string Mask(string text, int keepStart, int maskEnd)
     {
         if (string.IsNullOrEmpty(text) || maskEnd <= keepStart) return text;
         return text[..keepStart] + new string('*', maskEnd - keepStart) + text[maskEnd..];

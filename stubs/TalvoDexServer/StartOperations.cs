@@ -132,14 +132,13 @@ public static class StartOperations
         if (customer is null || user is null)
             return new Reply(Failed<CustomerContactInformationCollectionResponseDTO>("CUSTOMER_NOT_FOUND", "No encontramos tus datos de contacto."));
         var addressId = store.Data.Addresses.FirstOrDefault(a => a.CustomerId == customer.Id && a.IsDefault)?.Id ?? Guid.Empty;
-        var at = user.Email.IndexOf('@');
         return new Reply(new CustomerContactInformationCollectionResponseDTO
         {
             Successful = true,
             EntityCollection =
             [
-                new() { CustomerAddressId = addressId, SendMethod = TalvoDex.Core.DTO.Enums.SendMethod.Email, Value = user.Email[..Math.Min(2, at)] + new string('*', Math.Max(at - 2, 0)) + user.Email[at..] },
-                new() { CustomerAddressId = addressId, SendMethod = TalvoDex.Core.DTO.Enums.SendMethod.SMS, Value = new string('*', user.PhoneNumber.Length - 3) + user.PhoneNumber[^3..] }
+                new() { CustomerAddressId = addressId, SendMethod = TalvoDex.Core.DTO.Enums.SendMethod.Email, Value = SecurityOperations.Mask(user.Email, 2, user.Email.IndexOf('@')) },
+                new() { CustomerAddressId = addressId, SendMethod = TalvoDex.Core.DTO.Enums.SendMethod.SMS, Value = SecurityOperations.Mask(user.PhoneNumber, 0, user.PhoneNumber.Length - 3) }
             ]
         });
     }
