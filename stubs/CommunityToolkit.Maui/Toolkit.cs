@@ -98,7 +98,8 @@ namespace CommunityToolkit.Maui.Views
         {
             _result = new TaskCompletionSource<object?>();
             // As in the toolkit, the popup takes the binding context of the page that shows it.
-            owner.Navigation.PushModalAsync(new ContentPage { Content = this, BindingContext = owner.BindingContext });
+            // Shown as a dialog: the page below does not disappear.
+            HostBridge.ShowOverlayAsync(new ContentPage { Content = this, BindingContext = owner.BindingContext });
             return _result.Task;
         }
     }

@@ -26,6 +26,9 @@ namespace Microsoft.Maui.Controls
     /// </summary>
     public static class HostBridge
     {
+        /// <summary>Shows a page over the page on top without hiding it (its Disappearing and Appearing are not raised), as a dialog.</summary>
+        public static Task ShowOverlayAsync(Page page) => Application.Current!.PushModal(page, overlay: true);
+
         public static event Action<AlertRequest>? AlertShown;
         public static event Action<ActionSheetRequest>? ActionSheetShown;
         public static event Action<PromptRequest>? PromptShown;

@@ -476,10 +476,14 @@ namespace Microsoft.Maui.Controls
         internal void OnPageAppearing(Page p) => PageAppearing?.Invoke(this, p);
         internal void OnPageDisappearing(Page p) => PageDisappearing?.Invoke(this, p);
 
-        internal Task PushModal(Page page)
+        private readonly HashSet<Page> _overlays = new();
+
+        /// <summary>Shows a modal page; an overlay (a toolkit popup's holder) leaves the page below it shown, as a dialog does.</summary>
+        internal Task PushModal(Page page, bool overlay = false)
         {
             var below = _modal.Count > 0 ? _modal[^1] : _mainPage;
-            if (IsStarted) below?.SendDisappearing();
+            if (overlay) _overlays.Add(page);
+            else if (IsStarted) below?.SendDisappearing();
             _modal.Add(page);
             AddLogicalChild(page);
             if (IsStarted) page.SendAppearing();
@@ -495,7 +499,7 @@ namespace Microsoft.Maui.Controls
             _modal.RemoveAt(_modal.Count - 1);
             RemoveLogicalChild(top);
             var below = _modal.Count > 0 ? _modal[^1] : _mainPage;
-            if (IsStarted) below?.SendAppearing();
+            if (!_overlays.Remove(top) && IsStarted) below?.SendAppearing();
             ModalPopped?.Invoke(this, new ModalPoppedEventArgs(top));
             return Task.FromResult<Page?>(top);
         }

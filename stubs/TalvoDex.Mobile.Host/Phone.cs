@@ -46,6 +46,9 @@ public sealed class Phone
     private async Task<bool> RunOnMainAsync(string line)
     {
         var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        // A name with spaces (an entry's placeholder) is written in quotes: type "Nombre de mi Lista" Asado
+        if (line.Trim().Split(' ', 2) is [var verb, var rest] && rest.StartsWith('"') && rest.IndexOf('"', 1) is > 0 and var end)
+            parts = new[] { verb, rest[1..end], rest[(end + 1)..].Trim() }.Where(p => p.Length > 0).ToArray();
         if (parts.Length == 0) return true;
         var page = HostBridge.CurrentPage;
         switch (parts[0].ToLowerInvariant())
@@ -70,11 +73,13 @@ public sealed class Phone
                 }
                 break;
             case "type" when parts.Length > 2:
-                if (Find(page, parts[1]) is InputView input) input.Text = parts[2];
+                // As a keyboard does, no more than the entry's MaxLength.
+                if (Find(page, parts[1]) is InputView input) input.Text = parts[2][..Math.Min(parts[2].Length, input.MaxLength)];
                 else _out.WriteLine($"[no entry named {parts[1]}]");
                 break;
-            case "pick" when parts.Length > 2 && int.TryParse(parts[2], out var index):
-                Pick(page, parts[1], index);
+            case "pick" when parts.Length > 2 && int.TryParse(parts[2].Split(' ', 2)[0], out var index):
+                if (parts[2].Split(' ', 2) is [_, var what]) PickIn(page, parts[1], index, what.Trim());
+                else Pick(page, parts[1], index);
                 break;
             case "tab" when parts.Length > 1 && Tabs() is { } tabs:
                 var tab = line.Trim()[4..].Trim();
@@ -88,7 +93,7 @@ public sealed class Phone
                 Microsoft.Maui.Networking.Connectivity.SetNetworkAccess(parts[1] == "off" ? Microsoft.Maui.Networking.NetworkAccess.None : Microsoft.Maui.Networking.NetworkAccess.Internet);
                 break;
             default:
-                _out.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | enter NAME | pick NAME INDEX | tab TITLE-OR-INDEX | link URL | network off|on | back | show | quit");
+                _out.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | network off|on | back | show | quit");
                 return true;
         }
 
@@ -149,6 +154,7 @@ public sealed class Phone
             ImageButton => $"[button] {name}",
             InputView input => $"[entry] {name}{input.Text}{(input is Entry { Placeholder: { } p } ? $" ({p})" : string.Empty)}",
             Label label => string.IsNullOrWhiteSpace(label.Text ?? label.FormattedText?.ToString()) ? null : $"[label] {name}{label.Text ?? label.FormattedText?.ToString()}",
+            Telerik.Maui.Controls.RadComboBox combo => $"[combo] {name}{combo.GetDisplayText(combo.SelectedItem) ?? combo.Placeholder} ({string.Join(" | ", combo.GetItems().Select(combo.GetDisplayText))})",
             Picker picker => $"[picker] {name}{picker.GetDisplayText(picker.SelectedItem)} ({string.Join(" | ", (picker.ItemsSource?.Cast<object>() ?? picker.Items).Select(picker.GetDisplayText))})",
             Telerik.Maui.Controls.RadBadgeView badge => $"[badge] {name}{badge.BadgeText}",
             Telerik.Maui.Controls.RadSlideView slides => $"[slides] {name}{slides.Items.Count} (showing {slides.CurrentIndex})",
@@ -189,6 +195,8 @@ public sealed class Phone
         {
             Label label => label.Text ?? label.FormattedText?.ToString(),
             Button button => button.Text,
+            Telerik.Maui.Controls.RadComboBox combo => combo.GetDisplayText(combo.SelectedItem) ?? combo.Placeholder,
+            InputView input => input.Text,
             _ => null
         }).Where(t => !string.IsNullOrWhiteSpace(t)));
 
@@ -197,7 +205,8 @@ public sealed class Phone
     {
         foreach (var child in root.LogicalChildren)
         {
-            if (child is VisualElement { IsVisible: false }) continue;
+            // A popup declared in a view is shown with the open popups, not in place.
+            if (child is VisualElement { IsVisible: false } or Telerik.Maui.Controls.PopupBase) continue;
             yield return child;
             if (!inLists && child is ItemsView items)
             {
@@ -219,21 +228,35 @@ public sealed class Phone
         var elements = OpenPopups(page).Reverse().SelectMany(p => Visible(p))
             .Concat(page == null ? [] : Visible(page)).ToList();
         return elements.FirstOrDefault(e => e.StyleId == nameOrText)
-           ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText);
+           ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText);
     }
 
     private void Tap(Page? page, string nameOrText)
     {
-        var element = Find(page, nameOrText);
+        if (!TapOn(Find(page, nameOrText))) _out.WriteLine($"[nothing to tap named {nameOrText}]");
+    }
+
+    /// <summary>Taps the element, else what holds it, else (a container) what it holds.</summary>
+    private static bool TapOn(Element? element)
+    {
         for (var current = element; current != null; current = current.Parent)
         {
-            if (TryTap(current)) return;
+            if (TryTap(current)) return true;
         }
+        return element != null && Visible(element).Any(TryTap);
+    }
 
-        // A container is tapped on what it holds.
-        if (element != null && Visible(element).Any(TryTap)) return;
-
-        _out.WriteLine($"[nothing to tap named {nameOrText}]");
+    /// <summary>Taps, in one item of a list, the element named by x:Name or text, or the one that runs the page's command of that name.</summary>
+    private void PickIn(Page? page, string name, int index, string what)
+    {
+        var command = page?.BindingContext?.GetType().GetProperty(what)?.GetValue(page.BindingContext);
+        bool Runs(Element e) => command != null && (e is Button b && ReferenceEquals(b.Command, command)
+            || e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(t => ReferenceEquals(t.Command, command)));
+        var target = Find(page, name) is ItemsView items && index >= 0 && index < items.GetItemViews().Count
+            ? new Element[] { items.GetItemViews()[index] }.Concat(Visible(items.GetItemViews()[index]))
+                .FirstOrDefault(e => e.StyleId == what || e is Button b && b.Text == what || e is Label l && l.Text == what || Runs(e))
+            : null;
+        if (!TapOn(target)) _out.WriteLine($"[nothing to tap named {what} in item {index} of {name}]");
     }
 
     /// <summary>Taps the element if it takes taps: a button, or a view with a tap gesture.</summary>
@@ -281,6 +304,9 @@ public sealed class Phone
                 break;
             case Picker picker:
                 picker.SelectedIndex = index;
+                break;
+            case Telerik.Maui.Controls.RadComboBox combo:
+                combo.SelectItemAt(index);
                 break;
             default:
                 _out.WriteLine($"[no list named {name}]");

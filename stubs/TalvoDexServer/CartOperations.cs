@@ -38,9 +38,12 @@ public static class CartOperations
     /// A cart line priced at a branch office. A kit with the components the app chose is priced from them (their
     /// discounted prices and their own taxes); without them it has its default composition and its own price and tax.
     /// Available: the units the office has left for the line after the lines before it, within the customer limit.
+    /// Markings: the line's markings priced (MarkingOperations), outside the product's prices and taxes.
     /// </summary>
     internal sealed record Priced(LineRecord Line, ProductRecord Product, List<Part> Parts, bool ByComponents, int Available)
     {
+        public List<StoreCartMarkingCalculatedDTO> Markings { get; init; } = new();
+        public decimal Marking => Markings.Sum(m => m.SubTotal);
         public decimal ListUnit => ByComponents ? Parts.Sum(p => p.Product.Price * p.Line.Quantity) : Product.Price;
         public decimal NewUnit => ByComponents ? Parts.Sum(p => p.Product.NewPrice() * p.Line.Quantity) : Product.NewPrice();
         public decimal List => ListUnit * Line.Quantity;
@@ -94,20 +97,20 @@ public static class CartOperations
 
     /// <summary>
     /// Cart totals: products at list price, their discounts, the subtotal at discounted prices (before tax), that
-    /// subtotal with tax (SubtotalNetByProducts; the DTO has no tax member), the coupon and the total.
+    /// subtotal with tax (SubtotalNetByProducts; the DTO has no tax member), the coupon, the markings and the total.
     /// </summary>
     private static OrderSubtotalsDTO Subtotals(List<Priced> lines, decimal coupon)
     {
-        decimal list = lines.Sum(l => l.List), gross = lines.Sum(l => l.Gross), net = lines.Sum(l => l.Net);
+        decimal list = lines.Sum(l => l.List), gross = lines.Sum(l => l.Gross), net = lines.Sum(l => l.Net), marking = lines.Sum(l => l.Marking);
         return new OrderSubtotalsDTO
         {
             SubtotalProductsDueToPrices = list, SubtotalProductsDueToPricesFormatted = Money(list),
             SubtotalProductDiscounts = list - gross, SubtotalProductDiscountsFormatted = Money(list - gross),
             SubtotalGrossByProducts = gross, SubtotalGrossByProductsFormatted = Money(gross), SubtotalNetByProducts = net,
             SubtotalCoupons = coupon, SubtotalCouponsFormatted = Money(coupon), DeliveryCostFormatted = Money(0),
-            SubtotalSupplierDiscountsFormatted = Money(0), SubtotalMarkingValueByProductsFormatted = Money(0),
+            SubtotalSupplierDiscountsFormatted = Money(0), SubtotalMarkingValueByProducts = marking, SubtotalMarkingValueByProductsFormatted = Money(marking),
             SubtotalEarlyPaymentByProductFormatted = Money(0), UnitDiscountShoppingClubTotalFormatted = Money(0),
-            TotalOrder = net - coupon, TotalOrderFormatted = Money(net - coupon)
+            TotalOrder = net - coupon + marking, TotalOrderFormatted = Money(net - coupon + marking)
         };
     }
 
@@ -133,6 +136,7 @@ public static class CartOperations
             return new Reply(Failed<StoreCartProductInformationResponseDTO>("PRODUCT_NOT_AVAILABLE", $"{p.Name} no está disponible en tu sede."));
         var line = Quote(store, new LineRecord { InternalId = Guid.NewGuid(), ProductId = p.Id, Quantity = 1 }, p, office, new());
         var (category, department) = CatalogOperations.Place(store, p.CategoryId);
+        var marks = MarkingOperations.Marks(store, p);
         return new Reply(new StoreCartProductInformationResponseDTO
         {
             Successful = true,
@@ -140,7 +144,8 @@ public static class CartOperations
             {
                 InternalId = line.Line.InternalId, ProductId = p.Id, ProductBranchOfficeId = p.Id, ProductType = p.Type,
                 ProductTypeId = StableId("ProductType:" + p.Type), Name = p.Name, ReferenceCode = p.Sku, UnitMeasure = p.Unit,
-                ImageName = p.Image, ImageBaseUrl = store.Setting("ImageBaseUrl"), ImageFullPath = CatalogOperations.ImageUrl(store, p.Image), IsImage = true,
+                ImageName = p.Image, ImageBaseUrl = store.Setting("ImageBaseUrl"), ImageFullPath = CatalogOperations.ImageUrl(store, p.Image),
+                IsMarking = marks.IsMarking, IsImage = marks.IsImage,
                 Price = line.ListUnit, NewPrice = line.NewUnit, Discount = line.ListUnit - line.NewUnit, DiscountPercentage = p.DiscountPercent,
                 MaxQuantity = line.Available, SoldOut = line.Available == 0, CustomerLimit = p.CustomerLimit,
                 ProductCategory = category?.Name, ClassificationName = category?.Name, DepartmentName = department?.Name, ProductGroup = department?.Name,
@@ -189,7 +194,7 @@ public static class CartOperations
             line.Quantity = Math.Min(line.Quantity, priced.Available);
             (line.UnitPrice, line.TaxPercent) = (priced.NewUnit, product.TaxPercent);
             Take(used, priced);
-            kept.Add(priced);
+            kept.Add(priced with { Markings = MarkingOperations.PriceMarkings(store, product, line.Quantity, item.Markings, notes) });
         }
 
         var gross = kept.Sum(l => l.Gross);
@@ -257,7 +262,7 @@ public static class CartOperations
     {
         InternalId = l.Line.InternalId, ProductBranchOfficeId = l.Product.Id, Quantity = l.Line.Quantity, MaxQuantity = l.Available,
         CustomerLimit = l.Product.CustomerLimit, Price = l.ListUnit, NewPrice = l.NewUnit, SubTotalGross = l.Gross, SubTotalNet = l.Net,
-        PriceFormatted = Money(l.ListUnit), NewPriceFormatted = Money(l.NewUnit), TotalItemFormatted = Money(l.Net),
+        PriceFormatted = Money(l.ListUnit), NewPriceFormatted = Money(l.NewUnit), TotalItemFormatted = Money(l.Net), MarkingsInformation = l.Markings,
         Components = !l.ByComponents ? new() : l.Parts.Select(p =>
         {
             var gross = p.Product.NewPrice() * p.Line.Quantity * l.Line.Quantity;
@@ -310,12 +315,14 @@ public static class CartOperations
         var p = l.Product;
         var (category, department) = CatalogOperations.Place(store, p.CategoryId);
         var kit = p.Type == Kit ? KitOf(store, p, l, office) : null;
+        var marks = MarkingOperations.Marks(store, p);
         return new UIStoreCartItemDTO
         {
             InternalId = l.Line.InternalId, ProductId = p.Id, ProductBranchOfficeId = p.Id, ProductType = p.Type, ProductTypeId = StableId("ProductType:" + p.Type),
             Name = p.Name, ReferenceCode = p.Sku, UnitMeasure = p.Unit, ManufacturerName = store.Manufacturer(p.ManufacturerId)?.Name,
             ProductCategory = category?.Name, ClassificationName = category?.Name, DepartmentName = department?.Name, ProductGroup = department?.Name,
-            ImageName = p.Image, ImageBaseUrl = store.Setting("ImageBaseUrl"), FullImagePath = CatalogOperations.ImageUrl(store, p.Image), IsImage = true,
+            ImageName = p.Image, ImageBaseUrl = store.Setting("ImageBaseUrl"), FullImagePath = CatalogOperations.ImageUrl(store, p.Image),
+            IsMarking = marks.IsMarking, IsImage = marks.IsImage,
             Price = l.ListUnit, NewPrice = l.NewUnit, Discount = l.ListUnit - l.NewUnit, DiscountPercentage = p.DiscountPercent,
             Quantity = l.Line.Quantity, MaxQuantity = l.Available, CustomerLimit = p.CustomerLimit, SoldOut = soldOut,
             SubTotalGross = l.Gross, SubTotalNet = l.Net, PriceFormatted = Money(l.ListUnit), NewPriceFormatted = Money(l.NewUnit),
@@ -396,6 +403,7 @@ public static class CartOperations
         var priced = Quote(store, line, kit, office, new());
         var (category, department) = CatalogOperations.Place(store, kit.CategoryId);
         var dynamicKit = KitOf(store, kit, priced, office);
+        var marks = MarkingOperations.Marks(store, kit);
         return new Reply(new StoreCartDynamicKitInformationResponseDTO
         {
             Successful = true,
@@ -403,7 +411,7 @@ public static class CartOperations
             {
                 InternalId = line.InternalId, ProductId = kit.Id, ProductBranchOfficeId = kit.Id, ProductType = kit.Type, ProductTypeId = StableId("ProductType:" + kit.Type),
                 Name = kit.Name, ReferenceCode = kit.Sku, UnitMeasure = kit.Unit, Quantity = 1, ImageName = kit.Image, ImageBaseUrl = store.Setting("ImageBaseUrl"),
-                ImageFullPath = CatalogOperations.ImageUrl(store, kit.Image), IsImage = true, Price = priced.ListUnit, NewPrice = priced.NewUnit,
+                ImageFullPath = CatalogOperations.ImageUrl(store, kit.Image), IsMarking = marks.IsMarking, IsImage = marks.IsImage, Price = priced.ListUnit, NewPrice = priced.NewUnit,
                 PriceFormatted = Money(priced.ListUnit), NewPriceFormatted = Money(priced.NewUnit), Discount = priced.ListUnit - priced.NewUnit,
                 DiscountPercentage = kit.DiscountPercent, MaxQuantity = priced.Available, SoldOut = priced.Available == 0, CustomerLimit = kit.CustomerLimit,
                 ClassificationName = category?.Name, ProductCategory = category?.Name, DepartmentName = department?.Name, ProductGroup = department?.Name,

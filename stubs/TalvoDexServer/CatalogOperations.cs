@@ -91,7 +91,7 @@ public static class CatalogOperations
         var navigation = Navigation(store, p);
         var info = Fill(new ProductStoreInformationDTO(), store, p, branchOfficeId);
         info.Stock = stock; info.SoldOut = stock <= 0; info.ProductType = p.Type; info.CustomerLimit = p.CustomerLimit;
-        info.MainCategory = p.CategoryId; info.IsImage = true;
+        info.MainCategory = p.CategoryId; (info.IsMarking, info.IsImage) = MarkingOperations.Marks(store, p);
         return new ProductStoreCardDTO
         {
             ImageFullPath = info.ImageName, ProductStoreInformation = info, NavigationInformation = navigation,
@@ -385,7 +385,7 @@ public static class CatalogOperations
                     DiscountPercentageFormatted = info.FormattedDiscountPercentage, PriceFormatted = info.PriceFormatted, NewPriceFormatted = info.NewPriceFormatted,
                     Description = description, CustomerLimit = product.CustomerLimit, MaxQuantity = info.MaxQuantity, ImageNames = info.ImageName,
                     ReferenceCode = product.Sku, DepartmentName = info.DepartmentName, CategoryName = info.ProductCategory, ClassificationName = info.ClassificationName,
-                    ManufacturerName = info.ManufacturerName, IsImage = true, BranchOfficeId = branch, ProductTypeId = info.ProductTypeId, ProductTypeReferenceCode = product.Type
+                    ManufacturerName = info.ManufacturerName, IsMarking = info.IsMarking, IsImage = info.IsImage, BranchOfficeId = branch, ProductTypeId = info.ProductTypeId, ProductTypeReferenceCode = product.Type
                 },
                 MediaInformation = product.Images.Prepend(product.Image).Select(i => new MediaInformationDTO { Url = ImageUrl(store, i), IsImage = true }).ToList(),
                 SoldOutInformation = card.SoldOutInformation,

@@ -87,11 +87,13 @@ public static class FavoriteListOperations
         var (category, department) = CatalogOperations.Place(store, p.CategoryId);
         var stock = p.SoldAt(office) ? store.StockAt(p, office) : 0;
         var image = CatalogOperations.ImageUrl(store, p.Image);
+        var marks = MarkingOperations.Marks(store, p);
         return new UIStoreCartProductInformationFavoriteListDTO
         {
             InternalId = StableId($"FavoriteList:{list.Id}:{p.Id}"), ProductId = p.Id, ProductBranchOfficeId = p.Id,
             ProductType = p.Type, ProductTypeId = StableId("ProductType:" + p.Type), Name = p.Name, ReferenceCode = p.Sku,
-            UnitMeasure = p.Unit, ImageName = image, ImageFullPath = image, ImageBaseUrl = store.Setting("ImageBaseUrl"), IsImage = true,
+            UnitMeasure = p.Unit, ImageName = image, ImageFullPath = image, ImageBaseUrl = store.Setting("ImageBaseUrl"),
+            IsMarking = marks.IsMarking, IsImage = marks.IsImage,
             Price = p.Price, NewPrice = p.NewPrice(), Discount = p.Price - p.NewPrice(), DiscountPercentage = p.DiscountPercent,
             PriceFormatted = Money(p.Price), NewPriceFormatted = Money(p.NewPrice()),
             MaxQuantity = p.CustomerLimit > 0 ? Math.Min(stock, p.CustomerLimit) : stock, SoldOut = stock <= 0, CustomerLimit = p.CustomerLimit,

@@ -98,6 +98,7 @@ public sealed class Dispatcher
         CatalogOperations.Register(_handlers);
         CartOperations.Register(_handlers);
         FavoriteListOperations.Register(_handlers);
+        MarkingOperations.Register(_handlers);
     }
 
     public IReadOnlyCollection<string> OperationNames => _handlers.Keys;

@@ -40,6 +40,8 @@ public sealed class ProductRecord
     public List<string> Images = new(); public List<KitComponentRecord> Components = new();
     /// <summary>The branch offices that sell it (none = all) and the stock of an office when it differs from <see cref="Stock"/>.</summary>
     public List<Guid> BranchOfficeIds = new(); public Dictionary<Guid, int> StockByBranchOffice = new();
+    /// <summary>The marking types (MarkingTypes) it can be personalised with; none = it cannot be marked.</summary>
+    public List<Guid> MarkingTypeIds = new();
 
     public bool SoldAt(Guid branchOfficeId) => BranchOfficeIds.Count == 0 || BranchOfficeIds.Contains(branchOfficeId);
     public decimal NewPrice() => Math.Round(Price * (1 - DiscountPercent / 100m), 0);
@@ -55,6 +57,18 @@ public sealed class BannerRecord
     public List<string> Sections = new(); public List<Guid> CategoryIds = new(); public List<Guid> BranchOfficeIds = new();
     public string NavigationType = "NoNavigation"; public Guid? NavigationId; public bool HideShoppingButton;
 }
+/// <summary>A marking specification type: its Title is what the app lists; a deleted one stays, IsDeleted.</summary>
+public sealed class MarkingSpecsTypeRecord { public Guid Id; public string Title = ""; public bool IsDeleted; }
+/// <summary>A marking specification of a type (MarkingSpecsDTO carries only its type and whether it is deleted).</summary>
+public sealed class MarkingSpecRecord { public Guid SpecsTypeId; public bool IsDeleted; }
+/// <summary>
+/// A way to mark a product: InternalCode is a BottleMarkingTypeEnum code (TEXT, IMG, BOTH), Mark its name, Price what
+/// each marked unit costs and PositionIds the MarkingPositions where it may go.
+/// </summary>
+public sealed class MarkingTypeRecord { public Guid Id; public string InternalCode = ""; public string Mark = ""; public decimal Price; public List<Guid> PositionIds = new(); }
+public sealed class MarkingPositionRecord { public Guid Id; public string Position = ""; }
+/// <summary>A predefined marking message; only the Active ones are offered.</summary>
+public sealed class MarkingMessageRecord { public string Message = ""; public bool Active; }
 /// <summary>A chosen component of a kit line: the product and how many of it each kit brings.</summary>
 public sealed class ComponentLineRecord { public Guid InternalId; public Guid ProductId; public int Quantity; }
 /// <summary>A cart or order line; InternalId is the app's line id, Components the chosen composition of a kit (none = its default one).</summary>
@@ -100,6 +114,11 @@ public sealed class SeedData
     public List<BrandRecord> Brands = new();
     public List<ProductRecord> Products = new();
     public List<BannerRecord> Banners = new();
+    public List<MarkingSpecsTypeRecord> MarkingSpecsTypes = new();
+    public List<MarkingSpecRecord> MarkingSpecs = new();
+    public List<MarkingTypeRecord> MarkingTypes = new();
+    public List<MarkingPositionRecord> MarkingPositions = new();
+    public List<MarkingMessageRecord> MarkingMessages = new();
     public List<CartRecord> Carts = new();
     public List<FavoriteListRecord> FavoriteLists = new();
     public List<OrderRecord> Orders = new();

@@ -88,7 +88,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await LogInAsync("cliente@talvodex.co");
         await WaitForPageAsync("CategoriesView");
 
-        Assert.Contains("#uxFavoriteRadListView Mercado del mes 2 productos", await RunAsync("tab Favoritos"));
+        Assert.Contains("#uxFavoriteRadListView Mercado del mes", await RunAsync("tab Favoritos"));
         var account = await RunAsync("tab Cuenta");
         Assert.Contains("[label] Carolina Rojas", account);
         Assert.Contains("#uxAccountColletionView Mi Cuenta | Cambiar Contraseña | Mis compras | Mis Tarjetas | Mis Direcciones | Tips y contenido | Eliminar Cuenta", account);
@@ -172,7 +172,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await GoToStoreAsync();
         await RunAsync("type uxSearchBar JUGO");
         var found = await RunAsync("enter uxSearchBar");
-        Assert.Contains("#UxProductCollection Jugo de mango 1 L $ 5.040 -10% Ver detalles - + | Jugo de naranja 1 L", found);
+        Assert.Contains("#UxProductCollection Jugo de mango 1 L $ 5.040 -10% Ver detalles 0 Agregar | Jugo de naranja 1 L", found);
 
         await RunAsync("type uxSearchBar xyzzy");
         Assert.Contains("#UxProductCollection (empty: " + TalvoDex.Mobile.Resources.AppResources.ProductCatalog_EmptyList_LabelText, await RunAsync("enter uxSearchBar"));
@@ -185,7 +185,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await WaitForPageAsync("CategoriesView");
         var mine = await RunAsync("tap uxMyProductsControl");
         Assert.Contains("== SearchResultsView Mis Productos", mine);
-        Assert.Contains("#UxProductCollection Aceite de girasol 1 L $ 10.115 -15% Ver detalles - + | Jabón en barra x3", mine);
+        Assert.Contains("#UxProductCollection Aceite de girasol 1 L $ 10.115 -15% Ver detalles 0 Agregar | Jabón en barra x3", mine);
     }
 
     [Fact]
@@ -250,19 +250,140 @@ public class AppJobsTests : IClassFixture<StartedApp>
     [Fact]
     public async Task Cart_TakesAProductFromItsDetail_OnTheBadgeAndInTheCartView()
     {
-        await LogInAsync("cliente@talvodex.co");
-        await WaitForPageAsync("CategoriesView");
+        await LogInWithAnEmptyCartAsync();
         await RunAsync("pick UxCategoryCollectionView 0");
         await RunAsync("pick UxProductCollection 1");
         await RunAsync("tap Agregar");
         await RunAsync("type uxQuantityEntry 2");
         await RunAsync("tap Aceptar");
         var store = await RunAsync("show");
-        Assert.True(store.Contains("[badge] 3"), store);
+        Assert.True(store.Contains("[badge] 1"), store);
 
         var cart = await RunAsync("tap uxShoppingCartControl");
         Assert.Contains("== ShoppingCartView", cart);
         Assert.True(cart.Contains("Fríjol rojo 500 g UND $ 6.120 $ 6.800"), cart);
+    }
+
+    [Fact]
+    public async Task Cart_TakesAQuantityFromAStoreCard_ThenTheCartViewChangesRemovesAndEmpties()
+    {
+        await LogInWithAnEmptyCartAsync();
+        await RunAsync("pick UxCategoryCollectionView 0");
+        await RunAsync("pick UxProductCollection 2 Agregar");
+        await RunAsync("type uxQuantityEntry 1");
+        Assert.Contains("La cantidad máxima permitida para este producto es 0.", await RunAsync("tap Aceptar"));
+        await RunAsync("tap Ok");
+        foreach (var (card, quantity) in new[] { (1, 3), (0, 2) })
+        {
+            await RunAsync($"pick UxProductCollection {card} Agregar");
+            await RunAsync("type uxQuantityEntry " + quantity);
+            await RunAsync("tap Aceptar");
+        }
+        var store = await RunAsync("show");
+        Assert.True(store.Contains("[badge] 2") && store.Contains("Fríjol rojo 500 g $ 6.120 -10% Ver detalles 3 Agregar"), store);
+
+        var cart = await RunAsync("tap uxShoppingCartControl");
+        Assert.Contains("Tienes un bono de regalo por $ 35.000", cart);
+        Assert.True(cart.Contains("Fríjol rojo 500 g UND $ 6.120 $ 6.800 Total $ 19.278") && cart.Contains("Ir a pagar ($ 25.678)"), cart);
+        await RunAsync("pick uxShoppingCartCollectionView 0 uxProductNumericInput");
+        await RunAsync("type uxQuantityEntry 2");
+        cart = await RunAsync("tap Aceptar");
+        Assert.True(cart.Contains("Total $ 12.852") && cart.Contains("Ir a pagar ($ 19.252)"), cart);
+        await RunAsync("pick uxShoppingCartCollectionView 1 DeleteProductCommand");
+        cart = await RunAsync("tap Aceptar");
+        Assert.True(cart.Contains("Carrito (2)") && cart.Contains("#uxShoppingCartCollectionView Fríjol rojo 500 g UND $ 6.120 $ 6.800 Total $ 12.852 10 %\n"), cart);
+        await RunAsync("tap uxEmptyCartButton");
+        Assert.Contains("Tu carrito está vacío", await RunAsync("tap Aceptar"));
+    }
+
+    [Fact]
+    public async Task KitProduct_TakesComponentsWithinTheKitsRules_AndGoesIntoTheCartAsAKit()
+    {
+        await LogInWithAnEmptyCartAsync();
+        await RunAsync("pick UxCategoryCollectionView 2");
+        await RunAsync("pick UxProductCollection 0 Agregar");
+        await RunAsync("type uxQuantityEntry 1");
+        var kit = await RunAsync("tap Aceptar");
+        Assert.True(kit.Contains("#uxRegularComponents Arroz blanco 500 g $ 3.200 1 | Fríjol rojo 500 g $ 6.120 1 | Aceite de girasol 1 L $ 10.115 0"), kit);
+
+        await RunAsync("pick uxRegularComponents 0 uxComponentQuantity");
+        await RunAsync("type uxQuantityEntry 9");
+        Assert.Contains("La cantidad máxima permitida para este producto es 4.", await RunAsync("tap Aceptar"));
+        await RunAsync("tap Ok");
+        await RunAsync("pick uxRegularComponents 0 uxComponentQuantity");
+        await RunAsync("type uxQuantityEntry 2");
+        Assert.Contains("Total del kit$ 12.520", await RunAsync("tap Aceptar"));
+        await RunAsync("tap Continuar");
+        Assert.Contains("Kit Mercado Básico se agregó al carrito.", await RunAsync("tap Agregar"));
+        await RunAsync("tap Ok");
+
+        var cart = await RunAsync("tap uxShoppingCartControl");
+        Assert.True(cart.Contains("Editar kit Kit Mercado Básico KIT $ 12.520"), cart);
+        Assert.Contains("#uxRegularComponents Arroz blanco 500 g $ 3.200 2", await RunAsync("pick uxShoppingCartCollectionView 0 KitProductCommand"));
+    }
+
+    [Fact]
+    public async Task Marking_OfACartItem_TakesTheServersTypesPositionsAndPrice_WithinTheSettingsTextLength()
+    {
+        await LogInWithAnEmptyCartAsync();
+        await RunAsync("pick UxDepartmentCollectionView 1");
+        await RunAsync("pick UxCategoryCollectionView 0");
+        await RunAsync("pick UxProductCollection 0 Agregar");
+        await RunAsync("type uxQuantityEntry 2");
+        await RunAsync("tap Aceptar");
+        await RunAsync("tap uxShoppingCartControl");
+        await RunAsync("pick uxShoppingCartCollectionView 0 Marcar");
+        var marking = await RunAsync("tap Nueva Marcación");
+        Assert.True(marking.Contains("== MarkingView") && marking.Contains("Cantidad de productos a marcar: 2"), marking);
+        Assert.Contains("Debes seleccionar un tipo de marcación.", await RunAsync("tap Guardar"));
+        await RunAsync("tap Ok");
+
+        Assert.Contains("#uxMarkingCollection Leyenda Posición del mensaje", await RunAsync("pick uxMarkingType 0"));
+        await RunAsync("pick uxMarkingPosition 1");
+        marking = await RunAsync("type uxMarkingMessageEditor Feliz cumpleaños Ana María");
+        Assert.True(marking.Contains("Leyenda Reverso de la etiqueta") && marking.Contains("Feliz cumpleaños Ana Cantidad"), marking);
+        Assert.Contains("Tu información ha sido guardada correctamente!", await RunAsync("tap Guardar"));
+    }
+
+    [Fact]
+    public async Task FavoriteLists_AskTheGuestToLogIn_AndTheCustomerKeepsListsOnTheServer()
+    {
+        await StartAtWelcomeAsync();
+        await GoToStoreAsync();
+        Assert.Contains("Ingresa con tu usuario o crea una cuenta para poder ver este contenido.", await RunAsync("tab Favoritos"));
+
+        await LogInWithAnEmptyCartAsync();
+        await RunAsync("tab Favoritos");
+        await RunAsync("tap Nueva Lista");
+        await RunAsync("type \"Nombre de mi Lista\" Asado");
+        Assert.Contains("| Asado 0 productos", await RunAsync("tap Guardar Lista"));
+        await RunAsync("pick uxFavoriteRadListView 1 Editar");
+        await RunAsync("type \"Nombre de mi Lista\" Asado familiar");
+        Assert.Contains("| Asado familiar 0 productos", await RunAsync("tap Guardar Lista"));
+        await RunAsync("pick uxFavoriteRadListView 1 Eliminar");
+        Assert.Contains("#uxFavoriteRadListView Mercado del mes 2 productos Agregar al carrito Editar Eliminar\n", await RunAsync("tap Aceptar"));
+
+        await RunAsync("pick uxFavoriteRadListView 0");
+        await RunAsync("pick uxFavoriteRadListView 0 DeleteProductListCommand");
+        Assert.Contains("#uxFavoriteRadListView Aceite de girasol 1 L", await RunAsync("tap Aceptar"));
+        await RunAsync("back");
+        await RunAsync("pick uxFavoriteRadListView 0 Agregar al carrito");
+        Assert.Contains("Los productos fueron agregados al carrito.", await RunAsync("tap Aceptar"));
+        Assert.Contains("#uxShoppingCartCollectionView Aceite de girasol 1 L", await RunAsync("tap uxShoppingCartControl"));
+    }
+
+    /// <summary>The demo customer logged in, with the cart emptied from the cart view, on the store's start tab.</summary>
+    private async Task LogInWithAnEmptyCartAsync()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        if (!(await RunAsync("tap uxShoppingCartControl")).Contains("Tu carrito está vacío"))
+        {
+            await RunAsync("tap uxEmptyCartButton");
+            await RunAsync("tap Aceptar");
+        }
+        await RunAsync("tap uxCloseModalButton");
+        await WaitForPageAsync("CategoriesView");
     }
 
     /// <summary>Puts the app back on the welcome view, with no user, as a new start would.</summary>

@@ -18,7 +18,7 @@ public class FavoriteListService(IOperationProxy operationProxy) : IFavoriteList
 
     public async Task<FavoriteListDTO> CreateAsync(string listName)
     {
-        var request = ApiHelper.GetNewApiRequest(OperationNames.CustomerManaged.CreateFavoriteList, listName);
+        var request = ApiHelper.GetNewApiRequest(OperationNames.CustomerManaged.CreateFavoriteList, payload: listName);
         return (await _operationProxy.ExecuteOperationAsync<FavoriteListDTO>(request)).Data.Payload;
     }
 

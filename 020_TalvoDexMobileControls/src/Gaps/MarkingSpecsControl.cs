@@ -10,6 +10,12 @@ public class MarkingSpecsControl : ContentView
     {
         var list = new CollectionView();
         list.SetBinding(ItemsView.ItemsSourceProperty, "MarkingSpecsTypes");
+        list.ItemTemplate = new DataTemplate(() =>
+        {
+            var title = new Label();
+            title.SetBinding(Label.TextProperty, "Title");
+            return title;
+        });
         Content = list;
     }
 }

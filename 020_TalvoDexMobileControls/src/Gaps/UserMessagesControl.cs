@@ -10,6 +10,12 @@ public class UserMessagesControl : ContentView
     {
         var list = new CollectionView();
         list.SetBinding(ItemsView.ItemsSourceProperty, "UserMessages");
+        list.ItemTemplate = new DataTemplate(() =>
+        {
+            var message = new Label();
+            message.SetBinding(Label.TextProperty, "Message");
+            return message;
+        });
         Content = list;
     }
 }

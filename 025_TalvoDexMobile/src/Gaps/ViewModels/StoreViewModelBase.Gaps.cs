@@ -92,7 +92,7 @@ internal abstract partial class StoreViewModelBase
         ProductTappedCommand = new Command<ProductStoreCardDTO>(async productCard => await ShowProductDetailsAsync(productCard));
         BannerTappedCommand = new Command<BannerPopUpInformationDTO>(async banner => await BannerTappedAsync("Banner", banner));
         SearchProductCommand = new Command(async () => await SearchAllProductsAsync());
-        NavigateToShoppingCartViewCommand = new Command(async () => await _navigationService.NavigateToAsync(ViewNames.ShoppingCartView));
+        NavigateToShoppingCartViewCommand = new Command(async () => await _navigationService.NavigateToModalAsync(ViewNames.ShoppingCartView));
         MyProductsCommand = new Command(async () => await _navigationService.NavigateToAsync(ViewNames.SearchResultsView, new NavigationParameters
         {
             { Constants.Variables.NavigationOptions, NavigationOptions.SetPropery(x => x.SearchType = SearchType.MyProductsWithSearch) }
@@ -225,11 +225,19 @@ internal abstract partial class StoreViewModelBase
         await RefreshProductCardsQuantityCartCacheLoaded();
     }
 
-    /// <summary>The cart was loaded from its cache: the cards are shown again with it.</summary>
+    private string _totalFormatted = string.Empty;
+
+    /// <summary>The cart's total, as the server priced it.</summary>
+    public string TotalFormatted { get => _totalFormatted; set => SetProperty(ref _totalFormatted, value); }
+
+    /// <summary>The cart was loaded from its cache: the badge, the total and each card's quantity show what it holds.</summary>
     protected async Task RefreshProductCardsQuantityCartCacheLoaded()
     {
-        TotalCount = (await _shoppingCartService.GetAsync()).Items.Count;
-        OnPropertyChanged(nameof(ProductCards));
+        var cart = await _shoppingCartService.GetAsync();
+        TotalCount = cart.Items.Count;
+        TotalFormatted = cart.TotalFormatted;
+        foreach (var productCard in ProductCards)
+            productCard.SetItemQuantity(cart.Items.FirstOrDefault(i => i.Product.Id == productCard.ProductStoreInformation.ProductBranchOfficeId)?.Quantity ?? 0);
     }
 
     /// <summary>An item was added to the cart: the cards are shown again with it.</summary>
@@ -245,9 +253,17 @@ internal abstract partial class StoreViewModelBase
             productCard.Quantity = 0;
     }
 
-    /// <summary>A product card changed (its quantity): the view model of the view handles it.</summary>
-    protected virtual void ProductCards_ItemChanged(object? sender, ProductStoreCardItemChangedArgs e)
+    /// <summary>A product card's quantity was set (ProductNumericInputPopupControl): the cart takes that quantity; a kit is configured first.</summary>
+    protected virtual async void ProductCards_ItemChanged(object? sender, ProductStoreCardItemChangedArgs e)
     {
+        if (e.Item?.ProductStoreInformation is not { } product)
+            return;
+        if (product.ProductType == Enum.GetName(TalvoDex.Core.Constants.Enums.ProductType.KD))
+        {
+            await AddKitProductAsync(new ProductInformationUI { ProductBranchOfficeId = product.ProductBranchOfficeId, Name = product.Name, MaxQuantity = product.MaxQuantity, CustomerLimit = product.CustomerLimit });
+            return;
+        }
+        await AddItemToShoppingCartAsync(new() { ProductBranchOfficeId = product.ProductBranchOfficeId, Quantity = e.Item.Quantity, ProductName = product.Name, OverrideQuantity = true });
     }
 
     /// <summary>True when the filter sections hold the data for the filter options.</summary>
@@ -344,7 +360,7 @@ internal abstract partial class StoreViewModelBase
 
     /// <summary>Opens the kit configuration of a kit product.</summary>
     protected Task NavigateToProductKitView(ProductInformationUI productInformation)
-        => _navigationService.NavigateToAsync(ViewNames.KitProductView, new NavigationParameters
+        => _navigationService.NavigateToModalAsync(ViewNames.KitProductView, new NavigationParameters
         {
             { Constants.Variables.SelectedProduct, productInformation },
         });
@@ -355,7 +371,13 @@ internal abstract partial class StoreViewModelBase
     /// <summary>Adds a product to the cart.</summary>
     protected async Task AddItemToShoppingCartAsync(ShoppingCartAddItemRequest request)
     {
-        await _shoppingCartService.AddItemAsync(request.Quantity, request.ProductBranchOfficeId, request.OverrideQuantity);
+        var orderChanged = await _shoppingCartService.AddItemAsync(request.Quantity, request.ProductBranchOfficeId, request.OverrideQuantity);
+        if (orderChanged is null || orderChanged.Successed.Equals(false))
+        {
+            await _deviceCommunicatorService.PopupAlertAsync(AppResources.ShoppingCart_AlertTitle,
+                string.IsNullOrEmpty(orderChanged?.Message) ? string.Format(AppResources.ShoppingCart_AddProductErrorMessage, request.ProductName) : orderChanged.Message);
+        }
+        await RefreshProductCardsQuantityCartCacheLoaded();
     }
 
     /// <summary>The customer is asked to update the contact information when the backend asks for it.</summary>

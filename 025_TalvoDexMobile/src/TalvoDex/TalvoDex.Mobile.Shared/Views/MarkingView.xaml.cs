@@ -8,6 +8,7 @@ using Microsoft.Maui.Graphics;
 using TalvoDex.Mobile.Controls;
 using TalvoDex.Mobile.Converters;
 using Telerik.Maui.Controls;
+using Telerik.Maui.Controls.BusyIndicator;
 
 namespace TalvoDex.Mobile.Shared.Views;
 
