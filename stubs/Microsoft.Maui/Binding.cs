@@ -80,6 +80,7 @@ namespace Microsoft.Maui.Controls
         public BindableProperty Property { get; }
         public BindingMode Mode { get; }
         public bool UsesBindingContext => _binding.Source == null && _binding.SourceResolver == null;
+        public string? Path => _binding.Path;
 
         public BindingExpression(BindableObject target, BindableProperty property, Binding binding)
         {

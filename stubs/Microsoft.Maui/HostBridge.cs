@@ -26,6 +26,9 @@ namespace Microsoft.Maui.Controls
     /// </summary>
     public static class HostBridge
     {
+        /// <summary>The path of the binding that sets the property (the view model member an entry is bound to), if any.</summary>
+        public static string? BindingPath(BindableObject target, BindableProperty property) => target.GetBinding(property)?.Path;
+
         /// <summary>Shows a page over the page on top without hiding it (its Disappearing and Appearing are not raised), as a dialog.</summary>
         public static Task ShowOverlayAsync(Page page) => Application.Current!.PushModal(page, overlay: true);
 

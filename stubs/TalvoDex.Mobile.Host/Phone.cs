@@ -93,7 +93,7 @@ public sealed class Phone
                 Microsoft.Maui.Networking.Connectivity.SetNetworkAccess(parts[1] == "off" ? Microsoft.Maui.Networking.NetworkAccess.None : Microsoft.Maui.Networking.NetworkAccess.Internet);
                 break;
             default:
-                _out.WriteLine("commands: tap NAME-OR-TEXT | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | network off|on | back | show | quit");
+                _out.WriteLine("commands: tap NAME-TEXT-OR-COMMAND | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | network off|on | back | show | quit");
                 return true;
         }
 
@@ -152,6 +152,8 @@ public sealed class Phone
         {
             Button button => $"[button] {name}{button.Text}",
             ImageButton => $"[button] {name}",
+            Switch toggle => $"[switch] {name}{(toggle.IsToggled ? "on" : "off")}",
+            WebView web => $"[web] {name}{(web.Source as UrlWebViewSource)?.Url}",
             InputView input => $"[entry] {name}{input.Text}{(input is Entry { Placeholder: { } p } ? $" ({p})" : string.Empty)}",
             Label label => string.IsNullOrWhiteSpace(label.Text ?? label.FormattedText?.ToString()) ? null : $"[label] {name}{label.Text ?? label.FormattedText?.ToString()}",
             Telerik.Maui.Controls.RadComboBox combo => $"[combo] {name}{combo.GetDisplayText(combo.SelectedItem) ?? combo.Placeholder} ({string.Join(" | ", combo.GetItems().Select(combo.GetDisplayText))})",
@@ -228,7 +230,18 @@ public sealed class Phone
         var elements = OpenPopups(page).Reverse().SelectMany(p => Visible(p))
             .Concat(page == null ? [] : Visible(page)).ToList();
         return elements.FirstOrDefault(e => e.StyleId == nameOrText)
-           ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText);
+           ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText)
+           ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && HostBridge.BindingPath(input, InputView.TextProperty) == nameOrText)
+           // A view built in code keeps its x:Name only as the page's field.
+           ?? page?.GetType().GetField(nameOrText, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(page) as Element;
+    }
+
+    /// <summary>True when the element (a button, or a view by its tap) runs the page's command of that name.</summary>
+    private static bool Runs(Page? page, Element element, string commandName)
+    {
+        var command = page?.BindingContext?.GetType().GetProperty(commandName)?.GetValue(page.BindingContext);
+        return command != null && (element is Button b && ReferenceEquals(b.Command, command)
+            || element is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(t => ReferenceEquals(t.Command, command)));
     }
 
     private void Tap(Page? page, string nameOrText)
@@ -249,12 +262,9 @@ public sealed class Phone
     /// <summary>Taps, in one item of a list, the element named by x:Name or text, or the one that runs the page's command of that name.</summary>
     private void PickIn(Page? page, string name, int index, string what)
     {
-        var command = page?.BindingContext?.GetType().GetProperty(what)?.GetValue(page.BindingContext);
-        bool Runs(Element e) => command != null && (e is Button b && ReferenceEquals(b.Command, command)
-            || e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(t => ReferenceEquals(t.Command, command)));
         var target = Find(page, name) is ItemsView items && index >= 0 && index < items.GetItemViews().Count
             ? new Element[] { items.GetItemViews()[index] }.Concat(Visible(items.GetItemViews()[index]))
-                .FirstOrDefault(e => e.StyleId == what || e is Button b && b.Text == what || e is Label l && l.Text == what || Runs(e))
+                .FirstOrDefault(e => e.StyleId == what || e is Button b && b.Text == what || e is Label l && l.Text == what || Runs(page, e, what))
             : null;
         if (!TapOn(target)) _out.WriteLine($"[nothing to tap named {what} in item {index} of {name}]");
     }
@@ -269,6 +279,9 @@ public sealed class Phone
                 return true;
             case ImageButton imageButton:
                 imageButton.SendClicked();
+                return true;
+            case Switch toggle:
+                toggle.IsToggled = !toggle.IsToggled;
                 return true;
             case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } tap:
                 tap.SendTapped(view);

@@ -14,6 +14,8 @@ namespace TalvoDexServer;
 public static class CartOperations
 {
     private const string Kit = "KD";
+    /// <summary>The one distributor the stand-in sells for (DistributorReferenceCode of the checkout's carts).</summary>
+    internal const string Distributor = "TDX";
 
     /// <summary>StoreCart.Save is not among the app's OperationNames: the app keeps its cart through RecalculateStoreCart.</summary>
     public static readonly string SaveCart = OperationHelper.GetOperationName(Ops.StoreCart.GroupName, "Save");
@@ -21,8 +23,8 @@ public static class CartOperations
     public static void Register(IDictionary<string, Func<Call, Reply>> handlers)
     {
         handlers[Ops.Inventory.GetProductInformationForStoreCart] = ProductInformation;
-        handlers[Ops.StoreCart.RecalculateStoreCart] = call => new Reply(Recalculate(call, CallerCustomer(call)));
-        handlers[SaveCart] = call => ForCustomer(call, (_, _, customer) => Recalculate(call, customer));
+        handlers[Ops.StoreCart.RecalculateStoreCart] = call => new Reply(Recalculate(call.Store, Sent(call), CallerCustomer(call)));
+        handlers[SaveCart] = call => ForCustomer(call, (_, _, customer) => Recalculate(call.Store, Sent(call), customer));
         handlers[Ops.StoreCart.GetDynamicKitInformation] = KitInformation;
         handlers[Ops.DynamicKitManager.StoreCartDynamicKitValidations] = ValidateKits;
         handlers[Ops.BonusGift.Get] = call => ForCustomer(call, (_, _, customer) => GiftBonus(call, customer));
@@ -114,9 +116,9 @@ public static class CartOperations
         };
     }
 
-    private static decimal MinimumOrder(Store store) => decimal.Parse(store.Setting("MinimumOrderAmount", "0"), CultureInfo.InvariantCulture);
+    internal static decimal MinimumOrder(Store store) => decimal.Parse(store.Setting("MinimumOrderAmount", "0"), CultureInfo.InvariantCulture);
 
-    private static CustomerRecord? CallerCustomer(Call call) =>
+    internal static CustomerRecord? CallerCustomer(Call call) =>
         call.Store.FindSession(call.TokenId) is { } session ? call.Store.CustomerOf(session.UserId) : null;
 
     private static AddressRecord? DefaultAddress(Store store, CustomerRecord customer) =>
@@ -163,10 +165,8 @@ public static class CartOperations
     /// rules; a change answers STORECART_ERROR_REQUIRES_MERGE with the notes (the app takes the cart and shows them), a
     /// coupon that does not apply COUPON_ERROR_REMOVE. A logged-in customer's cart is kept for the address (GetSaved).
     /// </summary>
-    private static StoreCartCalculatedResponseDTO Recalculate(Call call, CustomerRecord? customer)
+    internal static StoreCartCalculatedResponseDTO Recalculate(Store store, StoreCartDTO cart, CustomerRecord? customer)
     {
-        var store = call.Store;
-        var cart = call.Read<StoreCartCalculatedRequestDTO>().Entity ?? new StoreCartDTO();
         var who = cart.CustomerInformation ?? new StoreCartCustomerInformationDTO();
         var address = who.CustomerAddressId != Guid.Empty ? store.Address(who.CustomerAddressId) : customer is null ? null : DefaultAddress(store, customer);
         if (customer is not null && address is not null && address.CustomerId != customer.Id)
@@ -223,13 +223,16 @@ public static class CartOperations
             }).ToList(),
             DistributorInformation = new StoreCartCalculatedDistributorInformationDTO
             {
-                DistributorReferenceCode = "TDX", Title = "TalvoDex", AllowCoupon = true, AllowBonusGift = true
+                DistributorReferenceCode = Distributor, Title = "TalvoDex", AllowCoupon = true, AllowBonusGift = true, AllowDispatchScheduler = true,
+                DeliveryMessage = "Te entregamos en la franja que elijas."
             }
         };
         var (code, message) = problem is not null ? (nameof(StoreCartErrorCode.COUPON_ERROR_REMOVE), problem)
             : notes.Count > 0 ? (nameof(StoreCartErrorCode.STORECART_ERROR_REQUIRES_MERGE), string.Join("\n", notes)) : (null, null);
         return new StoreCartCalculatedResponseDTO { Successful = code is null, ErrorCode = code, Message = message, UserMessage = message, Entity = result };
     }
+
+    private static StoreCartDTO Sent(Call call) => call.Read<StoreCartCalculatedRequestDTO>().Entity ?? new StoreCartDTO();
 
     /// <summary>
     /// Keeps a kit line's chosen components within the kit: products that are not in it go, quantities go within

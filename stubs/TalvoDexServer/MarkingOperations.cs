@@ -45,7 +45,7 @@ public static class MarkingOperations
     }
 
     /// <summary>The answers that pass the query's filter (the app's serialized expression, QueryRequest.Filter); an unreadable filter is refused.</summary>
-    private static Reply Query<TDto, TResponse>(QueryRequest<TDto> request, IEnumerable<TDto> answers)
+    internal static Reply Query<TDto, TResponse>(QueryRequest<TDto> request, IEnumerable<TDto> answers)
         where TDto : class where TResponse : QueryCollectionResponse<TDto>, new()
     {
         var filter = request.Filter?.Compile();

@@ -99,6 +99,7 @@ public sealed class Dispatcher
         CartOperations.Register(_handlers);
         FavoriteListOperations.Register(_handlers);
         MarkingOperations.Register(_handlers);
+        CheckoutOperations.Register(_handlers);
     }
 
     public IReadOnlyCollection<string> OperationNames => _handlers.Keys;

@@ -251,7 +251,7 @@ public static class StartOperations
                 Id = a.Id, ReferenceCode = a.ReferenceCode, Name = a.Name, Description = $"{a.Street}, {a.Neighborhood}", Address = a.Street,
                 PhoneNumber = user.PhoneNumber, MobileNumber = user.PhoneNumber, Email = user.Email, CustomerId = customer.Id,
                 BranchOfficeId = a.BranchOfficeId, BranchOfficeName = store.Data.BranchOffices.FirstOrDefault(b => b.Id == a.BranchOfficeId)?.Name,
-                IsMain = a.IsDefault, Principal = a.IsDefault, IsEditable = true, HasCredit = customer.CreditLimit > 0,
+                IsMain = a.IsDefault, Principal = a.IsDefault, IsEditable = true, HasCredit = customer.CreditLimit > 0, CustomerGroup = customer.CustomerGroup,
                 IsLocked = customer.Blocked, City = new CityDTO { Name = a.City }, State = new StateDTO { Name = a.State }
             }).ToList();
         return new CustomerActiveInformationResponseDTO

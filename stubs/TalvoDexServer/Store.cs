@@ -3,6 +3,7 @@
 using System.Security.Cryptography;
 using Evmeria.Core.Shared.Enums;
 using Newtonsoft.Json;
+using TalvoDex.Core.Shared.Enums;
 
 namespace TalvoDexServer;
 
@@ -20,7 +21,7 @@ public sealed class CustomerRecord
 {
     public Guid Id; public Guid UserId; public string Code = ""; public string DocumentType = ""; public string DocumentNumber = "";
     public string Name = ""; public string BusinessName = ""; public int BusinessUnitId; public Guid BranchOfficeId;
-    public decimal CreditLimit; public bool Blocked;
+    public decimal CreditLimit; public bool Blocked; public string CustomerGroup = "";
 }
 public sealed class AddressRecord
 {
@@ -84,11 +85,24 @@ public sealed class OrderRecord
 {
     public Guid Id; public string Number = ""; public Guid CustomerId; public Guid AddressId; public DateTime Date;
     public string Status = ""; public string? CouponCode; public List<LineRecord> Items = new();
+    /// <summary>Status is an OrderStatus name; PaymentMethod the code of its PaymentMethods entry; Delivery the chosen slot.</summary>
+    public string PaymentMethod = ""; public string? Delivery;
+    /// <summary>Amounts when it was placed: products at discounted prices before tax, coupon, markings and total (tax = the rest).</summary>
+    public decimal Subtotal, CouponDiscount, Marking, Total;
 }
 public sealed class InvoiceRecord { public Guid Id; public string Number = ""; public Guid CustomerId; public Guid OrderId; public DateTime IssueDate; public DateTime DueDate; public decimal Amount; public decimal Balance; }
 /// <summary>A gift bonus of a customer: Balance is what is left of Amount until ValidUntil.</summary>
 public sealed class GiftBonusRecord { public string Code = ""; public Guid CustomerId; public decimal Amount; public decimal Balance; public DateTime ValidUntil; }
 public sealed class CouponRecord { public string Code = ""; public string Description = ""; public decimal DiscountPercent; public decimal MinimumAmount; public DateTime ValidUntil; public bool Active; }
+/// <summary>A way to pay at checkout: Code is the InternalCode the app sends back, MaximumAmount 0 = no limit.</summary>
+public sealed class PaymentMethodRecord { public Guid Id; public string Code = ""; public string Name = ""; public PaymentMethodType Type; public int Sort; public decimal MaximumAmount; public string Icon = ""; }
+/// <summary>A customer's card kept by the payment gateway (only its token and masked number).</summary>
+public sealed class CreditCardRecord { public Guid CustomerId; public string Token = ""; public string Type = ""; public string Number = ""; public string Bin = ""; public string ExpiryMonth = ""; public string ExpiryYear = ""; public string HolderName = ""; }
+/// <summary>The policies a customer group accepts at checkout.</summary>
+public sealed class PolicyRecord { public Guid Id; public string CustomerGroup = ""; public string Text = ""; public bool IsDeleted; }
+/// <summary>A question asked at checkout when the cart holds products of a department (ClassificationId); Options[0] accepts, Options[1] refuses.</summary>
+public sealed class ClassificationMessageRecord { public Guid Id; public Guid ClassificationId; public string Message = ""; public List<MessageOptionRecord> Options = new(); }
+public sealed class MessageOptionRecord { public Guid Id; public string Answer = ""; public string? Title; public string? Text; }
 public sealed class ZoneRecord { public Guid Id; public string Name = ""; public Guid? BranchOfficeId; public string ReferenceCode = ""; }
 public sealed class FunctionalityRecord { public string Name = ""; public string Value = ""; public string ApplyTo = ""; }
 public sealed class ClientMessageRecord { public string MessageType = ""; public string Title = ""; public string Subtitle = ""; public string Message = ""; }
@@ -124,6 +138,10 @@ public sealed class SeedData
     public List<OrderRecord> Orders = new();
     public List<InvoiceRecord> Invoices = new();
     public List<CouponRecord> Coupons = new();
+    public List<PaymentMethodRecord> PaymentMethods = new();
+    public List<CreditCardRecord> CreditCards = new();
+    public List<PolicyRecord> AcceptancePolicies = new();
+    public List<ClassificationMessageRecord> ClassificationMessages = new();
     public List<GiftBonusRecord> GiftBonuses = new();
     public List<ZoneRecord> Zones = new();
     public List<FunctionalityRecord> PlatformFunctionalities = new();
@@ -158,6 +176,10 @@ public sealed class Store
     public List<string> Outbox { get; } = new();
     /// <summary>The branch office a kit composition (its InternalId) was shown for, for the kit validation that follows.</summary>
     public Dictionary<Guid, Guid> KitBranchOffices { get; } = new();
+    /// <summary>The checkout questions (ClassificationMessages) each user has accepted.</summary>
+    public HashSet<(Guid UserId, Guid MessageId)> AcceptedMessages { get; } = new();
+    /// <summary>Whether the payment gateway stand-in approves card and bank-transfer payments (setting ApprovePayments; it declines by default).</summary>
+    public bool ApprovePayments { get; set; }
 
     public static Store Load(string seedPath, IConfiguration? settings = null)
     {
@@ -170,7 +192,8 @@ public sealed class Store
             CodeLifetime = TimeSpan.FromMinutes(settings?.GetValue("SecurityCodeTimeoutInMinutes", 10) ?? 10),
             LinkLifetime = TimeSpan.FromMinutes(settings?.GetValue("AccessLinkTimeoutInMinutes", 30) ?? 30),
             LinkFormat = settings?["AccessLinkFormat"] ?? "talvodex://access?code={0}",
-            MinimumAppVersion = settings?["MinimumAppVersion"]
+            MinimumAppVersion = settings?["MinimumAppVersion"],
+            ApprovePayments = settings?.GetValue("ApprovePayments", false) ?? false
         };
     }
 

@@ -372,6 +372,54 @@ public class AppJobsTests : IClassFixture<StartedApp>
         Assert.Contains("#uxShoppingCartCollectionView Aceite de girasol 1 L", await RunAsync("tap uxShoppingCartControl"));
     }
 
+    [Fact]
+    public async Task Checkout_WithTheTermsAccepted_PlacesTheOrder_AndACouponLowersABankTransfersTotal()
+    {
+        foreach (var method in new[] { "Contra entrega (efectivo)", "PSE - Débito bancario" })
+        {
+            await LogInWithAnEmptyCartAsync();
+            await RunAsync("pick UxCategoryCollectionView 0");
+            await RunAsync("pick UxProductCollection 1 Agregar");
+            await RunAsync("type uxQuantityEntry 4");
+            await RunAsync("tap Aceptar");
+            await RunAsync("tap uxShoppingCartControl");
+            await RunAsync("tap ProcessToCheckoutCommand");
+            await RunAsync("pick uxCheckoutAddressesAddressList 0");
+            await RunAsync("tap uxCheckoutAddressesSelectAddress");
+            await WaitForPageAsync("CheckoutView");
+            if (method.StartsWith("PSE"))
+            {
+                await RunAsync("tap uxCheckoutCoupon");
+                await RunAsync("type CouponDiscountCode NOEXISTE");
+                Assert.Contains("El cupón NOEXISTE no existe.", await RunAsync("tap Aplicar"));
+                await RunAsync("tap Ok");
+                await RunAsync("type CouponDiscountCode BIENVENIDA10");
+                await RunAsync("tap Aplicar");
+                Assert.Contains("Total $ 23.256", await RunAsync("tap Ok"));
+            }
+            await RunAsync("tap uxCheckoutPaymentMethod");
+            await RunAsync("tap " + method);
+            Assert.Contains("#uxCheckoutPaymentMethod " + method, await RunAsync("tap uxCheckoutPaymentMethodsAccept"));
+            Assert.Contains("No olvides aceptar los Términos y Condiciones.", await RunAsync("tap Continuar"));
+            await RunAsync("tap Ok");
+            await RunAsync("tap uxCheckoutAcceptTerms");
+            Assert.Contains("#uxCheckoutResumeList TalvoDex " + method, await RunAsync("tap Continuar"));
+            await RunAsync("tap Realizar pedido");
+            var placed = await RunAsync("tap Aceptar");
+            if (method.StartsWith("PSE"))
+            {
+                Assert.Matches(@"\[web\] https://pagos\.talvodex\.co/pse/PED-\d+", placed);
+                continue;
+            }
+            Assert.Matches(@"Recibimos tu pedido PED-\d+ por \$ 25\.704\.", placed);
+            var ending = await RunAsync("tap Ok");
+            Assert.True(ending.Contains("== PaymentEndingView") && ending.Contains("¡Tu pedido se realizó con éxito!"), ending);
+            await RunAsync("tap Cerrar");
+            await WaitForPageAsync("CategoriesView");
+            Assert.Contains("[badge] 0", await RunAsync("show"));
+        }
+    }
+
     /// <summary>The demo customer logged in, with the cart emptied from the cart view, on the store's start tab.</summary>
     private async Task LogInWithAnEmptyCartAsync()
     {

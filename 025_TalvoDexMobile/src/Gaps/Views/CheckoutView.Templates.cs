@@ -7,21 +7,40 @@ namespace TalvoDex.Mobile.Shared.Views;
 /// <summary>
 /// Gap (missing from the first commit): what the checkout page written in code
 /// (<c>MainTalvoDex/TalvoDex.Mobile/Shared/Views/CheckoutView.xaml.cs</c>) uses and no piece of the class holds: the
-/// item templates of its lists (a checkout of the slide view: its title, subtotal and payment method; a deleted
+/// constructor, the item templates of its lists (a checkout of the slide view: its title, subtotal, payment method and coupon, which open their views, and total; a deleted
 /// product: its name) and the handlers of its previous/next buttons, which move through the checkouts of the slide view
 /// and have CheckoutViewModel process each one (the last one with its purchase order).
 /// </summary>
 public partial class CheckoutView
 {
+    public CheckoutView()
+    {
+        InitializeComponent();
+    }
+
     private object LoadCheckoutTemplate()
     {
         var title = new Label();
         title.SetBinding(Label.TextProperty, nameof(CheckoutInformationUI.Title));
         var subtotal = new Label();
         subtotal.SetBinding(Label.TextProperty, nameof(CheckoutInformationUI.SubTotalOrder));
-        var paymentMethod = new Label();
-        paymentMethod.SetBinding(Label.TextProperty, nameof(CheckoutInformationUI.PaymentMethodToShow));
-        return new VerticalStackLayout { title, subtotal, paymentMethod };
+        var paymentMethod = new Label { StyleId = "uxCheckoutPaymentMethod" };
+        paymentMethod.SetBinding(Label.TextProperty, new Binding(nameof(CheckoutInformationUI.PaymentMethodToShow)) { TargetNullValue = "Medio de pago" });
+        paymentMethod.GestureRecognizers.Add(PageCommandTap(nameof(CheckoutViewModel.OpenPaymentMethodViewCommand)));
+        var coupon = new Label { StyleId = "uxCheckoutCoupon", Text = "Cupón" };
+        coupon.GestureRecognizers.Add(PageCommandTap(nameof(CheckoutViewModel.NavigateToCouponViewCommand)));
+        var total = new Label();
+        total.SetBinding(Label.TextProperty, new Binding(nameof(CheckoutInformationUI.TotalOrder), stringFormat: "Total {0}"));
+        return new VerticalStackLayout { title, subtotal, paymentMethod, coupon, total };
+    }
+
+    /// <summary>A tap that runs the page's command with the checkout of the item.</summary>
+    private TapGestureRecognizer PageCommandTap(string commandName)
+    {
+        var tap = new TapGestureRecognizer();
+        tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext." + commandName, source: this));
+        tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+        return tap;
     }
 
     private object LoadDeletedProductTemplate()

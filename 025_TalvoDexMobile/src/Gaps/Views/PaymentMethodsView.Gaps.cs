@@ -1,3 +1,4 @@
+using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 
 namespace TalvoDex.Mobile.Shared.Views;
@@ -9,6 +10,13 @@ namespace TalvoDex.Mobile.Shared.Views;
 /// </summary>
 public partial class PaymentMethodsView
 {
+    /// <summary>
+    /// The payment methods are shown with eo's item template (the fullest: it binds PaymentMethod's members and selects the
+    /// method on tap); the XAML's shorter template binds CardType and ProviderName, which PaymentMethod does not have.
+    /// </summary>
+    private void UseGeneratedPaymentMethodTemplate()
+        => BindableLayout.SetItemTemplate(uxCheckoutPaymentMethodsPaymentMethodsList, new DataTemplate(new eo { _scope0 = NameScope.GetNameScope(this) }.LoadDataTemplate));
+
     private sealed partial class eo
     {
         internal INameScope _scope0;

@@ -11,5 +11,6 @@ public partial class PaymentMethodsView : ContentPage
 	public PaymentMethodsView()
 	{
 		InitializeComponent();
+		UseGeneratedPaymentMethodTemplate();
 	}
 }

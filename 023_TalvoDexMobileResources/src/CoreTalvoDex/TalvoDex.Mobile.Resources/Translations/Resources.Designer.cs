@@ -1073,6 +1073,12 @@ namespace TalvoDex.Mobile.Resources {
             }
         }
         
+        public static string Common_Close_Button {
+            get {
+                return ResourceManager.GetString("Common_Close_Button", resourceCulture);
+            }
+        }
+        
         public static string Checkout_Resume_Title {
             get {
                 return ResourceManager.GetString("Checkout_Resume_Title", resourceCulture);

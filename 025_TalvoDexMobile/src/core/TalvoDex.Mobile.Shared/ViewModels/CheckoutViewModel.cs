@@ -353,7 +353,7 @@ internal class CheckoutViewModel : SecureViewModelBase
             };
 
             await _navigationService.NavigateToModalAsync(ViewNames.PoliciesView, navigationParameters);
-        }, null, null);
+        });
     }
 
     private async Task AcceptDeletedProductsPopupAsync()
@@ -505,7 +505,7 @@ internal class CheckoutViewModel : SecureViewModelBase
                 UpdateCustomerDataMessage = msg;
                 UpdateCustomerData = true;
             }
-        }, null, null);
+        });
     }
 
     private Task NavigateToUpdateCustomerInformationView()
@@ -519,7 +519,7 @@ internal class CheckoutViewModel : SecureViewModelBase
                 };
 
                 await _navigationService.NavigateToModalAsync(ViewNames.UpdateCustomerInformationView, navigationParameters);
-            }, null, null);
+            });
         }
 
     private Task GetAcceptancePoliciesAsync()
@@ -796,7 +796,7 @@ internal class CheckoutViewModel : SecureViewModelBase
                     }
                 }
             }
-        }, null, null);
+        });
 
         return acceptMessage;
     }
