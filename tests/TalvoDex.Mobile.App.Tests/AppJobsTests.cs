@@ -373,9 +373,9 @@ public class AppJobsTests : IClassFixture<StartedApp>
     }
 
     [Fact]
-    public async Task Checkout_WithTheTermsAccepted_PlacesTheOrder_AndACouponLowersABankTransfersTotal()
+    public async Task Checkout_WithTheTermsAccepted_PlacesTheOrder_ACouponLowersABankTransfer_AndTheGatewayDeclinesACard()
     {
-        foreach (var method in new[] { "Contra entrega (efectivo)", "PSE - Débito bancario" })
+        foreach (var method in new[] { "Contra entrega (efectivo)", "PSE - Débito bancario", "Tarjeta de crédito" })
         {
             await LogInWithAnEmptyCartAsync();
             await RunAsync("pick UxCategoryCollectionView 0");
@@ -399,6 +399,11 @@ public class AppJobsTests : IClassFixture<StartedApp>
             }
             await RunAsync("tap uxCheckoutPaymentMethod");
             await RunAsync("tap " + method);
+            if (method.StartsWith("Tarjeta"))
+            {
+                await RunAsync("pick uxCheckoutPaymentMethodsCardsList 0");
+                await RunAsync("tap uxCheckoutPaymentMethodsSelectCreditCard");
+            }
             Assert.Contains("#uxCheckoutPaymentMethod " + method, await RunAsync("tap uxCheckoutPaymentMethodsAccept"));
             Assert.Contains("No olvides aceptar los Términos y Condiciones.", await RunAsync("tap Continuar"));
             await RunAsync("tap Ok");
@@ -406,6 +411,11 @@ public class AppJobsTests : IClassFixture<StartedApp>
             Assert.Contains("#uxCheckoutResumeList TalvoDex " + method, await RunAsync("tap Continuar"));
             await RunAsync("tap Realizar pedido");
             var placed = await RunAsync("tap Aceptar");
+            if (method.StartsWith("Tarjeta"))
+            {
+                Assert.Contains("La entidad rechazó el pago con tu tarjeta", placed);
+                continue;
+            }
             if (method.StartsWith("PSE"))
             {
                 Assert.Matches(@"\[web\] https://pagos\.talvodex\.co/pse/PED-\d+", placed);
