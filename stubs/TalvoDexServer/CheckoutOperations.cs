@@ -185,7 +185,10 @@ public static class CheckoutOperations
         return slots;
     }
 
-    /// <summary>The seed's payment methods whose maximum the order's total does not pass, for one of the caller's addresses.</summary>
+    /// <summary>
+    /// The seed's payment methods whose maximum the order's total does not pass, for one of the caller's addresses; credit
+    /// only for a customer with a quota, which is its available value.
+    /// </summary>
     private static PurchaseAvailablePaymentMethodCollectionResponseDTO PaymentMethods(Call call, CustomerRecord customer)
     {
         var request = call.Read<PurchaseAvailablePaymentMethodRequestDTO>();
@@ -194,11 +197,12 @@ public static class CheckoutOperations
         return new PurchaseAvailablePaymentMethodCollectionResponseDTO
         {
             Successful = true,
-            EntityCollection = call.Store.Data.PaymentMethods.Where(m => m.MaximumAmount == 0 || request.TotalOrder <= m.MaximumAmount).OrderBy(m => m.Sort)
+            EntityCollection = call.Store.Data.PaymentMethods.Where(m => m.MaximumAmount == 0 || request.TotalOrder <= m.MaximumAmount)
+                .Where(m => m.Type != PaymentMethodType.Credit || customer.CreditLimit > 0).OrderBy(m => m.Sort)
                 .Select(m => new PurchaseAvailablePaymentMethodDTO
                 {
                     Id = m.Id, PaymentMethodId = m.Id, Name = m.Name, InternalCode = m.Code, PaymentMethodType = m.Type, ActiveInMobile = true, ActiveInWeb = true,
-                    Sort = m.Sort, IconPath = m.Icon, ImagePath = m.Icon
+                    Sort = m.Sort, IconPath = m.Icon, ImagePath = m.Icon, AvailableValue = customer.CreditLimit, AvailableValueFormatted = StartOperations.Money(customer.CreditLimit)
                 }).ToList()
         };
     }

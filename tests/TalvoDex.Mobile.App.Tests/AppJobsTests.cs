@@ -430,6 +430,34 @@ public class AppJobsTests : IClassFixture<StartedApp>
         }
     }
 
+    [Fact]
+    public async Task Checkout_OfACustomerWithoutAMobileNumber_AsksForIt_AndSavesTheContactData()
+    {
+        await LogInAsync("datos@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("pick UxCategoryCollectionView 0");
+        await RunAsync("pick UxProductCollection 1 Agregar");
+        await RunAsync("type uxQuantityEntry 4");
+        await RunAsync("tap Aceptar");
+        await RunAsync("tap uxShoppingCartControl");
+        await RunAsync("tap ProcessToCheckoutCommand");
+        await RunAsync("pick uxCheckoutAddressesAddressList 0");
+        await RunAsync("tap uxCheckoutAddressesSelectAddress");
+        await WaitForPageAsync("UpdateCustomerInformationView");
+        await RunAsync("type uxMobileNumberRadEntry 315");
+        Assert.Contains("El número móvil no es válido", await RunAsync("tap Guardar"));
+        await RunAsync("tap Ok");
+        await RunAsync("type uxMobileNumberRadEntry 3151234567");
+        Assert.Contains("Actualizado exitoso.", await RunAsync("tap Guardar"));
+        await RunAsync("tap Ok");
+        await WaitForPageAsync("CheckoutView");
+        foreach (var page in new[] { "CheckOutAddressesView", "ShoppingCartView", "SearchResultsView" })
+        {
+            await RunAsync("tap uxCloseModalButton");
+            await WaitForPageAsync(page);
+        }
+    }
+
     /// <summary>The demo customer logged in, with the cart emptied from the cart view, on the store's start tab.</summary>
     private async Task LogInWithAnEmptyCartAsync()
     {
@@ -451,6 +479,9 @@ public class AppJobsTests : IClassFixture<StartedApp>
         {
             var security = DependencyLocator.GetInstance<Evmeria.Core.FrontOffice.Interfaces.ISecurityService>();
             if (await security.IsAuthenticatedAsync()) await security.LogOffAsync();
+            // As the app's log off does: the last customer and delivery address are forgotten.
+            TalvoDex.Mobile.Services.Helpers.CustomerHelper.ClearAddress();
+            DependencyLocator.GetInstance<TalvoDex.Mobile.Services.ICustomerCacheService>().Save(new TalvoDex.Core.DTO.CustomerActiveInformationDTO());
             // As the app's log off does: the store that is left stops taking links.
             WeakReferenceMessenger.Default.Send(new TalvoDex.Mobile.Entity.DeepLinkCloseSessionMessage(TalvoDex.Mobile.Services.Constants.Variables.DeepLinkCloseSession));
             DependencyLocator.GetInstance<Evmeria.Mobile.Core.Interfaces.INavigationService>().SetRootPage(Welcome);

@@ -124,9 +124,7 @@ internal class CheckoutViewModel : SecureViewModelBase
                 {
                     _applicationMonitoringService.TrackCheckout(new AnalyticsParameters { { "closed_view", "CloseCheckout " } }); //Tracking Mobile Center
                     _navigationService.PopModalAsync();
-                },
-                null,
-                null);
+                });
         });
         AcceptDeletedProductsPopupCommand = new Command(async () => await AcceptDeletedProductsPopupAsync());
         OpenPoliciesCommand = new Command(async () => await OpenPoliciesAsync());
@@ -366,9 +364,7 @@ internal class CheckoutViewModel : SecureViewModelBase
                     await _deviceCommunicatorService.PopupAlertAsync(Title, AppResources.Checkout_DeletedProducts_EmptyCartMessage);
                     await _navigationService.PopModalAsync();
                 }
-            },
-            null,
-            null);
+            });
     }
 
     private async Task DeletePromoCodeAsync(CheckoutInformationUI checkoutInformation)
