@@ -12,5 +12,7 @@ SERVER=$!
 trap 'kill $SERVER 2>/dev/null' EXIT
 for _ in $(seq 50); do (echo > "/dev/tcp/127.0.0.1/$PORT") 2>/dev/null && break; sleep 0.2; done
 export ServerConfigs__0__EndPointConfiguration__PrimaryEndPointFormat="http://127.0.0.1:$PORT/{0}/api/{1}/{2}"
+export PaymentProviderSettings__Wompi__Urls__TokenizeCardUrl="http://127.0.0.1:$PORT/gateway/wompi/v1/tokens/cards"
+export PaymentProviderSettings__Wompi__Urls__AcceptanceTokenUrl="http://127.0.0.1:$PORT/gateway/wompi/v1/merchants/"
 export TALVODEX_APPDATA="${TALVODEX_APPDATA:-$HOME/.talvodex-mobile}"
 dotnet stubs/TalvoDex.Mobile.Host/bin/Debug/net10.0/TalvoDex.Mobile.Host.dll

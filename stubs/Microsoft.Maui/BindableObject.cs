@@ -254,9 +254,10 @@ namespace Microsoft.Maui.Controls
             OnPropertyChanging(property.PropertyName);
             s.Effective = newValue;
             s.HasEffective = true;
+            // As MAUI does: a two-way binding hands the value to its source before the property's change handlers run.
+            if (!fromBinding) s.Binding?.TargetChanged(newValue);
             property.PropertyChanged?.Invoke(this, oldValue!, newValue!);
             OnPropertyChanged(property.PropertyName);
-            if (!fromBinding) s.Binding?.TargetChanged(newValue);
         }
 
         protected virtual void OnPropertyChanged([CallerMemberName] string? propertyName = null)

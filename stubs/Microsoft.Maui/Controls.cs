@@ -358,18 +358,17 @@ namespace Microsoft.Maui.Controls
         public IList<string> Items { get; } = new List<string>();
         public event EventHandler? SelectedIndexChanged;
 
-        /// <summary>The text shown for an item (ItemDisplayBinding path, else ToString()).</summary>
+        /// <summary>The text shown for an item (ItemDisplayBinding path and converter, else ToString()).</summary>
         public string? GetDisplayText(object? item)
         {
             if (item == null) return null;
-            if (ItemDisplayBinding is Binding b && !string.IsNullOrEmpty(b.Path) && b.Path != ".")
-            {
-                object? cur = item;
+            if (ItemDisplayBinding is not Binding b) return item.ToString();
+            object? cur = item;
+            if (!string.IsNullOrEmpty(b.Path) && b.Path != ".")
                 foreach (var part in BindingExpression.PathPart.Parse(b.Path))
                     if (cur == null || !part.TryGet(cur, out cur)) return item.ToString();
-                return cur?.ToString();
-            }
-            return item.ToString();
+            if (b.Converter != null) cur = b.Converter.Convert(cur, typeof(string), b.ConverterParameter, System.Globalization.CultureInfo.CurrentCulture);
+            return cur?.ToString();
         }
 
         private void OnItemsSourceChanged()

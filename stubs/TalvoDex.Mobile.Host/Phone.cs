@@ -154,6 +154,8 @@ public sealed class Phone
             ImageButton => $"[button] {name}",
             Switch toggle => $"[switch] {name}{(toggle.IsToggled ? "on" : "off")}",
             WebView web => $"[web] {name}{(web.Source as UrlWebViewSource)?.Url}",
+            Telerik.Maui.Controls.RadAutoComplete auto => $"[autocomplete] {name}{auto.Text} ({auto.Placeholder}: {string.Join(" | ", auto.GetSuggestions().Take(10).Select(i => Telerik.Maui.Controls.Bp.DisplayText(i, auto.TextSearchPath)))})",
+            Telerik.Maui.Controls.RadListPicker listPicker => $"[listpicker] {name}{listPicker.GetDisplayText(listPicker.SelectedItem) ?? listPicker.Placeholder} ({string.Join(" | ", listPicker.GetItems().Select(listPicker.GetDisplayText))})",
             InputView input => $"[entry] {name}{input.Text}{(input is Entry { Placeholder: { } p } ? $" ({p})" : string.Empty)}",
             Label label => string.IsNullOrWhiteSpace(label.Text ?? label.FormattedText?.ToString()) ? null : $"[label] {name}{label.Text ?? label.FormattedText?.ToString()}",
             Telerik.Maui.Controls.RadComboBox combo => $"[combo] {name}{combo.GetDisplayText(combo.SelectedItem) ?? combo.Placeholder} ({string.Join(" | ", combo.GetItems().Select(combo.GetDisplayText))})",
@@ -231,7 +233,8 @@ public sealed class Phone
             .Concat(page == null ? [] : Visible(page)).ToList();
         return elements.FirstOrDefault(e => e.StyleId == nameOrText)
            ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText)
-           ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && HostBridge.BindingPath(input, InputView.TextProperty) == nameOrText)
+           ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && HostBridge.BindingPath(input, InputView.TextProperty) == nameOrText
+               || e is Switch toggle && HostBridge.BindingPath(toggle, Switch.IsToggledProperty) == nameOrText)
            // A view built in code keeps its x:Name only as the page's field.
            ?? page?.GetType().GetField(nameOrText, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(page) as Element;
     }
@@ -320,6 +323,12 @@ public sealed class Phone
                 break;
             case Telerik.Maui.Controls.RadComboBox combo:
                 combo.SelectItemAt(index);
+                break;
+            case Telerik.Maui.Controls.RadAutoComplete autoComplete:
+                autoComplete.SelectSuggestion(index);
+                break;
+            case Telerik.Maui.Controls.RadListPicker listPicker:
+                listPicker.SelectItemAt(index);
                 break;
             default:
                 _out.WriteLine($"[no list named {name}]");

@@ -55,7 +55,7 @@ public static class CheckoutOperations
     }
 
     /// <summary>For answers that are not a ResponseBase: runs <paramref name="work"/> for the caller, or answers INVALID_TOKEN with <paramref name="empty"/>.</summary>
-    private static Reply WithCustomer(Call call, object empty, Func<UserRecord, CustomerRecord, Reply> work)
+    internal static Reply WithCustomer(Call call, object empty, Func<UserRecord, CustomerRecord, Reply> work)
     {
         var user = call.Store.FindSession(call.TokenId) is { } session ? call.Store.UserById(session.UserId) : null;
         var customer = user is null ? null : call.Store.CustomerOf(user.Id);
@@ -72,14 +72,7 @@ public static class CheckoutOperations
         var store = call.Store;
         if (call.Read<Guid>() is var asked && asked != Guid.Empty && asked != customer.Id)
             return new Reply(new CustomerAddressColletionDTO(), "CUSTOMER_NOT_ALLOWED", "Solo puedes consultar tus propias direcciones.");
-        return new Reply(new CustomerAddressColletionDTO(store.Data.Addresses.Where(a => a.CustomerId == customer.Id).Select(a => new CustomerAddressDTO
-        {
-            Id = a.Id, ReferenceCode = a.ReferenceCode, Name = a.Name, Description = $"{a.Street}, {a.Neighborhood}", Address = a.Street,
-            PhoneNumber = user.PhoneNumber, MobileNumber = user.PhoneNumber, Email = user.Email, CustomerId = customer.Id, BranchOfficeId = a.BranchOfficeId,
-            BranchOfficeName = store.Data.BranchOffices.FirstOrDefault(b => b.Id == a.BranchOfficeId)?.Name, IsMain = a.IsDefault,
-            HasCredit = customer.CreditLimit > 0, CustomerGroup = customer.CustomerGroup, IsLocked = customer.Blocked,
-            City = new CityDTO { Name = a.City }, State = new StateDTO { Name = a.State }, Neighborhood = new NeighborhoodDTO { Name = a.Neighborhood }
-        })));
+        return new Reply(new CustomerAddressColletionDTO(store.Data.Addresses.Where(a => a.CustomerId == customer.Id).Select(a => AccountOperations.ToDTO(store, user, customer, a))));
     });
 
     /// <summary>New e-mail and mobile of the caller (kept on the user, where the addresses take them from).</summary>
@@ -301,9 +294,10 @@ public static class CheckoutOperations
         var totals = answer.Entity!.SubTotals;
         if (method.MaximumAmount > 0 && totals.TotalOrder > method.MaximumAmount)
             return Failed<CreateOrderGroupResponseDTO>("PAYMENT_METHOD_NOT_AVAILABLE", $"{method.Name} admite pedidos hasta {Money(method.MaximumAmount)}.");
+        var card = method.Type == PaymentMethodType.CreditCard ? store.Data.CreditCards.FirstOrDefault(c => c.CustomerId == customer.Id && c.Token == payment!.CreditCardToken) : null;
         if (method.Type == PaymentMethodType.CreditCard)
         {
-            if (!string.IsNullOrEmpty(payment!.CreditCardToken) && store.Data.CreditCards.All(c => c.CustomerId != customer.Id || c.Token != payment.CreditCardToken))
+            if (!string.IsNullOrEmpty(payment!.CreditCardToken) && card is null)
                 return Failed<CreateOrderGroupResponseDTO>("CARD_NOT_FOUND", "No encontramos esa tarjeta entre las tuyas.");
             if (!store.ApprovePayments)
                 return Failed<CreateOrderGroupResponseDTO>("PAYMENT_DECLINED", "La entidad rechazó el pago con tu tarjeta; intenta con otro medio de pago.");
@@ -318,7 +312,8 @@ public static class CheckoutOperations
             Id = Guid.NewGuid(), Number = $"PED-{store.Data.Orders.Select(Code).DefaultIfEmpty(0).Max() + 1:D6}", CustomerId = customer.Id,
             AddressId = cart.AddressId, Date = DateTime.Now, Status = status.ToString(), CouponCode = cart.CouponCode, Items = cart.Items.ToList(),
             PaymentMethod = method.Code, Delivery = slot?.Name, Subtotal = totals.SubtotalGrossByProducts, CouponDiscount = totals.SubtotalCoupons,
-            Marking = totals.SubtotalMarkingValueByProducts, Total = totals.TotalOrder
+            Marking = totals.SubtotalMarkingValueByProducts, Total = totals.TotalOrder,
+            CardType = card?.Type, CardNumber = card?.Number
         };
         var office = store.BranchOfficeOf(Guid.Empty, cart.AddressId);
         void Take(Guid productId, int units)

@@ -40,6 +40,7 @@ public static class StandInServer
         builder.Services.AddSingleton<Dispatcher>();
 
         var app = builder.Build();
+        CardOperations.MapGateway(app);
         app.MapPost("/{**path}", async (HttpContext http, Dispatcher dispatcher) =>
         {
             using var reader = new StreamReader(http.Request.Body);
@@ -100,6 +101,9 @@ public sealed class Dispatcher
         FavoriteListOperations.Register(_handlers);
         MarkingOperations.Register(_handlers);
         CheckoutOperations.Register(_handlers);
+        AccountOperations.Register(_handlers);
+        OrderOperations.Register(_handlers);
+        CardOperations.Register(_handlers);
     }
 
     public IReadOnlyCollection<string> OperationNames => _handlers.Keys;

@@ -264,7 +264,8 @@ public static class StartOperations
                     Id = customer.Id, UserId = user.Id, Identification = customer.DocumentNumber, FirstName = user.FirstName,
                     LastName = user.LastName, CompoundName = customer.BusinessName, Email = user.Email, PhoneNumber = user.PhoneNumber,
                     SystemDefId = session.SystemDefId, BusinessUnitName = customer.BusinessName, IsLocked = customer.Blocked,
-                    HasQuota = customer.CreditLimit > 0, ImageBaseUrl = store.Setting("ImageBaseUrl")
+                    HasQuota = customer.CreditLimit > 0, ImageBaseUrl = store.Setting("ImageBaseUrl"),
+                    TermsAndConditions = user.TermsAcceptedAt, ReceivePromotionalCommunications = user.ReceivePromotionalCommunications
                 },
                 Addresses = addresses,
                 RelatedSellers = new List<CustomerInformationSellerRelatedDTO>()

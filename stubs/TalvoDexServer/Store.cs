@@ -16,18 +16,28 @@ public sealed class UserRecord
     public string FirstName = ""; public string LastName = ""; public int Status; public string UserType = "";
     public string? Comments; public List<Guid> BranchOfficeIds = new(); public string PasswordHash = "";
     public List<ExternalLogin> ExternalLogins = new(); public List<string> Restrictions = new();
+    /// <summary>The consents given in "Mi Cuenta": when the terms were accepted (null = not yet) and whether promotions may be sent.</summary>
+    public DateTime? TermsAcceptedAt; public bool ReceivePromotionalCommunications;
 }
 public sealed class CustomerRecord
 {
     public Guid Id; public Guid UserId; public string Code = ""; public string DocumentType = ""; public string DocumentNumber = "";
     public string Name = ""; public string BusinessName = ""; public int BusinessUnitId; public Guid BranchOfficeId;
     public decimal CreditLimit; public bool Blocked; public string CustomerGroup = "";
+    /// <summary>Money in the customer's favour ("Saldo a Favor" in Mi Cuenta).</summary>
+    public decimal PositiveBalance;
 }
 public sealed class AddressRecord
 {
     public Guid Id; public Guid CustomerId; public string ReferenceCode = ""; public string Name = ""; public string Street = "";
     public string Neighborhood = ""; public string City = ""; public string State = ""; public Guid BranchOfficeId; public Guid ZoneId; public bool IsDefault;
 }
+/// <summary>Geography for the address form: a department (state), its cities (an office serves the city of its BranchOfficeRecord.City) and their neighbourhoods.</summary>
+public sealed class StateRecord { public Guid Id; public string Code = ""; public string Name = ""; }
+public sealed class CityRecord { public Guid Id; public Guid StateId; public string Code = ""; public string Name = ""; }
+public sealed class NeighborhoodRecord { public Guid Id; public Guid CityId; public string Code = ""; public string Name = ""; }
+/// <summary>A street type of the address form: Code is the prefix written in the address; without nomenclature the address is the complement typed.</summary>
+public sealed class StreetTypeRecord { public Guid Id; public string Name = ""; public string Code = ""; public bool RequiresNomenclature; }
 public sealed class CategoryRecord { public Guid Id; public Guid? ParentId; public string Name = ""; public int Sort; public string Image = ""; }
 public sealed class ManufacturerRecord { public Guid Id; public string Name = ""; public string Image = ""; }
 public sealed class BrandRecord { public Guid Id; public string Name = ""; public Guid ManufacturerId; }
@@ -89,6 +99,18 @@ public sealed class OrderRecord
     public string PaymentMethod = ""; public string? Delivery;
     /// <summary>Amounts when it was placed: products at discounted prices before tax, coupon, markings and total (tax = the rest).</summary>
     public decimal Subtotal, CouponDiscount, Marking, Total;
+    /// <summary>The card it was paid with (type and masked number, from CreditCards) and the customer's rating once given (Rating.Save; an order is rated once).</summary>
+    public string? CardType, CardNumber; public int? RatingScore; public string? RatingComment;
+}
+/// <summary>
+/// An order placed outside the app (by a sales advisor): Status is an OrderStatus name, PaymentMethod the terms shown,
+/// Items its lines (UnitPrice before tax), and the seller, sales zone and transporter the "external orders" list shows.
+/// </summary>
+public sealed class ExternalOrderRecord
+{
+    public string Number = ""; public Guid CustomerId; public Guid AddressId; public DateTime Date; public string Status = ""; public string PaymentMethod = "";
+    public string SalesZone = ""; public string SellerName = ""; public string SellerMobile = ""; public string TransporterName = ""; public string VehiclePlate = "";
+    public List<LineRecord> Items = new(); public int? RatingScore; public string? RatingComment;
 }
 public sealed class InvoiceRecord { public Guid Id; public string Number = ""; public Guid CustomerId; public Guid OrderId; public DateTime IssueDate; public DateTime DueDate; public decimal Amount; public decimal Balance; }
 /// <summary>A gift bonus of a customer: Balance is what is left of Amount until ValidUntil.</summary>
@@ -123,6 +145,10 @@ public sealed class SeedData
     public List<UserRecord> Users = new();
     public List<CustomerRecord> Customers = new();
     public List<AddressRecord> Addresses = new();
+    public List<StateRecord> States = new();
+    public List<CityRecord> Cities = new();
+    public List<NeighborhoodRecord> Neighborhoods = new();
+    public List<StreetTypeRecord> StreetTypes = new();
     public List<CategoryRecord> Categories = new();
     public List<ManufacturerRecord> Manufacturers = new();
     public List<BrandRecord> Brands = new();
@@ -136,6 +162,7 @@ public sealed class SeedData
     public List<CartRecord> Carts = new();
     public List<FavoriteListRecord> FavoriteLists = new();
     public List<OrderRecord> Orders = new();
+    public List<ExternalOrderRecord> ExternalOrders = new();
     public List<InvoiceRecord> Invoices = new();
     public List<CouponRecord> Coupons = new();
     public List<PaymentMethodRecord> PaymentMethods = new();

@@ -40,6 +40,8 @@ public sealed class StartedApp : IAsyncLifetime
         var port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         Environment.SetEnvironmentVariable("ServerConfigs__0__EndPointConfiguration__PrimaryEndPointFormat", $"http://127.0.0.1:{port}/{{0}}/api/{{1}}/{{2}}");
+        Environment.SetEnvironmentVariable("PaymentProviderSettings__Wompi__Urls__TokenizeCardUrl", $"http://127.0.0.1:{port}/gateway/wompi/v1/tokens/cards");
+        Environment.SetEnvironmentVariable("PaymentProviderSettings__Wompi__Urls__AcceptanceTokenUrl", $"http://127.0.0.1:{port}/gateway/wompi/v1/merchants/");
         Environment.SetEnvironmentVariable("TALVODEX_APPDATA", Path.Combine(Path.GetTempPath(), "talvodex-app-tests-" + Guid.NewGuid()));
         _server = TalvoDexServer.StandInServer.Build(["--port", port.ToString(), "--MinimumAppVersion", "99.0.0"]);
         await _server.StartAsync();
@@ -421,12 +423,15 @@ public class AppJobsTests : IClassFixture<StartedApp>
                 Assert.Matches(@"\[web\] https://pagos\.talvodex\.co/pse/PED-\d+", placed);
                 continue;
             }
-            Assert.Matches(@"Recibimos tu pedido PED-\d+ por \$ 25\.704\.", placed);
+            var number = System.Text.RegularExpressions.Regex.Match(placed, @"Recibimos tu pedido PED-(\d+) por \$ 25\.704\.").Groups[1].Value;
+            Assert.True(number.Length > 0, placed);
             var ending = await RunAsync("tap Ok");
             Assert.True(ending.Contains("== PaymentEndingView") && ending.Contains("¡Tu pedido se realizó con éxito!"), ending);
             await RunAsync("tap Cerrar");
             await WaitForPageAsync("CategoriesView");
             Assert.Contains("[badge] 0", await RunAsync("show"));
+            await RunAsync("tab Cuenta");
+            Assert.Contains($" {int.Parse(number)} {DateTime.Today:dd/MM/yyyy} $ 25.704", await RunAsync("tap Mis compras"));
         }
     }
 
@@ -456,6 +461,92 @@ public class AppJobsTests : IClassFixture<StartedApp>
             await RunAsync("tap uxCloseModalButton");
             await WaitForPageAsync(page);
         }
+    }
+
+    [Fact]
+    public async Task MyAccount_ShowsTheQuotaBalanceAndGiftBonus_AndSavesTheConsent()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Cuenta");
+        var data = await RunAsync("tap Mi Cuenta");
+        Assert.Contains("[label] Cupo:\n  [label] $ 2.000.000\n  [label] Disponible:\n  [label] $ 2.000.000\n  [label] Saldo a Favor:\n  [label] $ 12.500\n  [label] Bono Regalo:\n  [label] $ 35.000", data);
+        Assert.Contains("Te enviaremos nuestras promociones.", await RunAsync("tap ReceivePromotionalCommunications"));
+        await RunAsync("tap Ok");
+    }
+
+    [Fact]
+    public async Task MyAddresses_RefuseAnAddressWithoutACity_KeepANewOne_AndDeleteIt()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Cuenta");
+        await RunAsync("tap Mis Direcciones");
+        await RunAsync("tap Nueva Dirección");
+        Assert.Contains("Debes seleccionar el Departamento y la Ciudad.", await RunAsync("tap Guardar"));
+        await RunAsync("tap Ok");
+        foreach (var command in new[]
+        {
+            "pick UxStateRadAutoCompleteView 1", "pick UxCityRadAutoCompleteView 0", "pick UxNeighborhoodRadAutoCompleteView 0", "pick uxStreetTypePicker 1",
+            "type uxStreetNumberRadEntry 45", "type uxSideLineRadEntry 12", "type uxSideLineNumberRadEntry 30", "type uxMobileNumberRadEntry 3001234567",
+            "type uxEmailRadEntry cliente@talvodex.co", "type uxAddressNameRadEntry Casa", "tap Guardar"
+        })
+        {
+            await RunAsync(command);
+        }
+        Assert.Contains("Tu información ha sido guardada correctamente!", await RunAsync("tap Aceptar"));
+        await RunAsync("tap Ok");
+        await WaitForPageAsync("MyAddressesView");
+        Assert.Contains("Carrera 45 #12-30 Chapinero Bogotá Cundinamarca", await RunAsync("show"));
+        await RunAsync("pick uxAddressListRadListView 2 DeleteAddressCommand");
+        Assert.Contains("La dirección Casa fue eliminada.", await RunAsync("tap Aceptar"));
+        await RunAsync("tap Ok");
+    }
+
+    [Fact]
+    public async Task MyCreditCards_KeepACardThatPassesTheNumberCheck_RefuseOneThatFails_AndDeleteOne()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Cuenta");
+        await RunAsync("tap Mis Tarjetas");
+        await RunAsync("tap Agregar Tarjeta");
+        await RunAsync("type uxCardHolderNameEntry CAROLINA ROJAS");
+        await RunAsync("type uxCardNumberEntry 4111111111111112");
+        await RunAsync("type uxCardExpirationDateEntry 12/30");
+        await RunAsync("type uxCardCvvEntry 123");
+        await RunAsync("tap uxCardTermsSwitch");
+        await RunAsync("tap Guardar");
+        Assert.Contains("no pudimos agregar tu tarjeta", await RunAsync("tap Aceptar"));
+        await RunAsync("tap Ok");
+        await RunAsync("type uxCardNumberEntry 4111111111111111");
+        await RunAsync("tap Guardar");
+        await RunAsync("tap Aceptar");
+        await WaitForPageAsync("MyCreditCardsView");
+        Assert.Contains("**** 4242\nCAROLINA ROJAS | ····  ····  ····  **** **** **** 1111", await RunAsync("show"));
+        await RunAsync("pick uxCardRadListView 1 DeleteCardCommand");
+        Assert.Contains("Tu tarjeta fue eliminada satisfactoriamente.", await RunAsync("tap Aceptar"));
+        await RunAsync("tap Ok");
+        Assert.DoesNotContain("1111", await RunAsync("show"));
+    }
+
+    [Fact]
+    public async Task MyOrders_ListTheCustomersOrders_AndTheirOptionsOpenTheDetailAndTheTracking()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Cuenta");
+        var orders = (await RunAsync("tap Mis compras")).Split('\n').Single(l => l.Contains("#uxOrderHistoryCollectionView")).Split(" | ");
+        var index = Array.FindIndex(orders, o => o.Contains(" 742 22/08/2026 "));
+        Assert.True(index >= 0 && orders.Any(o => o.Contains(" 788 14/11/2026 ")), string.Join("\n", orders));
+        Assert.Contains("Ver detalle", await RunAsync($"pick uxOrderHistoryCollectionView {index} ViewOptionsCommand"));
+        Assert.Contains("Aceite de oliva", await RunAsync("tap Ver detalle"));
+        await RunAsync("tap uxCloseModalButton");
+        var tracking = await RunAsync("tap Seguimiento del pedido");
+        Assert.True(tracking.Contains("Recibido en Plataforma 22/08/2026") && tracking.Contains("Entregado"), tracking);
+        await RunAsync("tap uxCloseModalButton");
+        await RunAsync("tap uxCloseModalButton");
+        await WaitForPageAsync("MyOrdersView");
     }
 
     /// <summary>The demo customer logged in, with the cart emptied from the cart view, on the store's start tab.</summary>

@@ -4,5 +4,6 @@ namespace TalvoDex.Core.DTO
 {
     public class OrderDetailSummaryCardRequestDTO : QueryRequest<OrderDetailSummaryCardDTO>
     {
+        public Guid OrderId { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace TalvoDex.Core.DTO
 {
     public class OrderTrackingSummaryCardRequestDTO : QueryRequest<OrderTrackingSummaryCardDTO>
     {
+        public Guid OrderId { get; set; }
     }
 }
