@@ -160,6 +160,7 @@ public sealed class Phone
             Label label => string.IsNullOrWhiteSpace(label.Text ?? label.FormattedText?.ToString()) ? null : $"[label] {name}{label.Text ?? label.FormattedText?.ToString()}",
             Telerik.Maui.Controls.RadComboBox combo => $"[combo] {name}{combo.GetDisplayText(combo.SelectedItem) ?? combo.Placeholder} ({string.Join(" | ", combo.GetItems().Select(combo.GetDisplayText))})",
             Picker picker => $"[picker] {name}{picker.GetDisplayText(picker.SelectedItem)} ({string.Join(" | ", (picker.ItemsSource?.Cast<object>() ?? picker.Items).Select(picker.GetDisplayText))})",
+            Telerik.Maui.Controls.RadRatingBase rating => $"[rating] {name}{rating.Value}/{rating.ItemsCount}",
             Telerik.Maui.Controls.RadBadgeView badge => $"[badge] {name}{badge.BadgeText}",
             Telerik.Maui.Controls.RadSlideView slides => $"[slides] {name}{slides.Items.Count} (showing {slides.CurrentIndex})",
             ItemsView { EmptyView: View empty } items when items.GetItemViews().Count == 0 => $"[list] {name}(empty: {Text(empty)})",
@@ -234,7 +235,8 @@ public sealed class Phone
         return elements.FirstOrDefault(e => e.StyleId == nameOrText)
            ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText)
            ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && HostBridge.BindingPath(input, InputView.TextProperty) == nameOrText
-               || e is Switch toggle && HostBridge.BindingPath(toggle, Switch.IsToggledProperty) == nameOrText)
+               || e is Switch toggle && HostBridge.BindingPath(toggle, Switch.IsToggledProperty) == nameOrText
+               || e is Telerik.Maui.Controls.RadRatingBase rating && HostBridge.BindingPath(rating, Telerik.Maui.Controls.RadRatingBase.ValueProperty) == nameOrText)
            // A view built in code keeps its x:Name only as the page's field.
            ?? page?.GetType().GetField(nameOrText, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(page) as Element;
     }
@@ -329,6 +331,9 @@ public sealed class Phone
                 break;
             case Telerik.Maui.Controls.RadListPicker listPicker:
                 listPicker.SelectItemAt(index);
+                break;
+            case Telerik.Maui.Controls.RadRatingBase rating:
+                rating.Value = index;
                 break;
             default:
                 _out.WriteLine($"[no list named {name}]");

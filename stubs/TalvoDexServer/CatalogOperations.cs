@@ -141,9 +141,9 @@ public static class CatalogOperations
         else
         {
             Guid? parent = request.SourceId == Guid.Empty ? null : request.SourceId;
-            cards = store.Data.Categories.Where(c => c.ParentId == parent && sold.Any(p => InCategory(store, p, c.Id))).OrderBy(c => c.Sort)
-                .Select(c => Option(c.Id, c.Name, ImageUrl(store, c.Image), c.Id, StoreModule.Store,
-                    store.Data.Categories.Any(s => s.ParentId == c.Id) ? MenuSpecificBehaviourEnum.DefaultDisplayItemInSubmenu : MenuSpecificBehaviourEnum.Product))
+            cards = store.Data.Categories.Where(c => c.ParentId == parent && (c.Behaviour != null || sold.Any(p => InCategory(store, p, c.Id)))).OrderBy(c => c.Sort)
+                .Select(c => Option(c.Id, c.Name, ImageUrl(store, c.Image), c.Id, StoreModule.Store, c.Behaviour != null ? Enum.Parse<MenuSpecificBehaviourEnum>(c.Behaviour)
+                    : store.Data.Categories.Any(s => s.ParentId == c.Id) ? MenuSpecificBehaviourEnum.DefaultDisplayItemInSubmenu : MenuSpecificBehaviourEnum.Product))
                 .ToList();
         }
         if (cards.Count == 0)

@@ -38,7 +38,8 @@ public sealed class CityRecord { public Guid Id; public Guid StateId; public str
 public sealed class NeighborhoodRecord { public Guid Id; public Guid CityId; public string Code = ""; public string Name = ""; }
 /// <summary>A street type of the address form: Code is the prefix written in the address; without nomenclature the address is the complement typed.</summary>
 public sealed class StreetTypeRecord { public Guid Id; public string Name = ""; public string Code = ""; public bool RequiresNomenclature; }
-public sealed class CategoryRecord { public Guid Id; public Guid? ParentId; public string Name = ""; public int Sort; public string Image = ""; }
+/// <summary>A store category; Behaviour (a MenuSpecificBehaviourEnum name, e.g. Jalleno) makes it an option that opens no products.</summary>
+public sealed class CategoryRecord { public Guid Id; public Guid? ParentId; public string Name = ""; public int Sort; public string Image = ""; public string? Behaviour; }
 public sealed class ManufacturerRecord { public Guid Id; public string Name = ""; public string Image = ""; }
 public sealed class BrandRecord { public Guid Id; public string Name = ""; public Guid ManufacturerId; }
 /// <summary>A product of a kit (type KD): how many the kit brings and how many the customer may choose.</summary>

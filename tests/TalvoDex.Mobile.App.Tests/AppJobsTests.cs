@@ -549,6 +549,29 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await WaitForPageAsync("MyOrdersView");
     }
 
+    [Fact]
+    public async Task ExternalOrders_FromTheJallenoCategory_ListTheAdvisorsOrders_AndARatedOneIsNotOfferedForRatingAgain()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("pick UxCategoryCollectionView 3");
+        await WaitForPageAsync("AccountSubOptionsView");
+        var orders = await RunAsync("pick uxAccountColletionView 4");
+        Assert.Contains("EXT-46102 09/12/2026", orders);
+        Assert.Contains("EXT-45871 26/11/2026", orders);
+        await RunAsync("pick uxOrderHistoryCollectionView 1 ViewOptionsCommand");
+        await RunAsync("tap Calificar al transportador");
+        await RunAsync("pick Rating 4");
+        await RunAsync("type UxEditor Llegó a tiempo");
+        Assert.Contains("Guardamos tu calificación del pedido EXT-45871.", await RunAsync("tap Calificar"));
+        await RunAsync("tap Ok");
+        await RunAsync("tap uxCloseModalButton");
+        await RunAsync("back");
+        await RunAsync("pick uxAccountColletionView 4");
+        Assert.DoesNotContain("Calificar al transportador", await RunAsync("pick uxOrderHistoryCollectionView 1 ViewOptionsCommand"));
+        await RunAsync("tap uxCloseModalButton");
+    }
+
     /// <summary>The demo customer logged in, with the cart emptied from the cart view, on the store's start tab.</summary>
     private async Task LogInWithAnEmptyCartAsync()
     {

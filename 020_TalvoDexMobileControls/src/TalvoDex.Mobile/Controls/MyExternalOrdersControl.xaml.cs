@@ -18,6 +18,10 @@ public partial class MyExternalOrdersControl : ContentView
 			}
 		};
 		shipmentSection.SetBinding(BindableObject.BindingContextProperty, ".");
+		var optionsButton = new Button { Text = "Opciones" };
+		optionsButton.SetBinding(Button.CommandProperty, new Binding("Parent.Parent.BindingContext.ViewOptionsCommand", source: this));
+		optionsButton.SetBinding(Button.CommandParameterProperty, ".");
+		optionsButton.SetBinding(IsVisibleProperty, nameof(OrderInformationUI.HasOptions));
 
 		Content = new VerticalStackLayout
 		{
@@ -33,7 +37,8 @@ public partial class MyExternalOrdersControl : ContentView
 				CreateInformationLabel(nameof(OrderInformationUI.SalesArea)),
 				CreateInformationLabel(nameof(OrderInformationUI.AdvisorName)),
 				CreateInformationLabel(nameof(OrderInformationUI.AdvisorPhoneNumber)),
-				shipmentSection
+				shipmentSection,
+				optionsButton
 			}
 		};
 	}

@@ -351,12 +351,9 @@ internal abstract partial class StoreViewModelBase
             { Constants.Variables.NavigationOptions, new NavigationOptions { CategoryId = categoryId, CategoryName = categoryName, DepartmentName = departmentName, SearchType = SearchType.CategoryNoSearch } },
         });
 
-    /// <summary>Opens the products of a tapped category.</summary>
+    /// <summary>A tapped category goes where its behaviour's strategy sends it (products, alliance, content).</summary>
     protected Task CategoryTappedAsync(NavigationOptions navigationOptions)
-        => _navigationService.NavigateToAsync(ViewNames.SearchResultsView, new NavigationParameters
-        {
-            { Constants.Variables.NavigationOptions, navigationOptions },
-        });
+        => _strategyService.GetStrategy<TalvoDex.Mobile.Services.Strategies.IPlatformOptionBehaviourStrategy>(navigationOptions.PlatformOption.Behaviour).Strategy.NavigateAsync(navigationOptions);
 
     /// <summary>Opens the kit configuration of a kit product.</summary>
     protected Task NavigateToProductKitView(ProductInformationUI productInformation)
