@@ -266,7 +266,8 @@ public static class CheckoutOperations
 
     // ---- the order ------------------------------------------------------------------------------
 
-    private static long Code(OrderRecord order) => long.TryParse(order.Number.Split('-')[^1], out var code) ? code : 0;
+    /// <summary>An order's code: the number after the last dash of its number (PED-000802 → 802).</summary>
+    internal static long Code(string number) => long.TryParse(number.Split('-')[^1], out var code) ? code : 0;
 
     /// <summary>
     /// Places the order from the group cart, validated as StoreCartGroupValidations validates it (a cart that needs a
@@ -309,7 +310,7 @@ public static class CheckoutOperations
         };
         var order = new OrderRecord
         {
-            Id = Guid.NewGuid(), Number = $"PED-{store.Data.Orders.Select(Code).DefaultIfEmpty(0).Max() + 1:D6}", CustomerId = customer.Id,
+            Id = Guid.NewGuid(), Number = $"PED-{store.Data.Orders.Select(o => Code(o.Number)).DefaultIfEmpty(0).Max() + 1:D6}", CustomerId = customer.Id,
             AddressId = cart.AddressId, Date = DateTime.Now, Status = status.ToString(), CouponCode = cart.CouponCode, Items = cart.Items.ToList(),
             PaymentMethod = method.Code, Delivery = slot?.Name, Subtotal = totals.SubtotalGrossByProducts, CouponDiscount = totals.SubtotalCoupons,
             Marking = totals.SubtotalMarkingValueByProducts, Total = totals.TotalOrder,
@@ -338,7 +339,7 @@ public static class CheckoutOperations
             Successful = true, Message = message, UserMessage = message,
             Entity = new OrderGroupInfoDTO
             {
-                Orders = [new CreateOrderInfoDTO { DistributorReferenceCode = Distributor, Id = order.Id, Code = Code(order), OrderStatus = status, PaymentTransactionMessage = url ?? message }]
+                Orders = [new CreateOrderInfoDTO { DistributorReferenceCode = Distributor, Id = order.Id, Code = Code(order.Number), OrderStatus = status, PaymentTransactionMessage = url ?? message }]
             }
         };
     }
@@ -363,7 +364,7 @@ public static class CheckoutOperations
             Successful = true, Message = message, UserMessage = message,
             Entity = new StoreOrderSummaryDTO
             {
-                Code = Code(order), OrderStatus = status, OrderStatusSuccess = !failed, CustomerAddressId = order.AddressId,
+                Code = Code(order.Number), OrderStatus = status, OrderStatusSuccess = !failed, CustomerAddressId = order.AddressId,
                 Details = order.Items.Select(i => (Line: i, Product: store.Product(i.ProductId))).Where(i => i.Product is not null).Select(i => new StoreOrderDetailSummaryDTO
                 {
                     ProductName = i.Product!.Name, Quantity = i.Line.Quantity, Price = i.Line.UnitPrice, PriceFormatted = Money(i.Line.UnitPrice),

@@ -40,7 +40,6 @@ public static class OrderOperations
 
     private static string Describe(OrderStatus status) => Info(status)?.DescritionES ?? status.ToString();
     private static bool Delivered(OrderStatus status) => status is OrderStatus.OrderDelivered or OrderStatus.OrderPartiallyDelivered;
-    private static long Code(string number) => long.TryParse(number.Split('-')[^1], out var code) ? code : 0;
 
     /// <summary>
     /// The options of an order's card, in this order: detail, tracking (not for a cancelled order), rating the
@@ -108,7 +107,7 @@ public static class OrderOperations
         var invoice = store.Data.Invoices.FirstOrDefault(i => i.OrderId == order.Id);
         return new OrderSummaryCardDTO
         {
-            Id = order.Id, Code = Code(order.Number), BranchOfficeName = office?.Name, DistributorName = Distributor,
+            Id = order.Id, Code = CheckoutOperations.Code(order.Number), BranchOfficeName = office?.Name, DistributorName = Distributor,
             CustomerAddress = address is null ? null : $"{address.Name}: {address.Street}", DateFormatted = order.Date.ToString("dd/MM/yyyy", Colombia),
             OrderStatusDescription = Describe(status),
             PaymentMethodDescription = store.Data.PaymentMethods.FirstOrDefault(m => m.Code == order.PaymentMethod)?.Name ?? order.PaymentMethod,
@@ -179,7 +178,7 @@ public static class OrderOperations
         var store = call.Store;
         var rating = call.Read<RatingSaveRequestDTO>().Entity ?? new RatingSaveDTO();
         var reference = rating.EntityReferenceCode?.Trim() ?? "";
-        bool Matches(string number) => number.Equals(reference, StringComparison.OrdinalIgnoreCase) || long.TryParse(reference, out var code) && code == Code(number);
+        bool Matches(string number) => number.Equals(reference, StringComparison.OrdinalIgnoreCase) || long.TryParse(reference, out var code) && code == CheckoutOperations.Code(number);
         if (rating.CustomerId != Guid.Empty && rating.CustomerId != customer.Id)
             return Failed<RatingSaveResponseDTO>("RATING_NOT_ALLOWED", "Solo puedes calificar tus propios pedidos.");
         if (!Enum.TryParse<RatingEntityTypeEnum>(rating.EntityType, true, out var type) || type != RatingEntityTypeEnum.Order)
