@@ -202,6 +202,8 @@ public sealed class Store
     public Dictionary<string, IssuedLink> Links { get; } = new();
     /// <summary>Messages the stand-in "sent" (recovery mail, codes); also written to the log.</summary>
     public List<string> Outbox { get; } = new();
+    /// <summary>The file where each sent message is appended, one line a message (setting OutboxFile).</summary>
+    public string OutboxFile { get; init; } = Path.Combine(Path.GetTempPath(), "talvodex-outbox.log");
     /// <summary>The branch office a kit composition (its InternalId) was shown for, for the kit validation that follows.</summary>
     public Dictionary<Guid, Guid> KitBranchOffices { get; } = new();
     /// <summary>The checkout questions (ClassificationMessages) each user has accepted.</summary>
@@ -221,7 +223,8 @@ public sealed class Store
             LinkLifetime = TimeSpan.FromMinutes(settings?.GetValue("AccessLinkTimeoutInMinutes", 30) ?? 30),
             LinkFormat = settings?["AccessLinkFormat"] ?? "talvodex://access?code={0}",
             MinimumAppVersion = settings?["MinimumAppVersion"],
-            ApprovePayments = settings?.GetValue("ApprovePayments", false) ?? false
+            ApprovePayments = settings?.GetValue("ApprovePayments", false) ?? false,
+            OutboxFile = settings?["OutboxFile"] ?? Path.Combine(Path.GetTempPath(), "talvodex-outbox.log")
         };
     }
 
@@ -314,7 +317,9 @@ public sealed class Store
 
     public void Send(UserRecord user, string text)
     {
-        Outbox.Add($"{user.Email} / {user.PhoneNumber}: {text}");
+        var line = $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {user.Email} / {user.PhoneNumber}: {text}";
+        Outbox.Add(line);
+        File.AppendAllText(OutboxFile, line + Environment.NewLine);
     }
 
     public static string NewSecret(int bytes) => Convert.ToHexString(RandomNumberGenerator.GetBytes(bytes)).ToLowerInvariant();
