@@ -89,17 +89,49 @@ public sealed class Phone
                 // A link the phone opens with the app, as Android's head hands it on.
                 TalvoDex.Mobile.App.MauiProgram.HandleAppLink(parts[1]);
                 break;
+            case "browse" when parts.Length > 1:
+                if (Find(page, parts[1]) is WebView web) await BrowseAsync(web);
+                else _out.WriteLine($"[no web view named {parts[1]}]");
+                break;
             case "network" when parts.Length > 1:
                 Microsoft.Maui.Networking.Connectivity.SetNetworkAccess(parts[1] == "off" ? Microsoft.Maui.Networking.NetworkAccess.None : Microsoft.Maui.Networking.NetworkAccess.Internet);
                 break;
             default:
-                _out.WriteLine("commands: tap NAME-TEXT-OR-COMMAND | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | network off|on | back | show | quit");
+                _out.WriteLine("commands: tap NAME-TEXT-OR-COMMAND | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | browse NAME | network off|on | back | show | quit");
                 return true;
         }
 
         await SettleAsync();
         Show();
         return true;
+    }
+
+    /// <summary>
+    /// The web view loads its page as the phone's browser does: where the site redirects, the web view goes to the new
+    /// address (Navigating, then Navigated unless the app cancels it); the last page's address and status are printed.
+    /// </summary>
+    private async Task BrowseAsync(WebView web)
+    {
+        using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+        var url = (web.Source as UrlWebViewSource)?.Url;
+        for (var hops = 0; url is not null && hops < 10; hops++)
+        {
+            HttpResponseMessage response;
+            try { response = await http.GetAsync(url); }
+            catch (Exception ex) when (ex is HttpRequestException or TaskCanceledException or InvalidOperationException)
+            {
+                _out.WriteLine($"[web] {url}: {ex.Message}");
+                web.SendNavigation(url, WebNavigationResult.Failure);
+                return;
+            }
+            if (response.Headers.Location is not { } next)
+            {
+                _out.WriteLine($"[web] {url}: {(int)response.StatusCode}");
+                return;
+            }
+            url = new Uri(new Uri(url), next).ToString();
+            if (!web.SendNavigation(url)) return;
+        }
     }
 
     /// <summary>Waits until what the phone shows has stayed the same for two seconds (at most twenty), as a user waits for the app.</summary>

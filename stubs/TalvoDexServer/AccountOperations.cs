@@ -24,7 +24,7 @@ public static class AccountOperations
             var (ok, message) = Delete(call.Store, customer, call.Read<CustomerFactoryRequestDTO>().CustomerAddressId);
             return ok ? new CustomerFactoryResponseDTO { Successful = true, Message = message, UserMessage = message } : Failed<CustomerFactoryResponseDTO>("ADDRESS_NOT_DELETED", message);
         });
-        handlers[Ops.CustomerManaged.ManageCustomerAddress] = call => ForCustomer(call, (_, user, customer) => Save(call, user, customer));
+        handlers[Ops.CustomerManaged.ManageCustomerAddress] = call => ForCustomer(call, (_, user, customer) => Save(call.Store, user, customer, call.Read<CustomerAddressRequestDTO>()));
         handlers[Ops.CustomerManaged.DeleteCustomerAddress] = call => WithCustomer(call, new DeleteCustomerAddressResponseDTO(), (_, customer) =>
         {
             var (ok, message) = Delete(call.Store, customer, call.Read<CustomerAddressRequestDTO>().Id);
@@ -57,8 +57,8 @@ public static class AccountOperations
 
     // ---- mapping ---------------------------------------------------------------------------------
 
-    private static StateDTO State(StateRecord s) => new() { Id = s.Id, Code = s.Code, Name = s.Name };
-    private static CityDTO City(CityRecord c) => new() { Id = c.Id, StateId = c.StateId, Code = c.Code, Name = c.Name };
+    internal static StateDTO State(StateRecord s) => new() { Id = s.Id, Code = s.Code, Name = s.Name };
+    internal static CityDTO City(CityRecord c) => new() { Id = c.Id, StateId = c.StateId, Code = c.Code, Name = c.Name };
 
     /// <summary>An address as the address lists show it and the address form edits it (state, city and neighbourhood with their ids and codes); contact data is the user's.</summary>
     internal static CustomerAddressDTO ToDTO(Store store, UserRecord user, CustomerRecord customer, AddressRecord a)
@@ -156,10 +156,8 @@ public static class AccountOperations
     /// required; the neighbourhood is the city's one sent, else the name typed. The address comes as the form writes it,
     /// "street @city @complement". The office is the one of the city; a main address makes the others non-main.
     /// </summary>
-    private static CustomerAddressResponseDTO Save(Call call, UserRecord user, CustomerRecord customer)
+    internal static CustomerAddressResponseDTO Save(Store store, UserRecord user, CustomerRecord customer, CustomerAddressRequestDTO request)
     {
-        var store = call.Store;
-        var request = call.Read<CustomerAddressRequestDTO>();
         var address = request.Id == Guid.Empty ? null : Own(store, customer, request.Id);
         if (request.Id != Guid.Empty && address is null)
             return Failed<CustomerAddressResponseDTO>("ADDRESS_NOT_FOUND", NotYours);

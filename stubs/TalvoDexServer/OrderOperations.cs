@@ -181,6 +181,8 @@ public static class OrderOperations
         bool Matches(string number) => number.Equals(reference, StringComparison.OrdinalIgnoreCase) || long.TryParse(reference, out var code) && code == CheckoutOperations.Code(number);
         if (rating.CustomerId != Guid.Empty && rating.CustomerId != customer.Id)
             return Failed<RatingSaveResponseDTO>("RATING_NOT_ALLOWED", "Solo puedes calificar tus propios pedidos.");
+        if (Enum.TryParse<RatingEntityTypeEnum>(rating.EntityType, true, out var kind) && kind == RatingEntityTypeEnum.Seller)
+            return DocumentOperations.RateSeller(store, customer, rating); // the sales advisor's rating (SalesAdvisorViewModel)
         if (!Enum.TryParse<RatingEntityTypeEnum>(rating.EntityType, true, out var type) || type != RatingEntityTypeEnum.Order)
             return Failed<RatingSaveResponseDTO>("RATING_ENTITY_NOT_SUPPORTED", "Aquí solo se califican pedidos.");
         if (rating.Score is < 1 or > 5 || string.IsNullOrWhiteSpace(rating.Comment))

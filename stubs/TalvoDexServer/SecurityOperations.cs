@@ -194,14 +194,21 @@ public static class SecurityOperations
         if (user is null || user.Status == (int)UserStatusType.Unsubscribe)
             return new Reply(Fail<RecoverPasswordResponse>("USER_NOT_EXIST", "El usuario no existe."));
 
+        var text = SendTemporaryPassword(call.Store, user, request.SubjectEmail ?? "Recupera tu contraseña");
+        log.LogInformation("RecoverPassword mail to {Email}: {Text}", user.Email, text);
+        return new Reply(new RecoverPasswordResponse());
+    }
+
+    /// <summary>Sets and sends a temporary password (an active user must then change it) and closes the user's sessions; returns the text sent.</summary>
+    internal static string SendTemporaryPassword(Store store, UserRecord user, string subject)
+    {
         var temporary = "Tmp" + Store.NewSecret(4) + "9";
         user.PasswordHash = Passwords.Hash(temporary);
         if (user.Status == (int)UserStatusType.Active) user.Status = (int)UserStatusType.PasswordChangeRequired;
-        call.Store.CloseSessionsOf(user.Id);
-        var text = $"{request.SubjectEmail ?? "Recupera tu contraseña"}: contraseña temporal {temporary}";
-        call.Store.Send(user, text);
-        log.LogInformation("RecoverPassword mail to {Email}: {Text}", user.Email, text);
-        return new Reply(new RecoverPasswordResponse());
+        store.CloseSessionsOf(user.Id);
+        var text = $"{subject}: contraseña temporal {temporary}";
+        store.Send(user, text);
+        return text;
     }
 
     private static Reply GenerateOtp(Call call, ILogger log)

@@ -41,11 +41,12 @@ public static class StandInServer
 
         var app = builder.Build();
         CardOperations.MapGateway(app);
+        DocumentOperations.MapRoutes(app);
         app.MapPost("/{**path}", async (HttpContext http, Dispatcher dispatcher) =>
         {
             using var reader = new StreamReader(http.Request.Body);
             var body = await reader.ReadToEndAsync();
-            var answer = dispatcher.Handle(body, http.Connection.RemoteIpAddress?.ToString());
+            var answer = dispatcher.Handle(body, http.Connection.RemoteIpAddress?.ToString(), $"{http.Request.Scheme}://{http.Request.Host}");
             return Results.Text(answer, "application/json; charset=utf-8");
         });
         return app;
@@ -63,6 +64,8 @@ public sealed class Call
     public required Store Store { get; init; }
     public string Name => Request.Data.Operation.Name;
     public string? PayloadJson => Request.Data.Operation.Payload;
+    /// <summary>The server as the caller reached it (scheme://host:port), for the URLs of its own pages and files.</summary>
+    public string BaseUrl { get; init; } = "";
 
     /// <summary>The token of the outer request, or else the one inside a Request-shaped payload.</summary>
     public string? TokenId => Request.Data.Token?.Id ?? InnerToken();
@@ -104,11 +107,13 @@ public sealed class Dispatcher
         AccountOperations.Register(_handlers);
         OrderOperations.Register(_handlers);
         CardOperations.Register(_handlers);
+        SignUpOperations.Register(_handlers);
+        DocumentOperations.Register(_handlers);
     }
 
     public IReadOnlyCollection<string> OperationNames => _handlers.Keys;
 
-    public string Handle(string body, string? remoteIp)
+    public string Handle(string body, string? remoteIp, string baseUrl = "")
     {
         Reply reply;
         string name = "?";
@@ -128,7 +133,7 @@ public sealed class Dispatcher
             {
                 lock (_store)
                 {
-                    reply = handler(new Call { Request = request, Store = _store });
+                    reply = handler(new Call { Request = request, Store = _store, BaseUrl = baseUrl });
                 }
             }
         }

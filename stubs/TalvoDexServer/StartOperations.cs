@@ -158,7 +158,7 @@ public static class StartOperations
         });
     }
 
-    private static Reply Setting(Call call, string key)
+    internal static Reply Setting(Call call, string key)
     {
         if (!call.Store.Data.Settings.TryGetValue(key, out var value))
             return new Reply(Failed<SettingsResponseDTO>("SETTING_NOT_FOUND", $"No existe el parámetro {key}."));
@@ -262,6 +262,7 @@ public static class StartOperations
                 BasicInformation = new CustomerInformationDTO
                 {
                     Id = customer.Id, UserId = user.Id, Identification = customer.DocumentNumber, FirstName = user.FirstName,
+                    IdentificationType = SignUpOperations.ToDTO(SignUpOperations.DocumentType(store, Guid.Empty, customer.DocumentType)),
                     LastName = user.LastName, CompoundName = customer.BusinessName, Email = user.Email, PhoneNumber = user.PhoneNumber,
                     SystemDefId = session.SystemDefId, BusinessUnitName = customer.BusinessName, IsLocked = customer.Blocked,
                     HasQuota = customer.CreditLimit > 0, ImageBaseUrl = store.Setting("ImageBaseUrl"),

@@ -137,6 +137,42 @@ public sealed class ScreenMessageRecord
 }
 public sealed class AppVersionRecord { public string Platform = ""; public string MinimumVersion = ""; public string LatestVersion = ""; public string StoreUrl = ""; public string ImageUrl = ""; }
 public sealed class CultureRecord { public string Name = ""; public string Country = ""; public string CountryName = ""; public string FlagUlr = ""; public string CurrencyFormat = ""; public string DateFormat = ""; public bool Enabled; }
+/// <summary>Sign-up lookups: a document type (Code = a customer's DocumentType), an agreement code, a business type of the B2B form with its associations, and a code/name pair (CIIU codes, fiscal responsibilities, tributes).</summary>
+public sealed class IdentificationTypeRecord { public Guid Id; public string Code = ""; public string Name = ""; }
+public sealed class AgreementCodeRecord { public Guid Id; public string Code = ""; public string Company = ""; public Guid BusinessUnitId; public bool Active; public DateTime ValidUntil; }
+public sealed class BusinessTypeRecord { public Guid Id; public Guid BusinessTypeId; public string Code = ""; public string Name = ""; public Guid BusinessUnitId; public string BusinessUnit = ""; public List<AssociationRecord> Associations = new(); }
+public sealed class AssociationRecord { public Guid Id; public string Description = ""; }
+public sealed class CodeNameRecord { public string Code = ""; public string Name = ""; }
+/// <summary>A user's security question: Key is a UIMessageKeyEnum name; the answer is compared ignoring case and accents (a date as dd-MMM-yyyy).</summary>
+public sealed class SecurityQuestionRecord { public Guid UserId; public string Key = ""; public string Question = ""; public string Answer = ""; }
+/// <summary>A B2B registration request under review (Status Pending, Approved or Rejected): what the app sent (without the password) and its photos and RUT.</summary>
+public sealed class RegistrationRequestRecord
+{
+    public Guid Id; public Guid IdentificationTypeId; public string Identification = ""; public string Email = ""; public string Status = "Pending"; public DateTime Date;
+    public string PasswordHash = ""; public TalvoDex.Core.DTO.Entity.RegistrationCustomerRequestDTO? Request; public List<RegistrationImageRecord> Images = new();
+}
+public sealed class RegistrationImageRecord { public string Type = ""; public string Name = ""; public string Content = ""; }
+
+// ---- invoices, documents, advisors, tips, alliances and notifications (DocumentOperations) ----
+/// <summary>A payment the customer made (the payment history); Voucher is its cash receipt.</summary>
+public sealed class PaymentRecord { public Guid CustomerId; public string Invoice = ""; public DateTime InvoiceDate; public decimal Amount; public DateTime Date; public string Voucher = ""; }
+/// <summary>A payment of invoices started in the app (PayBill): the amount paid of each invoice, the positive balance used, Pending until the gateway page approves it.</summary>
+public sealed class InvoicePaymentRecord { public Guid Id; public Guid CustomerId; public DateTime Created; public Dictionary<Guid, decimal> Invoices = new(); public decimal PositiveBalance; public string Status = "Pending"; public string? ReturnUrl; }
+/// <summary>A sales advisor of a customer's address, with the customer's last rating of the advisor.</summary>
+public sealed class SellerRecord { public Guid Id; public Guid CustomerId; public Guid AddressId; public string Code = ""; public string Name = ""; public string PhoneNumber = ""; public string Periodicity = ""; public string VisitDay = ""; public int? RatingScore; public string? RatingComment; }
+/// <summary>A tips category (ParentId null) or sub-category.</summary>
+public sealed class ContentCategoryRecord { public Guid Id; public Guid? ParentId; public string Name = ""; public string Image = ""; public short Sort; }
+/// <summary>A tip: Type Text (an HTML page of Body), Document (a PDF of Body) or Link (Url); shown at BranchOfficeIds (none = all).</summary>
+public sealed class ContentRecord { public Guid Id; public Guid CategoryId; public string Title = ""; public string Description = ""; public string Type = ""; public string Body = ""; public string? Url; public string Image = ""; public bool AllowDownload; public List<Guid> BranchOfficeIds = new(); }
+/// <summary>A user's rating of a tip, or (Rating null) a download of it.</summary>
+public sealed class ContentUseRecord { public Guid Id; public Guid ContentId; public Guid UserId; public decimal? Rating; public DateTime Date; }
+/// <summary>A partner site: Type is the option's behaviour (Alliance, Moviired, OffCorss); UrlFormat takes {0} customer code, {1} token, {2} address code.</summary>
+public sealed class AllianceRecord { public Guid Id; public string Type = ""; public string Name = ""; public string UrlFormat = ""; public List<string> ClosingUrls = new(); }
+/// <summary>An electronic document (Type: Factura, Nota Crédito, Nota Débito) of a customer.</summary>
+public sealed class ElectronicDocumentRecord { public string Number = ""; public Guid CustomerId; public string Type = ""; public decimal Amount; public DateTime IssueDate; public string? Reference; }
+public sealed class NotificationRecord { public Guid Id; public Guid CustomerId; public string Type = ""; public string Title = ""; public string Summary = ""; public string Html = ""; public DateTime Date; public DateTime? ExpiresOn; public bool Read; }
+/// <summary>A file the server built (statement, certificate, document), served at /documents/{Token}/{FileName}.</summary>
+public sealed class FileRecord { public string Token = ""; public Guid CustomerId; public string Kind = ""; public string FileName = ""; public string ContentType = ""; public byte[] Bytes = []; public DateTime Created; }
 
 /// <summary>The seed file's shape.</summary>
 public sealed class SeedData
@@ -176,10 +212,27 @@ public sealed class SeedData
     public List<ClientMessageRecord> ClientMessages = new();
     public List<ScreenMessageRecord> ScreenMessages = new();
     public List<AppVersionRecord> AppVersions = new();
+    public List<PaymentRecord> Payments = new();
+    public List<InvoicePaymentRecord> InvoicePayments = new();
+    public List<SellerRecord> Sellers = new();
+    public List<ContentCategoryRecord> ContentCategories = new();
+    public List<ContentRecord> Contents = new();
+    public List<ContentUseRecord> ContentUses = new();
+    public List<AllianceRecord> Alliances = new();
+    public List<ElectronicDocumentRecord> ElectronicDocuments = new();
+    public List<NotificationRecord> Notifications = new();
     public Dictionary<string, string> UILabels = new();
     public Dictionary<string, string> AccountLabels = new();
     public Dictionary<string, string> Settings = new();
     public CultureRecord Culture = new();
+    public List<IdentificationTypeRecord> IdentificationTypes = new();
+    public List<AgreementCodeRecord> AgreementCodes = new();
+    public List<BusinessTypeRecord> BusinessTypes = new();
+    public List<CodeNameRecord> CiiuCodes = new();
+    public List<CodeNameRecord> FiscalResponsabilities = new();
+    public List<CodeNameRecord> Tributes = new();
+    public List<SecurityQuestionRecord> SecurityQuestions = new();
+    public List<RegistrationRequestRecord> RegistrationRequests = new();
 }
 
 public sealed record Session(string Token, Guid UserId, Guid SystemDefId, DateTime ExpiresAt);
@@ -208,8 +261,17 @@ public sealed class Store
     public Dictionary<Guid, Guid> KitBranchOffices { get; } = new();
     /// <summary>The checkout questions (ClassificationMessages) each user has accepted.</summary>
     public HashSet<(Guid UserId, Guid MessageId)> AcceptedMessages { get; } = new();
+    /// <summary>Verification codes by registration id (RegId) with the status a right code answers (VerifyAccountViewModelBase waits for Involved, the change-password check for Valid).</summary>
+    public Dictionary<Guid, (IssuedCode Code, TalvoDex.Core.DTO.Enums.VerificationStatus Valid)> Verifications { get; } = new();
+    /// <summary>The security question asked in each requisition, and the users who answered one right.</summary>
+    public Dictionary<Guid, SecurityQuestionRecord> Requisitions { get; } = new();
+    public HashSet<Guid> AnsweredQuestions { get; } = new();
     /// <summary>Whether the payment gateway stand-in approves card and bank-transfer payments (setting ApprovePayments; it declines by default).</summary>
     public bool ApprovePayments { get; set; }
+    /// <summary>Sessions whose user validated a verification code, until when (DocumentOperations: the statement and certificate PDFs need it).</summary>
+    public Dictionary<string, DateTime> VerifiedSessions { get; } = new();
+    /// <summary>Files built for the customers, by token.</summary>
+    public Dictionary<string, FileRecord> Files { get; } = new();
 
     public static Store Load(string seedPath, IConfiguration? settings = null)
     {
@@ -290,11 +352,20 @@ public sealed class Store
             Sessions.Remove(token);
     }
 
-    public IssuedCode IssueCode(UserRecord user, OTPType type)
+    public IssuedCode IssueCode(UserRecord user, OTPType type) => Codes[(user.Id, type)] = NewCode(user, type.ToString(), user);
+
+    /// <summary>Issues a verification code of the user, sent to <paramref name="to"/> (its contact data when null); returns its RegId.</summary>
+    public Guid IssueVerification(UserRecord user, TalvoDex.Core.DTO.Enums.VerificationStatus valid, UserRecord? to = null)
+    {
+        var regId = Guid.NewGuid();
+        Verifications[regId] = (NewCode(user, "verificación", to ?? user), valid);
+        return regId;
+    }
+
+    private IssuedCode NewCode(UserRecord user, string purpose, UserRecord to)
     {
         var code = new IssuedCode(user.Id, RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6"), DateTime.UtcNow.Add(CodeLifetime));
-        Codes[(user.Id, type)] = code;
-        Send(user, $"Tu código TalvoDex ({type}) es {code.Code}");
+        Send(to, $"Tu código TalvoDex ({purpose}) es {code.Code}");
         return code;
     }
 

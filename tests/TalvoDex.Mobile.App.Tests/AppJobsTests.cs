@@ -93,7 +93,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
         Assert.Contains("#uxFavoriteRadListView Mercado del mes", await RunAsync("tab Favoritos"));
         var account = await RunAsync("tab Cuenta");
         Assert.Contains("[label] Carolina Rojas", account);
-        Assert.Contains("#uxAccountColletionView Mi Cuenta | Cambiar Contraseña | Mis compras | Mis Tarjetas | Mis Direcciones | Tips y contenido | Eliminar Cuenta", account);
+        Assert.Contains("#uxAccountColletionView Mi Cuenta | Cambiar Contraseña | Mis compras | Mis Tarjetas | Mis Direcciones | Tips y contenido | Pagar Mis Facturas | Eliminar Cuenta", account);
         Assert.Contains("[phone] 3015550101", await RunAsync("tap uxAccountCellphoneImageButton"));
 
         await RunAsync("pick UxAccountBranchOfficePicker 1");
@@ -556,7 +556,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await WaitForPageAsync("CategoriesView");
         await RunAsync("pick UxCategoryCollectionView 3");
         await WaitForPageAsync("AccountSubOptionsView");
-        var orders = await RunAsync("pick uxAccountColletionView 4");
+        var orders = await RunAsync("pick uxAccountColletionView 6");
         Assert.Contains("EXT-46102 09/12/2026", orders);
         Assert.Contains("EXT-45871 26/11/2026", orders);
         await RunAsync("pick uxOrderHistoryCollectionView 1 ViewOptionsCommand");
@@ -567,7 +567,7 @@ public class AppJobsTests : IClassFixture<StartedApp>
         await RunAsync("tap Ok");
         await RunAsync("tap uxCloseModalButton");
         await RunAsync("back");
-        await RunAsync("pick uxAccountColletionView 4");
+        await RunAsync("pick uxAccountColletionView 6");
         Assert.DoesNotContain("Calificar al transportador", await RunAsync("pick uxOrderHistoryCollectionView 1 ViewOptionsCommand"));
         await RunAsync("tap uxCloseModalButton");
     }

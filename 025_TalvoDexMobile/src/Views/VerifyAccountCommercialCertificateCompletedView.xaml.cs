@@ -1,0 +1,13 @@
+using Microsoft.Maui.Controls.Xaml;
+
+namespace TalvoDex.Mobile.Shared.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class VerifyAccountCommercialCertificateCompletedView
+    {
+        public VerifyAccountCommercialCertificateCompletedView()
+        {
+            InitializeComponent();
+        }
+    }
+}
