@@ -402,6 +402,12 @@ namespace Microsoft.Maui.Controls
         public bool Value { get; }
     }
 
+    public class DatePicker : View
+    {
+        public static readonly BindableProperty DateProperty = BindableProperty.Create(nameof(Date), typeof(DateTime), typeof(DatePicker), DateTime.Today, BindingMode.TwoWay);
+        public DateTime Date { get => (DateTime)GetValue(DateProperty)!; set => SetValue(DateProperty, value); }
+    }
+
     public class Switch : View
     {
         public static readonly BindableProperty IsToggledProperty = BindableProperty.Create(nameof(IsToggled), typeof(bool), typeof(Switch), false, BindingMode.TwoWay,

@@ -75,6 +75,7 @@ public sealed class Phone
             case "type" when parts.Length > 2:
                 // As a keyboard does, no more than the entry's MaxLength.
                 if (Find(page, parts[1]) is InputView input) input.Text = parts[2][..Math.Min(parts[2].Length, input.MaxLength)];
+                else if (Find(page, parts[1]) is DatePicker datePicker && DateTime.TryParse(parts[2], System.Globalization.CultureInfo.InvariantCulture, out var date)) datePicker.Date = date;
                 else _out.WriteLine($"[no entry named {parts[1]}]");
                 break;
             case "pick" when parts.Length > 2 && int.TryParse(parts[2].Split(' ', 2)[0], out var index):
@@ -185,6 +186,7 @@ public sealed class Phone
             Button button => $"[button] {name}{button.Text}",
             ImageButton => $"[button] {name}",
             Switch toggle => $"[switch] {name}{(toggle.IsToggled ? "on" : "off")}",
+            DatePicker datePicker => $"[date] {name}{datePicker.Date:yyyy-MM-dd}",
             WebView web => $"[web] {name}{(web.Source as UrlWebViewSource)?.Url}",
             Telerik.Maui.Controls.RadAutoComplete auto => $"[autocomplete] {name}{auto.Text} ({auto.Placeholder}: {string.Join(" | ", auto.GetSuggestions().Take(10).Select(i => Telerik.Maui.Controls.Bp.DisplayText(i, auto.TextSearchPath)))})",
             Telerik.Maui.Controls.RadListPicker listPicker => $"[listpicker] {name}{listPicker.GetDisplayText(listPicker.SelectedItem) ?? listPicker.Placeholder} ({string.Join(" | ", listPicker.GetItems().Select(listPicker.GetDisplayText))})",

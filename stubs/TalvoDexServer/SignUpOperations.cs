@@ -186,7 +186,7 @@ public static class SignUpOperations
 
     // ---- security questions ----------------------------------------------------------------------
 
-    /// <summary>One of the user's security questions, under a new requisition (the identification, when sent, must be its customer's).</summary>
+    /// <summary>The user's next security question (in turn while earlier ones stay unanswered), under a new requisition (the identification, when sent, must be its customer's).</summary>
     private static UserSecurityValidationResponseDTO AskQuestion(Call call, UserRecord user, CustomerRecord customer)
     {
         var identification = call.Read<UserSecurityValidationRequestDTO>().Identification?.Trim();
@@ -195,7 +195,7 @@ public static class SignUpOperations
         var questions = call.Store.Data.SecurityQuestions.Where(q => q.UserId == user.Id).ToList();
         if (questions.Count == 0)
             return Failed<UserSecurityValidationResponseDTO>("NO_SECURITY_QUESTIONS", "No tenemos preguntas de seguridad para tu cuenta; comunícate con servicio al cliente.");
-        var question = questions[RandomNumberGenerator.GetInt32(questions.Count)];
+        var question = questions[call.Store.Requisitions.Values.Count(q => q.UserId == user.Id) % questions.Count];
         var requisition = Guid.NewGuid();
         call.Store.Requisitions[requisition] = question;
         return new UserSecurityValidationResponseDTO

@@ -33,6 +33,9 @@ public sealed class StartedApp : IAsyncLifetime
 
     public string UpdateNotice { get; private set; } = string.Empty;
 
+    /// <summary>Where the server writes the codes, passwords and user names it sends, one line a message.</summary>
+    public string OutboxFile { get; } = Path.Combine(Path.GetTempPath(), "talvodex-app-tests-outbox-" + Guid.NewGuid() + ".log");
+
     public async Task InitializeAsync()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -43,7 +46,7 @@ public sealed class StartedApp : IAsyncLifetime
         Environment.SetEnvironmentVariable("PaymentProviderSettings__Wompi__Urls__TokenizeCardUrl", $"http://127.0.0.1:{port}/gateway/wompi/v1/tokens/cards");
         Environment.SetEnvironmentVariable("PaymentProviderSettings__Wompi__Urls__AcceptanceTokenUrl", $"http://127.0.0.1:{port}/gateway/wompi/v1/merchants/");
         Environment.SetEnvironmentVariable("TALVODEX_APPDATA", Path.Combine(Path.GetTempPath(), "talvodex-app-tests-" + Guid.NewGuid()));
-        _server = TalvoDexServer.StandInServer.Build(["--port", port.ToString(), "--MinimumAppVersion", "99.0.0"]);
+        _server = TalvoDexServer.StandInServer.Build(["--port", port.ToString(), "--MinimumAppVersion", "99.0.0", "--OutboxFile", OutboxFile]);
         await _server.StartAsync();
 
         Phone = new Phone(Output);
@@ -57,7 +60,7 @@ public sealed class StartedApp : IAsyncLifetime
     public async Task DisposeAsync() => await _server!.DisposeAsync();
 }
 
-public class AppJobsTests : IClassFixture<StartedApp>
+public partial class AppJobsTests : IClassFixture<StartedApp>
 {
     private const string Welcome = "StartupWithoutSignInB2BView";
     private readonly StartedApp _app;
@@ -123,7 +126,6 @@ public class AppJobsTests : IClassFixture<StartedApp>
 
     [Theory]
     [InlineData("inactivo@talvodex.co", "Si", "ActivateAccountView")]
-    [InlineData("cambio@talvodex.co", "Aceptar", "VerifyAccountChangePasswordView")]
     public async Task Login_OfAnInactiveUser_OrOneWhoMustChangePassword_TakesTheirPath(string user, string answer, string page)
     {
         await LogInAsync(user);

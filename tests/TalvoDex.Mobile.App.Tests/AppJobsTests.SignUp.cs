@@ -1,0 +1,187 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TalvoDex.Mobile.App.Tests;
+
+/// <summary>Log in with the phone, two-factor check, account help (activation, recovery), change and delete: codes are read from the server's outbox.</summary>
+public partial class AppJobsTests
+{
+    [Fact]
+    public async Task LoginByMobile_RefusesAWrongCode_AndTheCodeSentToThePhoneOpensTheStore()
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("tap Tengo una cuenta");
+        await WaitForPageAsync("LoginView");
+        await RunAsync("tap uxSignUpByMobileButton");
+        await RunAsync("type uxMobileNumberEntry 3114440000");
+        Assert.Contains("Hemos enviado el código", await RunAsync("tap uxSendVerificationCodeButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxValidationCodeEntry 000000");
+        Assert.Contains("El código de verificación es incorrecto", await RunAsync("tap uxLoginUserByMobileButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxValidationCodeEntry " + Sent("3114440000", @"\b\d{6}\b"));
+        Assert.Contains("Bienvenido a la Tienda", await RunAsync("tap uxLoginUserByMobileButton"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("CategoriesView");
+    }
+
+    [Fact]
+    public async Task TwoFactorUser_RefusesAWrongCode_AndTheCodeSentByMailOpensTheStore()
+    {
+        await LogInAsync("dosfactores@talvodex.co");
+        await WaitForPageAsync("VerifyAccountConsultingUserTypeView");
+        await RunAsync("type uxEmailEntry dosfactores@talvodex.co");
+        await RunAsync("tap uxSendByMailButton");
+        await WaitForPageAsync("VerifyAccountConsultingUserTypeCompletedView");
+        await RunAsync("type uxValidationCodeEntry 000000");
+        Assert.Contains("El código que ingresaste es incorrecto", await RunAsync("tap uxVerifyButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxValidationCodeEntry " + Sent("dosfactores@", @"\b\d{6}\b"));
+        Assert.Contains("El código se ha validado satisfactoriamente", await RunAsync("tap uxVerifyButton"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("CategoriesView");
+    }
+
+    [Fact]
+    public async Task ActivateAccount_FromTheAccountHelp_RefusesAWrongCode_AndTheSentOneLetsTheUserLogIn()
+    {
+        await OpenAccountHelpAsync("Activar mi cuenta");
+        await RunAsync("type uxEmailRadEntry nuevo@talvodex.co");
+        await RunAsync("tap SendVerificationCodeCommand");
+        await WaitForPageAsync("ActivateAccountNewJourneyView");
+        await RunAsync("tap uxSendVerificationCodeByMailButton");
+        await WaitForPageAsync("SignUpCompletedNewJourneyView");
+        await RunAsync("type uxValidationCodeEntry 000000");
+        Assert.Contains("El código no es válido o expiró", await RunAsync("tap uxActivateAccountButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxValidationCodeEntry " + Sent("nuevo@", @"\b\d{6}\b"));
+        Assert.Contains("tu cuenta se ha activado", await RunAsync("tap uxActivateAccountButton"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("LoginView");
+        await RunAsync("type uxUsernameRadEntry nuevo@talvodex.co");
+        await RunAsync("type uxPasswordRadEntry TalvoDex2026!");
+        await RunAsync("tap uxLoginButton");
+        await WaitForPageAsync("CategoriesView");
+    }
+
+    [Fact]
+    public async Task RememberUserAndPassword_RefuseAnUnknownUser_SendTheUserName_AndATemporaryPasswordThatMustBeChanged()
+    {
+        await OpenAccountHelpAsync("Recordar mi usuario");
+        await RunAsync("type uxMobileNumberEntry 3000000000");
+        await RunAsync("tap uxAcceptTermsSwitch");
+        Assert.Contains("No hay una cuenta con el celular 3000000000", await RunAsync("tap uxSendUserButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxMobileNumberEntry 3136660000");
+        Assert.Contains("Te enviamos tu usuario", await RunAsync("tap uxSendUserButton"));
+        Assert.Equal("olvido@talvodex.co", Sent("3136660000", @"(?<=Tu usuario TalvoDex es )\S+"));
+        await RunAsync("tap uxSignInButton");
+
+        await OpenAccountHelpAsync("Recordar mi contraseña");
+        await RunAsync("type uxUsernameEntry nadie@talvodex.co");
+        Assert.Contains("el usuario que ingresaste no existe", await RunAsync("tap uxSendPasswordButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxUsernameEntry olvido@talvodex.co");
+        await RunAsync("tap uxSendPasswordButton");
+        await WaitForPageAsync("RememberMyPwdNewJourneyView");
+        Assert.Contains("Acabamos de enviar la contraseña a tu Correo", await RunAsync("tap uxSendByMailButton"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("LoginView");
+        await RunAsync("type uxUsernameRadEntry olvido@talvodex.co");
+        await RunAsync("type uxPasswordRadEntry " + Sent("olvido@", @"(?<=contraseña temporal )\S+"));
+        Assert.Contains("Por seguridad es necesario que cambies tu contraseña", await RunAsync("tap uxLoginButton"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("VerifyAccountChangePasswordView");
+    }
+
+    [Fact]
+    public async Task ChangePassword_RefusesAWrongCurrentPassword()
+    {
+        await LogInAsync("cliente@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Cuenta");
+        await RunAsync("tap Cambiar Contraseña");
+        await WaitForPageAsync("ChangePasswordView");
+        await RunAsync("type UxCurrentPasswordRadEntry Equivocada1");
+        await RunAsync("type UxNewPasswordRadEntry Nueva2026x");
+        await RunAsync("type UxConfirmPasswordRadEntry Nueva2026x");
+        await RunAsync("tap ChangePasswordCommand");
+        Assert.Contains("La contraseña actual es incorrecta", await RunAsync("tap uxAcceptButton"));
+        await RunAsync("tap uxAcceptButton");
+    }
+
+    [Fact]
+    public async Task ForcedPasswordChange_ChecksTheSecurityAnswerAndTheCode_RefusesAWeakPassword_AndOnlyTheNewOneLogsIn()
+    {
+        await LogInAsync("cambio@talvodex.co");
+        await RunAsync("tap Aceptar");
+        await WaitForPageAsync("VerifyAccountChangePasswordView");
+        await RunAsync("tap AdditionalInformationCommand");
+        await WaitForPageAsync("VerifyAccountChangePasswordSecurityQuestionView");
+        await RunAsync("type uxUserAnswerEntry Cali");
+        Assert.Contains("La respuesta no es correcta", await RunAsync("tap uxValidateUserAnswerButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxUserAnswerEntry bogota");
+        Assert.Contains("La información se ha validado exitosamente", await RunAsync("tap uxValidateUserAnswerButton"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("back");
+        await WaitForPageAsync("VerifyAccountChangePasswordView");
+
+        await RunAsync("pick uxContactInformationList 0");
+        await RunAsync("tap uxSendVerificationCodeButton");
+        await WaitForPageAsync("VerifyAccountChangePasswordCompletedView");
+        await RunAsync("type uxValidationCodeEntry " + Sent("cambio@", @"\b\d{6}\b"));
+        await RunAsync("tap uxVerifyAccountButton");
+        await WaitForPageAsync("ChangePasswordView");
+        await RunAsync("type UxCurrentPasswordRadEntry TalvoDex2026!");
+        await RunAsync("type UxNewPasswordRadEntry corta");
+        await RunAsync("type UxConfirmPasswordRadEntry corta");
+        Assert.Contains("debe tener como mínimo 8 caracteres", await RunAsync("tap ChangePasswordCommand"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type UxNewPasswordRadEntry Nueva2026x");
+        await RunAsync("type UxConfirmPasswordRadEntry Nueva2026x");
+        await RunAsync("tap ChangePasswordCommand");
+        Assert.Contains("La contraseña se ha actualizado", await RunAsync("tap uxAcceptButton"));
+        await RunAsync("tap uxAcceptButton");
+
+        await LogInAsync("cambio@talvodex.co");
+        Assert.Contains("No es posible autenticar el usuario", await RunAsync("show"));
+        await RunAsync("tap uxAcceptButton");
+        await RunAsync("type uxPasswordRadEntry Nueva2026x");
+        await RunAsync("tap uxLoginButton");
+        await WaitForPageAsync("CategoriesView");
+    }
+
+    [Fact]
+    public async Task DeleteAccount_UnsubscribesIt_LogsOff_AndTheUserCanNoLongerLogIn()
+    {
+        await LogInAsync("baja@talvodex.co");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Cuenta");
+        await RunAsync("tap Eliminar Cuenta");
+        await RunAsync("type uxCommentsEditor Ya no lo uso");
+        await RunAsync("tap uxDeleteAccountButton");
+        Assert.Contains("Tu cuenta se ha eliminado con exito", await RunAsync("tap uxAcceptButton"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync(Welcome);
+
+        await LogInAsync("baja@talvodex.co");
+        Assert.Contains("No es posible autenticar el usuario", await RunAsync("show"));
+        await RunAsync("tap uxAcceptButton");
+    }
+
+    /// <summary>From the welcome view, the login's "Registrarme" (SignUpManageView), then one of its links.</summary>
+    private async Task OpenAccountHelpAsync(string link)
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("tap Tengo una cuenta");
+        await WaitForPageAsync("LoginView");
+        await RunAsync("tap Registrarme");
+        await WaitForPageAsync("SignUpManageView");
+        await RunAsync("tap " + link);
+    }
+
+    /// <summary>What the pattern finds in the last message the server sent to an address containing <paramref name="to"/>.</summary>
+    private string Sent(string to, string pattern) =>
+        Regex.Matches(File.ReadLines(_app.OutboxFile).Last(l => l.Contains(to)), pattern).Last().Value;
+}
