@@ -188,6 +188,7 @@ public sealed class Phone
             Switch toggle => $"[switch] {name}{(toggle.IsToggled ? "on" : "off")}",
             DatePicker datePicker => $"[date] {name}{datePicker.Date:yyyy-MM-dd}",
             WebView web => $"[web] {name}{(web.Source as UrlWebViewSource)?.Url}",
+            Telerik.Maui.Controls.RadPdfViewer pdf => $"[pdf] {name}{pdf.Document?.Data.Length ?? 0} bytes {System.Text.Encoding.ASCII.GetString(pdf.Document?.Data.Take(8).ToArray() ?? [])}",
             Telerik.Maui.Controls.RadAutoComplete auto => $"[autocomplete] {name}{auto.Text} ({auto.Placeholder}: {string.Join(" | ", auto.GetSuggestions().Take(10).Select(i => Telerik.Maui.Controls.Bp.DisplayText(i, auto.TextSearchPath)))})",
             Telerik.Maui.Controls.RadListPicker listPicker => $"[listpicker] {name}{listPicker.GetDisplayText(listPicker.SelectedItem) ?? listPicker.Placeholder} ({string.Join(" | ", listPicker.GetItems().Select(listPicker.GetDisplayText))})",
             InputView input => $"[entry] {name}{input.Text}{(input is Entry { Placeholder: { } p } ? $" ({p})" : string.Empty)}",
@@ -268,8 +269,8 @@ public sealed class Phone
             .Concat(page == null ? [] : Visible(page)).ToList();
         return elements.FirstOrDefault(e => e.StyleId == nameOrText)
            ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText)
-           ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && HostBridge.BindingPath(input, InputView.TextProperty) == nameOrText
-               || e is Switch toggle && HostBridge.BindingPath(toggle, Switch.IsToggledProperty) == nameOrText
+           ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && HostBridge.BindingPath(input, InputView.TextProperty)?.Split('.').Last() == nameOrText
+               || e is Switch toggle && HostBridge.BindingPath(toggle, Switch.IsToggledProperty)?.Split('.').Last() == nameOrText
                || e is Telerik.Maui.Controls.RadRatingBase rating && HostBridge.BindingPath(rating, Telerik.Maui.Controls.RadRatingBase.ValueProperty) == nameOrText)
            // A view built in code keeps its x:Name only as the page's field.
            ?? page?.GetType().GetField(nameOrText, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(page) as Element;
@@ -353,6 +354,9 @@ public sealed class Phone
                 break;
             case ListView list:
                 list.SelectItemAt(index);
+                break;
+            case Telerik.Maui.Controls.Compatibility.DataControls.RadListView radList:
+                radList.SelectItemAt(index);
                 break;
             case Picker picker:
                 picker.SelectedIndex = index;

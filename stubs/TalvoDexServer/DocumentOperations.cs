@@ -92,7 +92,15 @@ public static class DocumentOperations
     /// <summary>The invoice payment page, the files built for the customers and the tips' pages (plain HTTP on the same port).</summary>
     public static void MapRoutes(WebApplication app)
     {
-        app.MapGet("/gateway/invoices/pay/{id:guid}", (Guid id, Store store) => { lock (store) return Html(PayPage(store, id)); });
+        // As a payment gateway does, the page pays and then returns to the shop's answer URL, when the payment has one.
+        app.MapGet("/gateway/invoices/pay/{id:guid}", (Guid id, Store store) =>
+        {
+            lock (store)
+            {
+                var page = PayPage(store, id);
+                return store.Data.InvoicePayments.FirstOrDefault(p => p.Id == id)?.ReturnUrl is { Length: > 0 } back ? Results.Redirect(back) : Html(page);
+            }
+        });
         app.MapGet("/documents/{token}/{name}", (string token, Store store) =>
         {
             lock (store) return store.Files.TryGetValue(token, out var file) ? Results.File(file.Bytes, file.ContentType, file.FileName) : Results.NotFound();

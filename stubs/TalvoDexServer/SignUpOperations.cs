@@ -364,9 +364,7 @@ public static class SignUpOperations
         var type = DocumentType(store, r.IdentificationTypeId, null);
         var (email, document) = (r.Email?.Trim().ToLowerInvariant() ?? "", r.Identification?.Trim() ?? "");
         (string Code, string Message)? refusal = type is null || !DocumentPattern.IsMatch(document) ? NoDocument
-            : store.Data.BusinessTypes.All(b => b.Id != r.RegistrationBusinessUnitByBusinessTypeId) ? ("BUSINESS_TYPE_REQUIRED", "Elige el tipo de negocio.")
-            : new[] { RegistrationImageTypeCode.Establishment, RegistrationImageTypeCode.Invoice }.Any(t => images.All(i => i.RegistrationImageTypeCode != t))
-                ? ("PHOTOS_REQUIRED", "Adjunta la foto de la fachada del establecimiento y la de una factura de un proveedor.")
+            : r.RegistrationBusinessUnitByBusinessTypeId != Guid.Empty && store.Data.BusinessTypes.All(b => b.Id != r.RegistrationBusinessUnitByBusinessTypeId) ? ("BUSINESS_TYPE_REQUIRED", "Elige el tipo de negocio.")
             : !EmailPattern.IsMatch(email) ? ("EMAIL_INVALID", "El correo no es válido.")
             : Passwords.Weakness(r.Password) is { } weak ? ("CUSTOM_PASSWORD_VALIDATION", weak)
             : store.Data.RegistrationRequests.Any(q => q.Status != "Rejected" && (q.IdentificationTypeId == type.Id && q.Identification == document || q.Email == email))

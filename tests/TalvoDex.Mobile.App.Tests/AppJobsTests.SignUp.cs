@@ -170,6 +170,47 @@ public partial class AppJobsTests
         await RunAsync("tap uxAcceptButton");
     }
 
+    [Fact]
+    public async Task SignUpB2B_TakesTheAddressDataBusinessTypeAndPhotos_AndSendsTheRequestForReview()
+    {
+        await StartAtWelcomeAsync();
+        await RunAsync("tap Crear una cuenta");
+        await WaitForPageAsync("SignUpB2BView");
+        await RunAsync("pick UxStateRadAutoCompleteView 1");
+        await RunAsync("pick UxCityRadAutoCompleteView 0");
+        await RunAsync("pick UxNeighborhoodRadAutoCompleteView 0");
+        await RunAsync("pick uxStreetTypePicker 0");
+        foreach (var (entry, text) in new[] { ("uxStreetNumberRadEntry", "45"), ("uxSideLineRadEntry", "12"), ("uxSideLineNumberRadEntry", "30") })
+            await RunAsync($"type {entry} {text}");
+        await RunAsync("tap uxNextButton");
+        await RunAsync("pick uxIdentificationTypePicker 0");
+        foreach (var (entry, text) in new[] { ("uxIdentificationRadEntry", "1098765432"), ("uxMobileNumberRadEntry", "3159990000"), ("uxPhoneNumberRadEntry", "6015550000"),
+                     ("uxBusinessNameRadEntry", "Tienda La Esquina"), ("uxFirstNameRadEntry", "Pedro"), ("uxSecondNameRadEntry", "José"), ("uxSurnameRadEntry", "Gil"), ("uxSecondSurnameRadEntry", "Mora") })
+            await RunAsync($"type {entry} {text}");
+        await RunAsync("tap uxNextButton");
+        await RunAsync("pick uxBusinessTypePicker 0");
+        await RunAsync("type uxEstablishmentNameRadEntry La Esquina");
+        await RunAsync("tap uxEstablishmentPhotoLabel");
+        await RunAsync("tap Tomar foto");
+        Assert.Contains("No olvide tomar una foto de una factura", await RunAsync("tap uxNextButton"));
+        await RunAsync("tap uxAcceptButton");
+        foreach (var photo in new[] { "uxInvoicePhotoLabel", "uxIdentificationPhotoLabel" })
+        {
+            await RunAsync("tap " + photo);
+            await RunAsync("tap Tomar foto");
+        }
+        await RunAsync("tap uxNextButton");
+        foreach (var (member, text) in new[] { ("Email", "pedro@talvodex.co"), ("ConfirmEmail", "pedro@talvodex.co"), ("Password", "Pedro2026x"), ("ConfirmPassword", "Pedro2026x") })
+            await RunAsync($"type {member} {text}");
+        await RunAsync("tap AcceptTerms");
+        await RunAsync("tap uxNextButton");
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("SignUpCompletedB2BView");
+        Assert.Contains("Su cuenta está en revisión", await RunAsync("show"));
+        await RunAsync("tap uxCloseSignupCompletedButton");
+        await WaitForPageAsync(Welcome);
+    }
+
     /// <summary>From the welcome view, the login's "Registrarme" (SignUpManageView), then one of its links.</summary>
     private async Task OpenAccountHelpAsync(string link)
     {

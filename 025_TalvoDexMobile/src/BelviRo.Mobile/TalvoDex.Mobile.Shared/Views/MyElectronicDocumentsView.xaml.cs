@@ -8,5 +8,6 @@ public partial class MyElectronicDocumentsView
     public MyElectronicDocumentsView()
     {
         InitializeComponent();
+        uxMyElectronicDocumentsElectronicDocumentsList.ItemTemplate = new DataTemplate(LoadElectronicDocumentTemplate);
     }
 }
