@@ -74,7 +74,13 @@ public sealed class Phone
                 break;
             case "type" when parts.Length > 2:
                 // As a keyboard does, no more than the entry's MaxLength.
-                if (Find(page, parts[1]) is InputView input) input.Text = parts[2][..Math.Min(parts[2].Length, input.MaxLength)];
+                // The entry takes the focus, the text, then loses the focus as the user moves on.
+                if (Find(page, parts[1]) is InputView input)
+                {
+                    input.Focus();
+                    input.Text = parts[2][..Math.Min(parts[2].Length, input.MaxLength)];
+                    input.Unfocus();
+                }
                 else if (Find(page, parts[1]) is DatePicker datePicker && DateTime.TryParse(parts[2], System.Globalization.CultureInfo.InvariantCulture, out var date)) datePicker.Date = date;
                 else _out.WriteLine($"[no entry named {parts[1]}]");
                 break;

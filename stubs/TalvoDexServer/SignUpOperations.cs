@@ -246,7 +246,6 @@ public static class SignUpOperations
         var office = store.Data.BranchOffices.FirstOrDefault(b => b.City == city?.Name);
         var (email, mobile, document) = (r.Email?.Trim().ToLowerInvariant() ?? "", r.MobileNumber?.Trim() ?? "", r.Identification?.Trim() ?? "");
         (string Code, string Message)? refusal = type is null || !DocumentPattern.IsMatch(document) ? NoDocument
-            : string.IsNullOrWhiteSpace(r.FirstName) || string.IsNullOrWhiteSpace(r.Surname) ? ("NAME_REQUIRED", "Escribe tu nombre y tu apellido.")
             : !EmailPattern.IsMatch(email) ? ("EMAIL_INVALID", "El correo no es válido.")
             : !Regex.IsMatch(mobile, @"^\d{10}$") ? ("MOBILE_INVALID", "El celular debe tener 10 dígitos.")
             : office is null ? ("CITY_WITHOUT_BRANCH_OFFICE", "Aún no tenemos punto de venta en esa ciudad.")

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Evmeria.Core.IoC;
 using Xunit;
 
 namespace TalvoDex.Mobile.App.Tests;
@@ -168,6 +169,44 @@ public partial class AppJobsTests
         await LogInAsync("baja@talvodex.co");
         Assert.Contains("No es posible autenticar el usuario", await RunAsync("show"));
         await RunAsync("tap uxAcceptButton");
+    }
+
+    [Fact]
+    public async Task SignUpB2C_RefusesARegisteredDocument_ThenCreatesAnInactiveCustomerThatTheSentCodeActivates()
+    {
+        await StartAtWelcomeAsync();
+        // The welcome view of StartupView=Store opens SignUpB2CView this way; this app's MainView welcome opens SignUpB2BView.
+        await OpenSignUpB2CAsync();
+        await RunAsync("type uxIdentificationRadEntry 79555666");
+        Assert.Contains("Ya te encuentras registrado en nuestra plataforma", await RunAsync("show"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("LoginView");
+
+        await OpenSignUpB2CAsync();
+        foreach (var (entry, text) in new[] { ("uxIdentificationRadEntry", "1012345678"), ("uxMobileNumberRadEntry", "3168880000"), ("uxEmailRadEntry", "nueva@talvodex.co"), ("uxPasswordRadEntry", "Nueva2026x") })
+            await RunAsync($"type {entry} {text}");
+        await RunAsync("tap uxAcceptTermsSwitch");
+        await RunAsync("tap Registrarme");
+        await WaitForPageAsync("ActivateAccountNewJourneyView");
+        await RunAsync("tap uxSendVerificationCodeByMailButton");
+        await RunAsync("type uxValidationCodeEntry " + Sent("nueva@", @"\b\d{6}\b"));
+        Assert.Contains("tu cuenta se ha activado", await RunAsync("tap uxActivateAccountButton"));
+        await RunAsync("tap uxAcceptButton");
+        await WaitForPageAsync("CategoriesView");
+    }
+
+    private async Task OpenSignUpB2CAsync()
+    {
+        await _app.Phone.Main.RunAsync(async () =>
+        {
+            await DependencyLocator.GetInstance<Evmeria.Mobile.Core.Interfaces.INavigationService>().NavigateToModalAsync(TalvoDex.Mobile.Shared.Resources.ViewNames.SignUpB2CView);
+            return true;
+        });
+        await WaitForPageAsync("SignUpB2CView");
+        await RunAsync("show");
+        await RunAsync("pick UxStateRadAutoCompleteView 1");
+        await RunAsync("pick UxCityRadAutoCompleteView 0");
+        await RunAsync("pick uxIdentificationTypeComboBox 0");
     }
 
     [Fact]
