@@ -268,6 +268,13 @@ public static class CatalogOperations
                 ShowInPrincipalCategory = true
             };
         }
+        else if (type is BannersPopUpNavigationTypeEnum.NavigationContentCategory or BannersPopUpNavigationTypeEnum.NavigationContentSubCategory
+                 && store.Data.ContentCategories.FirstOrDefault(c => c.Id == b.NavigationId) is { } content)
+        {
+            // A content category opens its sub-categories; a sub-category, its contents.
+            if (type == BannersPopUpNavigationTypeEnum.NavigationContentCategory) { navigation.CategoryId = content.Id; navigation.CategoryName = content.Name; }
+            else navigation.ContentSubCategoryId = content.Id;
+        }
         else type = BannersPopUpNavigationTypeEnum.NoNavigation;
         var banner = new T
         {

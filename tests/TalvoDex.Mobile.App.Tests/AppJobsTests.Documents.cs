@@ -83,7 +83,7 @@ public partial class AppJobsTests
     }
 
     [Fact]
-    public async Task Tips_ListTheContents_ShowOne_AndSaveARating()
+    public async Task Tips_ListTheContents_ShowOne_SaveARating_AndAContentBannerOpensItsSubCategories()
     {
         await LogInAsync("cliente@talvodex.co");
         await WaitForPageAsync("CategoriesView");
@@ -96,6 +96,11 @@ public partial class AppJobsTests
         await RunAsync("pick Rating 4");
         Assert.Contains("Gracias por tu calificación.", await RunAsync("tap RateCommand"));
         await RunAsync("tap Ok");
+
+        // A banner of a content category opens its sub-categories.
+        await RunAsync("tab Promos");
+        Assert.Contains("#uxSubcategoryContentList Ventas Ventas | Inventario Inventario", await RunAsync("pick uxSlideBanners 2"));
+        await RunAsync("tap uxCloseModalButton");
     }
 
     [Fact]

@@ -44,9 +44,11 @@ public partial class AppJobsTests
     }
 
     [Fact]
-    public async Task ActivateAccount_FromTheAccountHelp_RefusesAWrongCode_AndTheSentOneLetsTheUserLogIn()
+    public async Task ActivateAccount_OfAnInactiveUsersLogin_RefusesAWrongCode_AndTheSentOneLetsTheUserLogIn()
     {
-        await OpenAccountHelpAsync("Activar mi cuenta");
+        await LogInAsync("nuevo@talvodex.co");
+        await RunAsync("tap Si");
+        await WaitForPageAsync("ActivateAccountView");
         await RunAsync("type uxEmailRadEntry nuevo@talvodex.co");
         await RunAsync("tap SendVerificationCodeCommand");
         await WaitForPageAsync("ActivateAccountNewJourneyView");

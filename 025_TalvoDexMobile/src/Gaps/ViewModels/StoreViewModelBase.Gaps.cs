@@ -472,8 +472,8 @@ internal abstract partial class StoreViewModelBase
         {
             case BannersPopUpNavigationTypeEnum.NavigationCategories: return GoToCategory(banner, source);
             case BannersPopUpNavigationTypeEnum.NavigationProduct: return ShowProductDetailsFromHighlightedOffersContent(banner, source);
-            case BannersPopUpNavigationTypeEnum.NavigationContentCategory: return GoToMyTips(banner, source);
-            case BannersPopUpNavigationTypeEnum.NavigationContentSubCategory: return GoToContentSubCategory(banner, source);
+            case BannersPopUpNavigationTypeEnum.NavigationContentCategory: return GoToContentSubCategory(banner, source);
+            case BannersPopUpNavigationTypeEnum.NavigationContentSubCategory: return GoToMyTips(banner, source);
             default: return Task.CompletedTask;
         }
     }
