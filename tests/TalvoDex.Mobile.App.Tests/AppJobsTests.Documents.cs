@@ -1,6 +1,3 @@
-using System.Text.RegularExpressions;
-using Evmeria.Core.IoC;
-using Microsoft.Maui.Controls;
 using TalvoDex.Mobile.Host;
 using Xunit;
 
@@ -18,7 +15,7 @@ public partial class AppJobsTests
         await RunAsync("type uxPaymentValueRadEntry 37247");
         await RunAsync("tap ProcessToPaymentCommand");
         var page = await RunAsync("tap Aceptar");
-        Assert.True(Regex.IsMatch(page, @"\[web\] #uxPaymentWebView http://127\.0\.0\.1:\d+/gateway/invoices/pay/"), page);
+        Assert.Matches(@"\[web\] #uxPaymentWebView http://127\.0\.0\.1:\d+/gateway/invoices/pay/", page);
         var paid = await RunAsync("browse uxPaymentWebView");
         Assert.True(paid.Contains("aprobado", StringComparison.OrdinalIgnoreCase), paid);
         await RunAsync("tap Ok");
@@ -117,12 +114,7 @@ public partial class AppJobsTests
     {
         await LogInAsync("cliente@talvodex.co");
         await WaitForPageAsync("CategoriesView");
-        await _app.Phone.Main.RunAsync(async () =>
-        {
-            await DependencyLocator.GetInstance<Evmeria.Mobile.Core.Interfaces.INavigationService>().NavigateToModalAsync(TalvoDex.Mobile.Shared.Resources.ViewNames.NotificationsView);
-            return true;
-        });
-        await WaitForPageAsync("NotificationsView");
+        await OpenModalAsync("NotificationsView");
         var list = await RunAsync("show");
         Assert.True(list.Contains("15 % en aseo esta semana"), list);
         await RunAsync("pick uxNotificationList 0");

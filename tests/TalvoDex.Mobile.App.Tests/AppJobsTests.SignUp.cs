@@ -199,12 +199,7 @@ public partial class AppJobsTests
 
     private async Task OpenSignUpB2CAsync()
     {
-        await _app.Phone.Main.RunAsync(async () =>
-        {
-            await DependencyLocator.GetInstance<Evmeria.Mobile.Core.Interfaces.INavigationService>().NavigateToModalAsync(TalvoDex.Mobile.Shared.Resources.ViewNames.SignUpB2CView);
-            return true;
-        });
-        await WaitForPageAsync("SignUpB2CView");
+        await OpenModalAsync("SignUpB2CView");
         await RunAsync("show");
         await RunAsync("pick UxStateRadAutoCompleteView 1");
         await RunAsync("pick UxCityRadAutoCompleteView 0");
@@ -250,6 +245,17 @@ public partial class AppJobsTests
         Assert.Contains("Su cuenta está en revisión", await RunAsync("show"));
         await RunAsync("tap uxCloseSignupCompletedButton");
         await WaitForPageAsync(Welcome);
+    }
+
+    /// <summary>Opens a view as a modal page with the app's navigation service, as the app's own code does.</summary>
+    private async Task OpenModalAsync(string view)
+    {
+        await _app.Phone.Main.RunAsync(async () =>
+        {
+            await DependencyLocator.GetInstance<Evmeria.Mobile.Core.Interfaces.INavigationService>().NavigateToModalAsync(view);
+            return true;
+        });
+        await WaitForPageAsync(view);
     }
 
     /// <summary>From the welcome view, the login's "Registrarme" (SignUpManageView), then one of its links.</summary>
