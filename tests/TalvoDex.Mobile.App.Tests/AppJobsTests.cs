@@ -463,8 +463,8 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
         await WaitForPageAsync("CategoriesView");
         await RunAsync("tab Cuenta");
         var data = await RunAsync("tap Mi Cuenta");
-        // An invoice paid by another test may have used the positive balance.
-        Assert.Matches(@"\[label\] Cupo:\n  \[label\] \$ 2\.000\.000\n  \[label\] Disponible:\n  \[label\] \$ [\d.]+\n  \[label\] Saldo a Favor:\n  \[label\] \$ (12\.500|0)\n  \[label\] Bono Regalo:\n  \[label\] \$ 35\.000", data);
+        // An invoice paid by another test may have used up the positive balance, whose line then hides.
+        Assert.Matches(@"\[label\] Cupo:\n  \[label\] \$ 2\.000\.000\n  \[label\] Disponible:\n  \[label\] \$ [\d.]+\n(  \[label\] Saldo a Favor:\n  \[label\] \$ 12\.500\n)?  \[label\] Bono Regalo:\n  \[label\] \$ 35\.000", data);
         Assert.Contains("Te enviaremos nuestras promociones.", await RunAsync("tap ReceivePromotionalCommunications"));
         await RunAsync("tap Ok");
     }
