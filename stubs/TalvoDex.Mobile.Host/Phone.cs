@@ -14,6 +14,9 @@ public sealed class Phone
     /// <summary>The phone's main thread, where the app runs.</summary>
     public MainLooper Main => _main;
 
+    /// <summary>What the user can type, as the phone prints it.</summary>
+    public const string Commands = "commands: tap NAME-TEXT-OR-COMMAND | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | browse NAME | network off|on | back | show | quit";
+
     public Phone(TextWriter output)
     {
         _out = output;
@@ -75,14 +78,20 @@ public sealed class Phone
             case "type" when parts.Length > 2:
                 // As a keyboard does, no more than the entry's MaxLength.
                 // The entry takes the focus, the text, then loses the focus as the user moves on.
-                if (Find(page, parts[1]) is InputView input)
+                switch (Find(page, parts[1]))
                 {
-                    input.Focus();
-                    input.Text = parts[2][..Math.Min(parts[2].Length, input.MaxLength)];
-                    input.Unfocus();
+                    case InputView input:
+                        input.Focus();
+                        input.Text = parts[2][..Math.Min(parts[2].Length, input.MaxLength)];
+                        input.Unfocus();
+                        break;
+                    case DatePicker datePicker when DateTime.TryParse(parts[2], System.Globalization.CultureInfo.InvariantCulture, out var date):
+                        datePicker.Date = date;
+                        break;
+                    default:
+                        _out.WriteLine($"[no entry named {parts[1]}]");
+                        break;
                 }
-                else if (Find(page, parts[1]) is DatePicker datePicker && DateTime.TryParse(parts[2], System.Globalization.CultureInfo.InvariantCulture, out var date)) datePicker.Date = date;
-                else _out.WriteLine($"[no entry named {parts[1]}]");
                 break;
             case "pick" when parts.Length > 2 && int.TryParse(parts[2].Split(' ', 2)[0], out var index):
                 if (parts[2].Split(' ', 2) is [_, var what]) PickIn(page, parts[1], index, what.Trim());
@@ -104,7 +113,7 @@ public sealed class Phone
                 Microsoft.Maui.Networking.Connectivity.SetNetworkAccess(parts[1] == "off" ? Microsoft.Maui.Networking.NetworkAccess.None : Microsoft.Maui.Networking.NetworkAccess.Internet);
                 break;
             default:
-                _out.WriteLine("commands: tap NAME-TEXT-OR-COMMAND | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | browse NAME | network off|on | back | show | quit");
+                _out.WriteLine(Commands);
                 return true;
         }
 
@@ -273,11 +282,13 @@ public sealed class Phone
     {
         var elements = OpenPopups(page).Reverse().SelectMany(p => Visible(p))
             .Concat(page == null ? [] : Visible(page)).ToList();
+        // The view model member a property is bound to (a control's own bindings reach it through BindingContext.Member).
+        bool BoundTo(BindableObject element, BindableProperty property) => HostBridge.BindingPath(element, property)?.Split('.').Last() == nameOrText;
         return elements.FirstOrDefault(e => e.StyleId == nameOrText)
            ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText)
-           ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && HostBridge.BindingPath(input, InputView.TextProperty)?.Split('.').Last() == nameOrText
-               || e is Switch toggle && HostBridge.BindingPath(toggle, Switch.IsToggledProperty)?.Split('.').Last() == nameOrText
-               || e is Telerik.Maui.Controls.RadRatingBase rating && HostBridge.BindingPath(rating, Telerik.Maui.Controls.RadRatingBase.ValueProperty) == nameOrText)
+           ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && BoundTo(input, InputView.TextProperty)
+               || e is Switch toggle && BoundTo(toggle, Switch.IsToggledProperty)
+               || e is Telerik.Maui.Controls.RadRatingBase rating && BoundTo(rating, Telerik.Maui.Controls.RadRatingBase.ValueProperty))
            // A view built in code keeps its x:Name only as the page's field.
            ?? page?.GetType().GetField(nameOrText, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(page) as Element;
     }

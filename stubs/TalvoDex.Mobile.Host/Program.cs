@@ -9,7 +9,7 @@ if (Environment.GetEnvironmentVariable("TALVODEX_TRACE") == "1")
 var phone = new Phone(Console.Out);
 phone.Start();
 await phone.RunAsync("show");
-Console.WriteLine("commands: tap NAME-TEXT-OR-COMMAND | type NAME TEXT | enter NAME | pick NAME INDEX [NAME-TEXT-OR-COMMAND] | tab TITLE-OR-INDEX | link URL | browse NAME | network off|on | back | show | quit");
+Console.WriteLine(Phone.Commands);
 while (Console.ReadLine() is { } line && await phone.RunAsync(line))
 {
 }

@@ -38,9 +38,6 @@ public static class DocumentOperations
         handlers[Ops.CustomerPaymentHistory.GetAll] = call => ForCustomer(call, (_, _, c) => History(call, c));
         handlers[Ops.SendVerificationCode.SendToRegisteredData] = call => ForCustomer(call, (s, user, _) => SendCode(call, s, user, registered: true));
         handlers[Ops.SendVerificationCode.Send] = call => ForCustomer(call, (s, user, _) => SendCode(call, s, user, registered: false));
-        // The code check is SignUpOperations' (registered before); a right code also verifies the caller's session for the PDFs.
-        if (handlers.TryGetValue(Ops.VerificationCode.ValidateVerificationCode, out var validate))
-            handlers[Ops.VerificationCode.ValidateVerificationCode] = call => MarkVerified(call, validate(call));
         handlers[Ops.CustomerAccountStatement.Get] = call => ForCustomer(call, (_, user, c) => StatementAnswer(call, user, c, generate: false));
         handlers[Ops.CustomerAccountStatement.GenerateAccountStatementPdf] = call => ForCustomer(call, (_, user, c) => StatementAnswer(call, user, c, generate: true));
         handlers[Ops.CustomerBusinessCertificate.Get] = call => ForCustomer(call, (_, user, c) => CertificateAnswer(call, user, c, generate: false));
@@ -332,21 +329,12 @@ public static class DocumentOperations
         if (!registered && (!string.IsNullOrEmpty(sent.Email) && !sent.Email.Equals(user.Email, StringComparison.OrdinalIgnoreCase)
                             || !string.IsNullOrEmpty(sent.Phone) && sent.Phone != user.PhoneNumber))
             return Failed<SendCodeResponseDTO>("CONTACT_NOT_REGISTERED", "Solo enviamos códigos a tu correo y celular registrados.");
-        var to = string.Join(" y ", new[] { SecurityOperations.Mask(user.Email, 2, user.Email.IndexOf('@')), SecurityOperations.Mask(user.PhoneNumber, 0, user.PhoneNumber.Length - 3) }.Where(t => t.Length > 0));
+        var to = string.Join(" y ", new[] { SecurityOperations.MaskedEmail(user), SecurityOperations.MaskedPhone(user) }.Where(t => t.Length > 0));
         return new SendCodeResponseDTO
         {
             Successful = true, Message = $"Enviamos un código a {to}.", UserMessage = $"Enviamos un código a {to}.",
             Entity = new SendCodeDTO { RegId = call.Store.IssueVerification(user, VerificationStatus.Involved), UserId = user.Id, Email = user.Email, Phone = user.PhoneNumber, Method = sent.Method, Status = VerificationStatus.Sent, SystemDefId = session.SystemDefId }
         };
-    }
-
-    /// <summary>When the code check answers Involved for the caller's own user, the session counts as verified for CodeLifetime.</summary>
-    private static Reply MarkVerified(Call call, Reply reply)
-    {
-        var session = call.Store.FindSession(call.TokenId);
-        if (reply.Payload is SendCodeDTO { Status: VerificationStatus.Involved } code && session is not null && code.UserId == session.UserId)
-            call.Store.VerifiedSessions[session.Token] = DateTime.UtcNow.Add(call.Store.CodeLifetime);
-        return reply;
     }
 
     private static bool Verified(Call call) => call.TokenId is { } token && call.Store.VerifiedSessions.TryGetValue(token, out var until) && until > DateTime.UtcNow;

@@ -91,7 +91,7 @@ public static class SecurityOperations
             inactive.ActivationInformation = new ActivationInformation
             {
                 Email = user.Email, PhoneNumber = user.PhoneNumber,
-                MaskedEmail = Mask(user.Email, 2, user.Email.IndexOf('@')), MaskedPhoneNumber = Mask(user.PhoneNumber, 0, user.PhoneNumber.Length - 3)
+                MaskedEmail = MaskedEmail(user), MaskedPhoneNumber = MaskedPhone(user)
             };
             return new Reply(inactive);
         }
@@ -285,6 +285,10 @@ public static class SecurityOperations
             Id = b.Id, Name = b.Name, Description = b.Description, AlternativeName = b.AlternativeName
         }))
     };
+
+    /// <summary>The user's e-mail with all but the first two letters of the name hidden, and the mobile with all but the last three digits.</summary>
+    internal static string MaskedEmail(UserRecord u) => Mask(u.Email, 2, u.Email.IndexOf('@'));
+    internal static string MaskedPhone(UserRecord u) => Mask(u.PhoneNumber, 0, u.PhoneNumber.Length - 3);
 
     internal static string Mask(string text, int keepStart, int maskEnd)
     {

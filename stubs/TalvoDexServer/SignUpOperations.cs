@@ -75,8 +75,6 @@ public static class SignUpOperations
     private static T Refused<T>((string Code, string Message) why) where T : ResponseBaseDTO, new() =>
         new() { Successful = false, ErrorCode = why.Code, Message = why.Message };
 
-    private static string MaskedEmail(UserRecord u) => SecurityOperations.Mask(u.Email, 2, u.Email.IndexOf('@'));
-    private static string MaskedPhone(UserRecord u) => SecurityOperations.Mask(u.PhoneNumber, 0, u.PhoneNumber.Length - 3);
 
     /// <summary>A user that is not unsubscribed, by user name, e-mail, mobile or its customer's document number.</summary>
     private static UserRecord? Account(Store store, string? name)
@@ -147,6 +145,9 @@ public static class SignUpOperations
             : issued.Code.Code == sent.CodeValid?.Trim() ? issued.Valid : VerificationStatus.Failure;
         if (found && sent.Status != VerificationStatus.Failure) call.Store.Verifications.Remove(sent.RegId);
         if (found) sent.UserId = issued.Code.UserId;
+        // A right code of the caller's own user also verifies its session, for the statement and certificate PDFs.
+        if (sent.Status == VerificationStatus.Involved && call.Store.FindSession(call.TokenId) is { } session && session.UserId == sent.UserId)
+            call.Store.VerifiedSessions[session.Token] = DateTime.UtcNow.Add(call.Store.CodeLifetime);
         sent.CodeValid = null;
         return new Reply(sent);
     }
@@ -232,7 +233,7 @@ public static class SignUpOperations
         return new Reply(user is null ? new CustomerSignUpValidationResponseDTO { Successful = true } : new CustomerSignUpValidationResponseDTO
         {
             Successful = true, Exists = true, UserId = user.Id, Active = user.Status != (int)UserStatusType.Inactive,
-            CustomerEmail = MaskedEmail(user), CustomerPhone = MaskedPhone(user), Message = "Ya estás registrado; ingresa con tu usuario y contraseña."
+            CustomerEmail = SecurityOperations.MaskedEmail(user), CustomerPhone = SecurityOperations.MaskedPhone(user), Message = "Ya estás registrado; ingresa con tu usuario y contraseña."
         });
     }
 
@@ -389,7 +390,7 @@ public static class SignUpOperations
     {
         if (Account(call.Store, call.Read<ActivateAccountRequestDTO>().Username) is not { } user)
             return new Reply(Refused<ActivateAccountResponseDTO>(("USER_NOT_EXIST", Unknown)));
-        return new Reply(new ActivateAccountResponseDTO { Successful = true, UserId = user.Id, Username = user.Username, Email = MaskedEmail(user), PhoneNumber = MaskedPhone(user) });
+        return new Reply(new ActivateAccountResponseDTO { Successful = true, UserId = user.Id, Username = user.Username, Email = SecurityOperations.MaskedEmail(user), PhoneNumber = SecurityOperations.MaskedPhone(user) });
     }
 
     private static Reply SendPassword(Call call)

@@ -268,7 +268,7 @@ public sealed class Store
     public HashSet<Guid> AnsweredQuestions { get; } = new();
     /// <summary>Whether the payment gateway stand-in approves card and bank-transfer payments (setting ApprovePayments; it declines by default).</summary>
     public bool ApprovePayments { get; set; }
-    /// <summary>Sessions whose user validated a verification code, until when (DocumentOperations: the statement and certificate PDFs need it).</summary>
+    /// <summary>Sessions whose user validated a verification code (VerificationCode.ValidateVerificationCode), until when: the statement and certificate PDFs need it.</summary>
     public Dictionary<string, DateTime> VerifiedSessions { get; } = new();
     /// <summary>Files built for the customers, by token.</summary>
     public Dictionary<string, FileRecord> Files { get; } = new();
