@@ -179,6 +179,8 @@ public static class AccountOperations
             var number = store.Data.Addresses.Select(a => int.TryParse(a.ReferenceCode.Replace("DIR-", ""), out var n) ? n : 0).DefaultIfEmpty(5000).Max() + 1;
             address = new AddressRecord { Id = Guid.NewGuid(), CustomerId = customer.Id, ReferenceCode = $"DIR-{number}", Name = $"Dirección {own.Count + 1}" };
             store.Data.Addresses.Add(address);
+            if (own.Count == 0) // the cart kept while the customer had no address becomes the first address's
+                store.Data.Carts.Where(c => c.CustomerId == customer.Id && c.AddressId == Guid.Empty).ToList().ForEach(c => c.AddressId = address.Id);
         }
         var office = store.Data.BranchOffices.FirstOrDefault(b => b.City == city.Name)?.Id ?? customer.BranchOfficeId;
         if (address.ZoneId == Guid.Empty || address.BranchOfficeId != office)

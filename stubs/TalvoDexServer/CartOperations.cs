@@ -121,7 +121,7 @@ public static class CartOperations
     internal static CustomerRecord? CallerCustomer(Call call) =>
         call.Store.FindSession(call.TokenId) is { } session ? call.Store.CustomerOf(session.UserId) : null;
 
-    private static AddressRecord? DefaultAddress(Store store, CustomerRecord customer) =>
+    internal static AddressRecord? DefaultAddress(Store store, CustomerRecord customer) =>
         store.Data.Addresses.Where(a => a.CustomerId == customer.Id).OrderByDescending(a => a.IsDefault).FirstOrDefault();
 
     // ---- product information for a cart line -----------------------------------------------------
@@ -163,7 +163,8 @@ public static class CartOperations
     /// Prices the cart the app sends at the branch office of its address: quantities are cut to what the office has
     /// (and to the customer limit), lines that cannot be sold are dropped and kit components are kept within the kit's
     /// rules; a change answers STORECART_ERROR_REQUIRES_MERGE with the notes (the app takes the cart and shows them), a
-    /// coupon that does not apply COUPON_ERROR_REMOVE. A logged-in customer's cart is kept for the address (GetSaved).
+    /// coupon that does not apply COUPON_ERROR_REMOVE. A logged-in customer's cart is kept for the address (GetSaved), or
+    /// under no address while the customer has none.
     /// </summary>
     internal static StoreCartCalculatedResponseDTO Recalculate(Store store, StoreCartDTO cart, CustomerRecord? customer)
     {
@@ -201,10 +202,11 @@ public static class CartOperations
         var (coupon, problem) = Coupon(store, cart.CouponInformation?.CouponDiscountCode, gross);
         var discount = coupon is null ? 0 : Math.Round(gross * coupon.DiscountPercent / 100m, 0);
         CartRecord? record = null;
-        if (customer is not null && address is not null)
+        if (customer is not null && (address is not null || DefaultAddress(store, customer) is null))
         {
-            record = store.Data.Carts.FirstOrDefault(c => c.CustomerId == customer.Id && c.AddressId == address.Id);
-            if (record is null) store.Data.Carts.Add(record = new CartRecord { Id = Guid.NewGuid(), CustomerId = customer.Id, AddressId = address.Id });
+            var addressId = address?.Id ?? Guid.Empty; // a customer without any address keeps one cart, under no address
+            record = store.Data.Carts.FirstOrDefault(c => c.CustomerId == customer.Id && c.AddressId == addressId);
+            if (record is null) store.Data.Carts.Add(record = new CartRecord { Id = Guid.NewGuid(), CustomerId = customer.Id, AddressId = addressId });
             record.ClientCartId = cart.ClientCartId ?? record.ClientCartId;
             record.CouponCode = coupon?.Code;
             record.Items = kept.Select(l => l.Line).ToList();

@@ -274,7 +274,8 @@ public static class StartOperations
         };
     });
 
-    /// <summary>The customer's saved cart for the address (kept by StoreCart.RecalculateStoreCart), priced again in CartOperations.</summary>
+    /// <summary>The customer's saved cart for the address, or for no address while the customer has none (kept by
+    /// StoreCart.RecalculateStoreCart), priced again in CartOperations.</summary>
     private static Reply SavedCart(Call call) => ForCustomer(call, (session, user, customer) =>
     {
         var store = call.Store;
@@ -282,12 +283,13 @@ public static class StartOperations
         var address = request.CustomerAddressId == Guid.Empty
             ? store.Data.Addresses.FirstOrDefault(a => a.CustomerId == customer.Id && a.IsDefault)
             : store.Address(request.CustomerAddressId);
-        if (address is null || address.CustomerId != customer.Id)
+        if (address is null ? CartOperations.DefaultAddress(store, customer) is not null : address.CustomerId != customer.Id)
             return Failed<StoreCartGetSavedResponseDTO>("ADDRESS_NOT_FOUND", "La dirección no pertenece al cliente.");
-        var cart = store.Data.Carts.FirstOrDefault(c => c.CustomerId == customer.Id && c.AddressId == address.Id);
+        var addressId = address?.Id ?? Guid.Empty; // a customer without any address has one cart, under no address
+        var cart = store.Data.Carts.FirstOrDefault(c => c.CustomerId == customer.Id && c.AddressId == addressId);
         if (cart is null)
         {
-            cart = new CartRecord { Id = Guid.NewGuid(), CustomerId = customer.Id, AddressId = address.Id };
+            cart = new CartRecord { Id = Guid.NewGuid(), CustomerId = customer.Id, AddressId = addressId };
             cart.ClientCartId = "cart-" + cart.Id.ToString("N")[..8];
             store.Data.Carts.Add(cart);
         }

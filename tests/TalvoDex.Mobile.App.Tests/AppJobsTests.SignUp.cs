@@ -247,6 +247,45 @@ public partial class AppJobsTests
         await WaitForPageAsync(Welcome);
     }
 
+    [Fact]
+    public async Task CartCheckout_OfACustomerWithoutAnAddress_CompletesTheBillingData_AndTheCartGoesOnToTheNewAddress()
+    {
+        // The cart sends this customer to CompleteBillingInfoView only when StartupView is CategoryList,
+        // as `AppSettings__StartupView=CategoryList stubs/run.sh` runs it; the cart's view model reads it when it opens.
+        var startup = Evmeria.Core.Configuration.ConfigurationManager.Configuration["AppSettings:StartupView"];
+        Evmeria.Core.Configuration.ConfigurationManager.Configuration["AppSettings:StartupView"] = "CategoryList";
+        try
+        {
+            await LogInAsync("facturacion@talvodex.co");
+            await WaitForPageAsync("CategoriesView");
+            await RunAsync("pick UxCategoryCollectionView 0");
+            await RunAsync("pick UxProductCollection 1 Agregar");
+            await RunAsync("type uxQuantityEntry 2");
+            await RunAsync("tap Aceptar");
+            await RunAsync("tap uxShoppingCartControl");
+            Assert.Contains("debes registrar una dirección de entrega", await RunAsync("tap ProcessToCheckoutCommand"));
+            await RunAsync("tap uxAcceptButton");
+            await WaitForPageAsync("CompleteBillingInfoView");
+            foreach (var list in new[] { "UxStateRadAutoCompleteView 1", "UxCityRadAutoCompleteView 0", "UxNeighborhoodRadAutoCompleteView 0", "uxStreetTypePicker 0" })
+                await RunAsync("pick " + list);
+            foreach (var (entry, text) in new[] { ("uxNameRadEntry", "Julián"), ("uxSurnameRadEntry", "Castro"), ("uxStreetNumberRadEntry", "45"), ("uxSideLineRadEntry", "12"),
+                         ("uxSideLineNumberRadEntry", "30"), ("uxAddressTypeRadEntry", "Tienda") })
+                await RunAsync($"type {entry} {text}");
+            Assert.Contains("No olvides aceptar los Términos y Condiciones.", await RunAsync("tap Guardar"));
+            await RunAsync("tap Ok");
+            await RunAsync("tap uxAcceptTermsSwitch");
+            await RunAsync("tap Guardar");
+            Assert.Contains("Tu información ha sido guardada correctamente!", await RunAsync("tap Aceptar"));
+            await RunAsync("tap Ok");
+            await WaitForPageAsync("ShoppingCartView");
+            Assert.Contains("#uxCheckoutAddressesAddressList Calle 45 #12-30 Chapinero Bogotá", await RunAsync("tap ProcessToCheckoutCommand"));
+        }
+        finally
+        {
+            Evmeria.Core.Configuration.ConfigurationManager.Configuration["AppSettings:StartupView"] = startup;
+        }
+    }
+
     /// <summary>Opens a view as a modal page with the app's navigation service, as the app's own code does.</summary>
     private async Task OpenModalAsync(string view)
     {
