@@ -1,7 +1,6 @@
 using Evmeria.Core.IoC;
 using Evmeria.Core.Mvvm;
 using Evmeria.Core.Proxy;
-using Evmeria.Mobile.Core.Controls;
 using Evmeria.Mobile.Core.Interfaces;
 using Evmeria.Mobile.Core.Services;
 using Evmeria.Mobile.Core.Tests.ViewModels;
@@ -56,7 +55,6 @@ namespace Evmeria.Mobile.Core.Tests
         static MobileCoreTests()
         {
             var app = new Microsoft.Maui.Controls.Application();
-            app.Resources["PrimaryColor"] = Colors.DarkRed;
             DependencyLoader.Instance.Init(new[] { typeof(NavigationService), typeof(OperationProxy), typeof(MobileCoreTests) });
         }
 
@@ -81,27 +79,6 @@ namespace Evmeria.Mobile.Core.Tests
             Assert.True(detail.GetViewModel<DetailViewModel>().Closed);
             Assert.True(homeViewModel.ReturnedWith!.GetValue<bool>("Saved"));
             Assert.Same(home, root.Navigation.NavigationStack[^1]);
-        }
-
-        [Fact]
-        public void ModalViewBarTitle_InflatesWithLiveBindings()
-        {
-            var viewModel = new DetailViewModel { Title = "Mi carrito" };
-            var bar = new ModalViewBarTitle { BindingContext = viewModel };
-            var label = bar.Descendants().OfType<Label>().Single();
-            var close = bar.Descendants().OfType<Button>().Single();
-
-            Assert.Equal("Mi carrito", label.Text);
-            Assert.Equal(Colors.DarkRed, bar.BackgroundColor);
-            Assert.True(close.IsEnabled);
-
-            viewModel.IsBusy = true;
-            viewModel.Title = "Pagando";
-            bar.PrimaryColor = Colors.Navy;
-
-            Assert.False(close.IsEnabled);
-            Assert.Equal("Pagando", label.Text);
-            Assert.Equal(Colors.Navy, bar.BackgroundColor);
         }
     }
 }

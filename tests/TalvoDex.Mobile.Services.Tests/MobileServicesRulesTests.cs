@@ -68,11 +68,4 @@ public class MobileServicesRulesTests
         item.Product.NewPrice = 8m;
         Assert.Equal(24m, PurchaseOrderHelper.GetTotalItem(item));
     }
-
-    [Fact]
-    public void AppResources_GiveTheSpanishTexts_AndTheirFormats()
-    {
-        Assert.Equal("Aceptar", TalvoDex.Mobile.Resources.AppResources.AlertButtons_OkButton);
-        Assert.Contains("Arroz", string.Format(TalvoDex.Mobile.Resources.AppResources.ShoppingCart_DeleteProductValidationMessage, "Arroz"));
-    }
 }

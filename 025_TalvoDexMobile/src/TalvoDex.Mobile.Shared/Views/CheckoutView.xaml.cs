@@ -2,7 +2,6 @@ using TalvoDex.Mobile.Entity;
 using CommunityToolkit.Mvvm.Input;
 using TalvoDex.Core.Shared;
 using TalvoDex.Mobile.Services;
-using TalvoDex.Mobile.Services.Interfaces;
 using System.Reflection.Metadata.Ecma335;
 using TalvoDex.Mobile.Resources;
 using TalvoDex.Core.DTO;

@@ -3,8 +3,6 @@ using TalvoDex.Core.DTO;
 using System.Collections.Specialized;
 using Telerik.Maui.Controls;
 using Telerik.Maui.Controls.AutoComplete;
-using Evmeria.Core.Api.Entity;
-using TalvoDex.Mobile.Services.Interfaces;
 
 namespace TalvoDex.Mobile.Controls;
 
@@ -153,23 +151,5 @@ public partial class SignUpCompleteBillingInfoControl : ContentView
     private void UxNeighborhoodRadAutoCompleteView_TextChanged(object? sender, TextChangedEventArgs e)
     {
         NeighborhoodChanged?.Invoke(e, new EventArgs());
-    }
-
-    ICapturaTarjetaService _capturaTarjetaService;
-
-    public void Bind(Usuario Usuario)
-    {
-        _Avatar.Source = ImageSource.FromUri(new Uri(Usuario?.UrlAvatar ?? string.Empty));
-        _Nombre.Text = $"{Usuario?.Nombre} {Usuario?.PrimerApellido}";
-        _Casa.Text = $"Residente • {Usuario?.Vecindario.Direccion}";
-        /*Comunidad*/
-        _CommunityText.Text = Usuario?.Vecindario.Comunidad.Nombre;
-        _CommunityDescription.Text = Usuario?.Vecindario.Comunidad.Direccion;
-
-        _Brand.Text = Usuario?.TarjetaPago.Marca;
-        var ultimos = Usuario?.TarjetaPago.NumeroTarjeta;
-        if (ultimos?.Length >= 4)
-            ultimos = ultimos[^4..];
-        _CardLast4.Text = $"Termina con {ultimos}";
     }
 }
