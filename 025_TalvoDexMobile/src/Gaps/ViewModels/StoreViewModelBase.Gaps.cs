@@ -455,8 +455,12 @@ internal abstract partial class StoreViewModelBase
         }
     }
 
-    /// <summary>Adds a related product card to the shopping cart.</summary>
-    protected virtual Task AddProductCardAsync(RelatedProductStoreCardUI productCard, string? source = null, bool overrideQuantity = false, bool fromNumericInput = false) => Task.CompletedTask;
+    /// <summary>Adds a related product card to the shopping cart with its quantity, as a store card's quantity goes into it.</summary>
+    protected virtual async Task AddProductCardAsync(RelatedProductStoreCardUI productCard, string? source = null, bool overrideQuantity = false, bool fromNumericInput = false)
+    {
+        var product = productCard.RelatedProductInformation;
+        await AddItemToShoppingCartAsync(new() { ProductBranchOfficeId = product.ProductBranchOfficeId, Quantity = productCard.Quantity, ProductName = product.Name, OverrideQuantity = overrideQuantity });
+    }
 
     /// <summary>Shows the promotional banners of a store section, as SearchResultsViewModel shows a category's.</summary>
     protected async Task LoadBannersAsync(BannerSection bannerSection)
