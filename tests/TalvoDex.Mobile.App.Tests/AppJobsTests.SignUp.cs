@@ -153,6 +153,17 @@ public partial class AppJobsTests
         await RunAsync("type uxPasswordRadEntry Nueva2026x");
         await RunAsync("tap uxLoginButton");
         await WaitForPageAsync("CategoriesView");
+
+        // The answered security question asked for the contact data: the store's notice leads to it until it is saved.
+        Assert.Contains("(popup) [label] Actualiza tus datos de contacto", await RunAsync("show"));
+        await RunAsync("tap Actualizar mis datos");
+        await WaitForPageAsync("UpdateCustomerInformationView");
+        await RunAsync("type uxMobileNumberRadEntry 3157654321");
+        Assert.Contains("Actualizado exitoso.", await RunAsync("tap Guardar"));
+        await RunAsync("tap Ok");
+        await WaitForPageAsync("CategoriesView");
+        await RunAsync("tab Marcas");
+        Assert.DoesNotContain("Actualiza tus datos de contacto", await RunAsync("tab Tienda"));
     }
 
     [Fact]

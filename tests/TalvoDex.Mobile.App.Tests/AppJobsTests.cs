@@ -220,7 +220,8 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
         Assert.Contains("#uxProductPriceLabel $ 6.800", detail);
         Assert.Contains("#uxProductNewPriceLabel $ 6.120", detail);
         Assert.Contains("#uxProductDiscountLabel -10%", detail);
-        Assert.Contains("#uxRelatedProducts Arroz blanco 500 g", detail);
+        Assert.Contains("#uxRelatedProductsList $ 3.200 $ 3.200 Arroz blanco 500 g", detail);
+        Assert.Contains("[nothing to tap named AddRelatedProductCardToFavoritesCommand", await RunAsync("pick uxRelatedProductsList 2 AddRelatedProductCardToFavoritesCommand"));
 
         await RunAsync("tap uxProductCardDetailImages");
         Assert.Equal("ImageDetailViewerView", HostBridge.CurrentPage?.GetType().Name);
@@ -248,15 +249,25 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
         await LogInWithAnEmptyCartAsync();
         await RunAsync("pick UxCategoryCollectionView 0");
         await RunAsync("pick UxProductCollection 1");
+        foreach (var (card, quantity) in new[] { (0, 2), (1, 3) })
+        {
+            await RunAsync($"pick uxRelatedProductsList {card} OpenRelatedProductNumericInputPopupCommand");
+            await RunAsync("type uxQuantityEntry " + quantity);
+            await RunAsync("tap Aceptar");
+        }
         await RunAsync("tap Agregar");
         await RunAsync("type uxQuantityEntry 2");
         await RunAsync("tap Aceptar");
         var store = await RunAsync("show");
-        Assert.True(store.Contains("[badge] 1"), store);
+        Assert.True(store.Contains("[badge] 3"), store);
 
         var cart = await RunAsync("tap uxShoppingCartControl");
         Assert.Contains("== ShoppingCartView", cart);
-        Assert.True(cart.Contains("Fríjol rojo 500 g UND $ 6.120 $ 6.800"), cart);
+        Assert.True(cart.Contains("Fríjol rojo 500 g UND $ 6.120 $ 6.800") && cart.Contains("Arroz blanco 500 g UND $ 3.200 $ 3.200 Total $ 6.400")
+            && cart.Contains("Aceite de girasol 1 L UND $ 10.115 $ 11.900 Total $ 36.111"), cart);
+        await RunAsync("tap uxEmptyCartButton");
+        Assert.Contains("Tu carrito está vacío", await RunAsync("tap Aceptar"));
+        await RunAsync("tap uxCloseModalButton");
     }
 
     [Fact]

@@ -377,8 +377,29 @@ internal abstract partial class StoreViewModelBase
         await RefreshProductCardsQuantityCartCacheLoaded();
     }
 
-    /// <summary>The customer is asked to update the contact information when the backend asks for it.</summary>
-    protected Task ValidateUpdateCustomerInformationAsync() => Task.CompletedTask;
+    private bool _isUpdateCustomerInformationOpen;
+    private ICommand? _updateCustomerInformationCommand;
+
+    /// <summary>True while the notice that asks for the contact data (UpdateCustomerInformationControl) is open.</summary>
+    public bool IsUpdateCustomerInformationOpen { get => _isUpdateCustomerInformationOpen; set => SetProperty(ref _isUpdateCustomerInformationOpen, value); }
+
+    /// <summary>The notice's button: the customer updates the contact data of the current address.</summary>
+    public ICommand UpdateCustomerInformationCommand => _updateCustomerInformationCommand ??= new Command(async () => await ExcecuteFuncAsync(async () =>
+    {
+        IsUpdateCustomerInformationOpen = false;
+        await _navigationService.NavigateToModalAsync(ViewNames.UpdateCustomerInformationView, new NavigationParameters
+        {
+            { Constants.Variables.Address, await CustomerHelper.GetAddressAsync() },
+        });
+    }));
+
+    /// <summary>The logged-in customer is asked to update the contact information when a verification asked for it (the stored request is the user's).</summary>
+    protected async Task ValidateUpdateCustomerInformationAsync()
+    {
+        var request = CustomerHelper.GetUpdateCustomerInformationRequest();
+        var account = request is null || IsUserAuthenticated.Equals(false) ? null : await _securityService.GetAccountAsync();
+        IsUpdateCustomerInformationOpen = account?.User is not null && account.User.Id.Equals(request!.UserId);
+    }
 
     /// <summary>Reloads the banners of a store section.</summary>
     protected virtual async void RefreshBanner(BannerSection bannerSection)

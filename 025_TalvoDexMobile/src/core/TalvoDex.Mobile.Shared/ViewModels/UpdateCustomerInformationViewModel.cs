@@ -97,6 +97,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 if (response.IsValidResponse())
                 {
                     _allowCloseView = true;
+                    CustomerHelper.SetUpdateCustomerInformationRequest(null);
 
                     var branchOffice = await CustomerHelper.GetBranchOfficeAsync();
                     var syncCustomerAddressResponse = await _customerCacheService.Sync(branchOffice.Id); //Actualiza offline el nuevo correo, celular y/o teléfono
