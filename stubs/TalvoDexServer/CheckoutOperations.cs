@@ -22,6 +22,7 @@ public static class CheckoutOperations
     {
         handlers[Ops.CustomerManaged.GetAddressesByCustomerId] = Addresses;
         handlers[Ops.CustomerManaged.UpdateCustomerInformation] = UpdateContact;
+        handlers[Ops.CustomerActiveInformation.UpdateContactMeans] = UpdateContactMeans;
         handlers[Ops.StoreCart.StoreCartGroupValidations] = call => ForCustomer(call, (_, _, customer) =>
         {
             var (answer, group) = Validated(call.Store, call.Read<StoreCartGroupValidateRequestDTO>().Entity, customer);
@@ -88,6 +89,23 @@ public static class CheckoutOperations
             : null;
         if (problem is null) (user.Email, user.PhoneNumber) = (email, mobile);
         return new Reply(new UpdateCustInformationResponseDTO { Successful = problem is null, Message = problem ?? "Actualizamos tus datos de contacto." });
+    });
+
+    /// <summary>UpdateContactMeans (Mis Tarjetas, a new card's e-mail): keeps the e-mail and phone number that the request sends.</summary>
+    private static Reply UpdateContactMeans(Call call) => ForCustomer(call, (_, user, _) =>
+    {
+        var request = call.Read<CustomerActiveInformationContactMeansSaveChangesRequestDTO>();
+        var email = request.Email?.Trim().ToLowerInvariant() ?? "";
+        var phone = request.PhoneNumber?.Trim() ?? "";
+        string? problem = email.Length > 0 && !System.Net.Mail.MailAddress.TryCreate(email, out _) ? "El correo no es válido."
+            : call.Store.Data.Users.Any(u => u.Id != user.Id && email.Length > 0 && u.Email.Equals(email, StringComparison.OrdinalIgnoreCase)) ? "Ese correo ya está registrado."
+            : null;
+        if (problem is null)
+            (user.Email, user.PhoneNumber) = (email.Length > 0 ? email : user.Email, phone.Length > 0 ? phone : user.PhoneNumber);
+        return new CustomerActiveInformationContactMeansSaveChangesResponseDTO
+        {
+            Successful = problem is null, Message = problem ?? "Actualizamos tus datos de contacto.", UserMessage = problem!, Entity = new()
+        };
     });
 
     // ---- the validated order and coupons --------------------------------------------------------

@@ -1,5 +1,6 @@
 // Tests of the TalvoDex backend stand-in for this project (not the real backend): "Mis Direcciones" and the consents of
-// "Mi Cuenta", called the way AddressFormViewModel, AddressesViewModelBase and MyAccountViewModel call them. They use
+// "Mi Cuenta" and the contact means of "Mis Tarjetas", called the way AddressFormViewModel, AddressesViewModelBase,
+// MyAccountViewModel and MyCreditCardsViewModel call them. They use
 // the customer C-1006 (datos@talvodex.co), and C-1005 (compras@talvodex.co) only for refusals that change nothing.
 using Evmeria.Core.Api.Helpers;
 using Evmeria.Core.Proxy;
@@ -92,5 +93,23 @@ public class AccountTests
         Assert.True(terms.Successful && promotions.Successful, terms.Message + promotions.Message);
         Assert.Equal(DateTime.Today, again.TermsAndConditions?.Date);
         Assert.True(again.ReceivePromotionalCommunications);
+    }
+
+    [Fact]
+    public async Task TheContactMeansSaved_AreReadBackInTheCustomersInformation_AndAnotherUsersEmailIsRefused()
+    {
+        var proxy = await LoggedInAsync("datos@talvodex.co");
+        Task<CustomerActiveInformationContactMeansSaveChangesResponseDTO> SaveAsync(string email) =>
+            CallAsync<CustomerActiveInformationContactMeansSaveChangesResponseDTO>(proxy, Ops.CustomerActiveInformation.UpdateContactMeans,
+                new CustomerActiveInformationContactMeansSaveChangesRequestDTO { Email = email });
+
+        var taken = await SaveAsync("cliente@talvodex.co");
+        var saved = await SaveAsync("Lucia.Datos@talvodex.co");
+        var email = (await FullInfoAsync(proxy)).BasicInformation.Email;
+        await SaveAsync("datos@talvodex.co");
+
+        Assert.False(taken.Successful);
+        Assert.True(saved.Successful, saved.Message);
+        Assert.Equal("lucia.datos@talvodex.co", email);
     }
 }
