@@ -184,7 +184,8 @@ public static class CartOperations
             var line = new LineRecord
             {
                 InternalId = item.InternalId == Guid.Empty ? Guid.NewGuid() : item.InternalId, ProductId = product.Id, Quantity = item.Quantity,
-                Components = (item.Components ?? new()).Select(c => new ComponentLineRecord { InternalId = c.InternalId, ProductId = c.ProductBranchOfficeId, Quantity = c.Quantity }).ToList()
+                Components = (item.Components ?? new()).Select(c => new ComponentLineRecord { InternalId = c.InternalId, ProductId = c.ProductBranchOfficeId, Quantity = c.Quantity }).ToList(),
+                Markings = item.Markings ?? new()
             };
             if (product.Type == Kit && !KeepKitRules(store, product, line, notes)) continue;
             var priced = Quote(store, line, product, office, used);
@@ -284,7 +285,8 @@ public static class CartOperations
 
     /// <summary>
     /// The saved cart priced again at its address's office (for StoreCart.GetSaved): a line the office cannot sell is
-    /// marked SoldOut and left out of the totals, another is cut to what is available; the record itself is not changed
+    /// marked SoldOut and left out of the totals, another is cut to what is available, with its markings priced in the
+    /// totals as a recalculation prices them; the record itself is not changed
     /// (only its lines get an InternalId once).
     /// </summary>
     internal static UIStoreCartDTO Saved(Store store, CartRecord cart)
@@ -301,6 +303,7 @@ public static class CartOperations
             var soldOut = priced.Available == 0;
             if (!soldOut && priced.Available < line.Quantity)
                 priced = priced with { Line = new LineRecord { InternalId = line.InternalId, ProductId = line.ProductId, Quantity = priced.Available, Components = line.Components } };
+            priced = priced with { Markings = MarkingOperations.PriceMarkings(store, product, priced.Line.Quantity, line.Markings, new()) };
             if (!soldOut) { Take(used, priced); counted.Add(priced); }
             result.StoreItemCartCollection.Add(SavedItem(store, priced, soldOut, office));
         }
@@ -331,7 +334,7 @@ public static class CartOperations
             Price = l.ListUnit, NewPrice = l.NewUnit, Discount = l.ListUnit - l.NewUnit, DiscountPercentage = p.DiscountPercent,
             Quantity = l.Line.Quantity, MaxQuantity = l.Available, CustomerLimit = p.CustomerLimit, SoldOut = soldOut,
             SubTotalGross = l.Gross, SubTotalNet = l.Net, PriceFormatted = Money(l.ListUnit), NewPriceFormatted = Money(l.NewUnit),
-            SubTotalGrossFormatted = Money(l.Gross), SubTotalNetFormatted = Money(l.Net), TotalItemFormatted = Money(l.Net),
+            SubTotalGrossFormatted = Money(l.Gross), SubTotalNetFormatted = Money(l.Net), TotalItemFormatted = Money(l.Net), MarkingsInformation = l.Markings,
             DynamicKit = kit is null ? null! : new UIStoreCartDynamicKitDTO
             {
                 FixedQuantity = kit.FixedQuantity, OptionalQuantity = kit.OptionalQuantity, Observations = kit.Observations,

@@ -88,6 +88,8 @@ public sealed class LineRecord
 {
     public Guid InternalId; public Guid ProductId; public int Quantity; public decimal UnitPrice; public decimal TaxPercent;
     public List<ComponentLineRecord> Components = new();
+    /// <summary>The markings the app sent with the line (StoreItemCartDTO.Markings), priced again when the cart is read.</summary>
+    public List<TalvoDex.Core.DTO.StoreCartMarkingDTO> Markings = new();
 }
 public sealed class CartRecord { public Guid Id; public string ClientCartId = ""; public Guid CustomerId; public Guid AddressId; public string? CouponCode; public List<LineRecord> Items = new(); }
 /// <summary>A favourite list of a customer: its name and the products in it (ProductIds, in the order they were added).</summary>

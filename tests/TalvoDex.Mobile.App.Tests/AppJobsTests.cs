@@ -338,6 +338,8 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
         marking = await RunAsync("type uxMarkingMessageEditor Feliz cumpleaños Ana María");
         Assert.True(marking.Contains("Leyenda Reverso de la etiqueta") && marking.Contains("Feliz cumpleaños Ana Cantidad"), marking);
         Assert.Contains("Tu información ha sido guardada correctamente!", await RunAsync("tap Guardar"));
+        Assert.Contains("Leyenda Reverso de la etiqueta 2 Feliz cumpleaños Ana 1.600", await RunAsync("tap Ok"));
+        Assert.Contains("Ir a pagar ($ 5.884)", await RunAsync("tap uxCloseModalButton"));
     }
 
     [Fact]

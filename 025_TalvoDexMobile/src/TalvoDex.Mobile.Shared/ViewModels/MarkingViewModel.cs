@@ -375,6 +375,8 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 item.MarkingValue = marking.MarkingCost;
             }
 
+            // The line goes to the server again with its markings, which price them in the cart's total.
+            await _shoppingCartService.AddItemAsync(_product.Quantity, _product.Product.Id, true);
             await _shoppingCartService.SaveAsync();
             UserDialogs.Instance.HideHud();
 

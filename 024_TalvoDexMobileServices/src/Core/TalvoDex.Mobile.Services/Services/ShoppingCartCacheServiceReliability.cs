@@ -222,6 +222,7 @@ namespace TalvoDex.Mobile.Services
 
         public async Task LoadCacheAsync(StoreCartGetSavedRequestDTO storeCartGetSavedRequest)
         {
+            var (markings, markingsTokenId) = (_shoppingCart?.MarkingPurchaseCollection, _backedTokeId);
             await ClearAsync();
 
             var shoppingCart = await this.GetAsync();
@@ -253,6 +254,10 @@ namespace TalvoDex.Mobile.Services
 
                         shoppingCart.Items.Add(shoppingCartItem);
                     }
+
+                    // The saved cart prices a line's markings; what they are (type, position, message) is kept here, for the same user.
+                    if (markings is not null && markingsTokenId.Equals(_backedTokeId))
+                        shoppingCart.MarkingPurchaseCollection.AddRange(markings.Where(m => shoppingCart.Items.Any(i => i.Product.Id == m.ProductBranchOfficeId)));
 
                     ShoppingCartMappers.MapUserMessages(storeCartGetSavedResponse.Data.Payload.Entity.UIMessageUserCollection, shoppingCart);
                     ShoppingCartMappers.MapSubtotals(storeCartGetSavedResponse.Data.Payload.Entity.SubTotals, shoppingCart);
