@@ -340,6 +340,10 @@ public sealed class Phone
             case Switch toggle:
                 toggle.IsToggled = !toggle.IsToggled;
                 return true;
+            case RadioButton radio:
+                // A tap checks a radio button, never unchecks it.
+                radio.IsChecked = true;
+                return true;
             case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } tap:
                 tap.SendTapped(view);
                 return true;
@@ -353,10 +357,10 @@ public sealed class Phone
         var found = Find(page, name);
         if (found is ItemsView items && index >= 0 && index < items.GetItemViews().Count
             && new Element[] { items.GetItemViews()[index] }.Concat(Visible(items.GetItemViews()[index])).OfType<View>()
-                .FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) is { } target)
+                .FirstOrDefault(v => v is RadioButton || v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) is { } target)
         {
-            // The item's own tap handler takes the tap, as on the phone.
-            target.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(target);
+            // The item's own tap handler (or its radio button) takes the tap, as on the phone.
+            TryTap(target);
             return;
         }
 

@@ -379,12 +379,19 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
             await RunAsync("tap Aceptar");
             await RunAsync("tap uxShoppingCartControl");
             await RunAsync("tap ProcessToCheckoutCommand");
-            await RunAsync("pick uxCheckoutAddressesAddressList 0");
+            // The other address, by its radio button.
+            await RunAsync("pick uxCheckoutAddressesAddressList 1");
             await RunAsync("tap uxCheckoutAddressesSelectAddress");
             await WaitForPageAsync("CheckoutView");
+            var slot = "";
+            if (method.StartsWith("Contra"))
+            {
+                Assert.Contains("[browser] https://www.talvodex.co/terminos-y-condiciones", await RunAsync("tap Términos y condiciones"));
+                slot = System.Text.RegularExpressions.Regex.Match(await RunAsync("pick uxCheckoutOrderScheduler 2"), @"#uxCheckoutOrderScheduler ([^(\n]+) \(").Groups[1].Value;
+            }
             if (method.StartsWith("PSE"))
             {
-                await RunAsync("tap uxCheckoutCoupon");
+                Assert.Contains("#uxCouponsCollection 10% en tu primera compra BIENVENIDA10", await RunAsync("tap uxCheckoutCoupon"));
                 await RunAsync("type CouponDiscountCode NOEXISTE");
                 Assert.Contains("El cupón NOEXISTE no existe.", await RunAsync("tap Aplicar"));
                 await RunAsync("tap Ok");
@@ -403,7 +410,8 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
             Assert.Contains("No olvides aceptar los Términos y Condiciones.", await RunAsync("tap Continuar"));
             await RunAsync("tap Ok");
             await RunAsync("tap uxCheckoutAcceptTerms");
-            Assert.Contains("#uxCheckoutResumeList TalvoDex " + method, await RunAsync("tap Continuar"));
+            var resume = await RunAsync("tap Continuar");
+            Assert.True(resume.Contains("[label] Carrera 68 # 5-10") && resume.Contains("#uxCheckoutResumeList TalvoDex " + method), resume);
             await RunAsync("tap Realizar pedido");
             var placed = await RunAsync("tap Aceptar");
             if (method.StartsWith("Tarjeta"))
@@ -416,15 +424,15 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
                 Assert.Matches(@"\[web\] https://pagos\.talvodex\.co/pse/PED-\d+", placed);
                 continue;
             }
-            var number = System.Text.RegularExpressions.Regex.Match(placed, @"Recibimos tu pedido PED-(\d+) por \$ 25\.704\.").Groups[1].Value;
-            Assert.True(number.Length > 0, placed);
+            var number = System.Text.RegularExpressions.Regex.Match(placed, @"Recibimos tu pedido PED-(\d+) por \$ 25\.704; lo entregamos el ([^.]+)\.");
+            Assert.True(number.Success && slot.Length > 0 && number.Groups[2].Value == slot, placed);
             var ending = await RunAsync("tap Ok");
             Assert.True(ending.Contains("== PaymentEndingView") && ending.Contains("¡Tu pedido se realizó con éxito!"), ending);
             await RunAsync("tap Cerrar");
             await WaitForPageAsync("CategoriesView");
             Assert.Contains("[badge] 0", await RunAsync("show"));
             await RunAsync("tab Cuenta");
-            Assert.Contains($" {int.Parse(number)} {DateTime.Today:dd/MM/yyyy} $ 25.704", await RunAsync("tap Mis compras"));
+            Assert.Matches($@" {int.Parse(number.Groups[1].Value)} {DateTime.Today:dd/MM/yyyy} \$ 25\.704 [^|]*Bodega: Carrera 68 # 5-10", await RunAsync("tap Mis compras"));
         }
     }
 

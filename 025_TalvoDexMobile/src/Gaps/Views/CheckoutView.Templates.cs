@@ -1,5 +1,7 @@
 using Microsoft.Maui.Controls;
+using TalvoDex.Core.DTO;
 using TalvoDex.Mobile.Entity;
+using TalvoDex.Mobile.Resources;
 using TalvoDex.Mobile.Shared.ViewModels;
 
 namespace TalvoDex.Mobile.Shared.Views;
@@ -7,7 +9,7 @@ namespace TalvoDex.Mobile.Shared.Views;
 /// <summary>
 /// Gap (missing from the first commit): what the checkout page written in code
 /// (<c>MainTalvoDex/TalvoDex.Mobile/Shared/Views/CheckoutView.xaml.cs</c>) uses and no piece of the class holds: the
-/// constructor, the item templates of its lists (a checkout of the slide view: its title, subtotal, payment method and coupon, which open their views, and total; a deleted
+/// constructor, the item templates of its lists (a checkout of the slide view: its title, subtotal, payment method and coupon, which open their views, the delivery slots to choose from, and total; a deleted
 /// product: its name) and the handlers of its previous/next buttons, which move through the checkouts of the slide view
 /// and have CheckoutViewModel process each one (the last one with its purchase order).
 /// </summary>
@@ -29,9 +31,13 @@ public partial class CheckoutView
         paymentMethod.GestureRecognizers.Add(PageCommandTap(nameof(CheckoutViewModel.OpenPaymentMethodViewCommand)));
         var coupon = new Label { StyleId = "uxCheckoutCoupon", Text = "Cupón" };
         coupon.GestureRecognizers.Add(PageCommandTap(nameof(CheckoutViewModel.NavigateToCouponViewCommand)));
+        var orderScheduler = new Picker { StyleId = "uxCheckoutOrderScheduler", Title = AppResources.Checkout_OrderScheduler_Label, ItemDisplayBinding = new Binding(nameof(OrderSchedulerDTO.Name)) };
+        orderScheduler.SetBinding(Picker.ItemsSourceProperty, nameof(CheckoutInformationUI.OrderSchedulers));
+        orderScheduler.SetBinding(Picker.SelectedItemProperty, nameof(CheckoutInformationUI.SelectedOrderScheduler));
+        orderScheduler.SetBinding(VisualElement.IsVisibleProperty, nameof(CheckoutInformationUI.AllowDispatchScheduler));
         var total = new Label();
         total.SetBinding(Label.TextProperty, new Binding(nameof(CheckoutInformationUI.TotalOrder), stringFormat: "Total {0}"));
-        return new VerticalStackLayout { title, subtotal, paymentMethod, coupon, total };
+        return new VerticalStackLayout { title, subtotal, paymentMethod, coupon, orderScheduler, total };
     }
 
     /// <summary>A tap that runs the page's command with the checkout of the item.</summary>

@@ -8,9 +8,9 @@ namespace TalvoDex.Core.Shared.Enums
         StoreCreateOrder,
         AddToCart,
         Checkout,
-        Create,
         Payment,
         RECALCULATE_STORECART_INFORMATION = RecalculateStoreCart,
-        Validate = StoreCartValidations
+        Validate = StoreCartValidations,
+        Create = Payment
     }
 }
