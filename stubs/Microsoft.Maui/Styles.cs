@@ -116,12 +116,20 @@ namespace Microsoft.Maui.Controls
     public sealed class DataTrigger : TriggerBase
     {
         private BindableProperty? _watch;
+        private BindingBase? _binding;
+        private readonly List<BindableObject> _targets = new();
         public DataTrigger(Type targetType) : base(targetType) { }
-        public BindingBase? Binding { get; set; }
+        /// <summary>A binding set once the trigger is attached (its x:Reference names a later element) is followed from then on.</summary>
+        public BindingBase? Binding
+        {
+            get => _binding;
+            set { _binding = value; foreach (var target in _targets.ToList()) AttachTo(target); }
+        }
         public object? Value { get; set; }
 
         internal override void AttachTo(BindableObject target)
         {
+            if (!_targets.Contains(target)) _targets.Add(target);
             _watch ??= WatchProperty((b, v) => SetActive(b, Matches(v, Value)));
             if (Binding != null) target.SetBinding(_watch, Binding);
             SetActive(target, Matches(target.GetValue(_watch), Value));
@@ -129,6 +137,7 @@ namespace Microsoft.Maui.Controls
 
         internal override void DetachFrom(BindableObject target)
         {
+            _targets.Remove(target);
             if (_watch != null) { target.RemoveBinding(_watch); target.ClearValue(_watch); }
             Forget(target);
         }

@@ -201,6 +201,7 @@ public sealed class Phone
             Button button => $"[button] {name}{button.Text}",
             ImageButton => $"[button] {name}",
             Switch toggle => $"[switch] {name}{(toggle.IsToggled ? "on" : "off")}",
+            Telerik.Maui.Controls.RadCheckBox check => $"[check] {name}{(check.IsChecked == true ? "on" : "off")}",
             DatePicker datePicker => $"[date] {name}{datePicker.Date:yyyy-MM-dd}",
             WebView web => $"[web] {name}{(web.Source as UrlWebViewSource)?.Url}",
             Telerik.Maui.Controls.RadPdfViewer pdf => $"[pdf] {name}{pdf.Document?.Data.Length ?? 0} bytes {System.Text.Encoding.ASCII.GetString(pdf.Document?.Data.Take(8).ToArray() ?? [])}",
@@ -288,6 +289,7 @@ public sealed class Phone
            ?? elements.FirstOrDefault(e => e is Button b && b.Text == nameOrText || e is Label l && l.Text == nameOrText || e is Entry en && en.Placeholder == nameOrText)
            ?? elements.FirstOrDefault(e => Runs(page, e, nameOrText) || e is InputView input && BoundTo(input, InputView.TextProperty)
                || e is Switch toggle && BoundTo(toggle, Switch.IsToggledProperty)
+               || e is Layout layout && BoundTo(layout, BindableLayout.ItemsSourceProperty)
                || e is Telerik.Maui.Controls.RadRatingBase rating && BoundTo(rating, Telerik.Maui.Controls.RadRatingBase.ValueProperty))
            // A view built in code keeps its x:Name only as the page's field.
            ?? page?.GetType().GetField(nameOrText, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(page) as Element;
@@ -340,6 +342,9 @@ public sealed class Phone
             case Switch toggle:
                 toggle.IsToggled = !toggle.IsToggled;
                 return true;
+            case Telerik.Maui.Controls.RadCheckBox check:
+                check.Toggle();
+                return true;
             case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } tap:
                 tap.SendTapped(view);
                 return true;
@@ -362,6 +367,10 @@ public sealed class Phone
 
         switch (found)
         {
+            case Layout layout when BindableLayout.GetItemsSource(layout) != null && index >= 0 && index < layout.Children.Count:
+                // An item of a bindable layout takes the tap as a tapped element does (its check box, its button).
+                TapOn(layout.Children[index] as Element);
+                break;
             case Telerik.Maui.Controls.RadSlideView slides:
                 slides.CurrentIndex = index;
                 slides.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault()?.SendTapped(slides);

@@ -161,13 +161,45 @@ internal abstract partial class StoreViewModelBase
     /// <summary>The filter items of every filter section.</summary>
     protected IEnumerable<FilterItemDTO> FiltersCollection => FilterSectionCollection?.SelectMany(s => s.Items) ?? Enumerable.Empty<FilterItemDTO>();
 
-    /// <summary>The selectable filter options.</summary>
-    public ObservableList<ProductBrandUI> Manufacturers { get; set; } = new();
-    public ObservableList<ProductBrandUI> ProductBrands { get; set; } = new();
-    public ObservableList<ProductBrandUI> Classifications { get; set; } = new();
+    private ObservableList<ProductBrandUI> _manufacturers = new();
+    private ObservableList<ProductBrandUI> _productBrands = new();
+    private ObservableList<ProductBrandUI> _classifications = new();
+    private ObservableList<SortStructure> _sortOptions = new();
+    private string _selectedSortOptionText = string.Empty;
+    private int _totalOptionsSelected;
+
+    /// <summary>The selectable filter options: the filter popup's "Fabricantes", "Marcas" and "Categorias".</summary>
+    public ObservableList<ProductBrandUI> Manufacturers { get => _manufacturers; set => SetProperty(ref _manufacturers, value); }
+    public ObservableList<ProductBrandUI> ProductBrands { get => _productBrands; set => SetProperty(ref _productBrands, value); }
+    public ObservableList<ProductBrandUI> Classifications { get => _classifications; set => SetProperty(ref _classifications, value); }
+
+    /// <summary>How many options of each filter section are checked (the section titles of the filter popup).</summary>
+    public int ManufacturersSelected => Manufacturers.Count(x => x.IsSelected);
+    public int ProductBrandsSelected => ProductBrands.Count(x => x.IsSelected);
+    public int ClassificationsSelected => Classifications.Count(x => x.IsSelected);
+
+    /// <summary>How many filter options apply to the products (the badge of the filter button).</summary>
+    public int TotalOptionsSelected { get => _totalOptionsSelected; set => SetProperty(ref _totalOptionsSelected, value); }
+
+    /// <summary>The options of the sort popup.</summary>
+    public ObservableList<SortStructure> SortOptions { get => _sortOptions; set => SetProperty(ref _sortOptions, value); }
 
     /// <summary>The sort option that applies to the products; null when none is selected.</summary>
-    public object? EffectiveSelectedSortOption { get; set; }
+    public SortStructure? EffectiveSelectedSortOption { get; set; }
+
+    /// <summary>The text of the sort option that applies, beside the sort button; empty when none.</summary>
+    public string SelectedSortOptionText { get => _selectedSortOptionText; set => SetProperty(ref _selectedSortOptionText, value); }
+
+    /// <summary>The buttons and popups of the sort and filter control (SortAndFilterProductsControl).</summary>
+    private ICommand? _showFilterProductsCommand, _filterProductsCommand, _closePopupFilterCommand, _clearFilterOptionsCommand,
+        _showSortProductsCommand, _clearSortOptionsCommand, _closePopupSortCommand;
+    public ICommand ShowFilterProductsCommand => _showFilterProductsCommand ??= new Command(async () => await VisibleOptionForFiltersAsync());
+    public ICommand FilterProductsCommand => _filterProductsCommand ??= new Command(async () => await FilterProducts());
+    public ICommand ClosePopupFilterCommand => _closePopupFilterCommand ??= new Command(() => IsPopupFilterOpen = false);
+    public ICommand ClearFilterOptionsCommand => _clearFilterOptionsCommand ??= new Command(ClearFilterOptionsSelected);
+    public ICommand ShowSortProductsCommand => _showSortProductsCommand ??= new Command(async () => await ShowSortProductsAsync());
+    public ICommand ClearSortOptionsCommand => _clearSortOptionsCommand ??= new Command(ClearSortOptionsSelected);
+    public ICommand ClosePopupSortCommand => _closePopupSortCommand ??= new Command(() => IsPopupSortOpen = false);
 
     public int ProductNameAmountLines { get => _productNameAmountLines; set => SetProperty(ref _productNameAmountLines, value); }
     public string CategoryName { get => _categoryName; set => SetProperty(ref _categoryName, value); }
@@ -284,27 +316,71 @@ internal abstract partial class StoreViewModelBase
     /// <summary>Fills the filter options: the given groups narrow the options of their section; the selected ids stay selected.</summary>
     protected void GetFilterOptions(IEnumerable<FilterItemDTO> productBrandsGroup, IEnumerable<FilterItemDTO> manufacturesGroup, IEnumerable<FilterItemDTO> categoriesGroup, List<Guid> filterIdsList)
     {
-        ObservableList<ProductBrandUI> Options(string sectionName, IEnumerable<FilterItemDTO> group)
+        ObservableList<ProductBrandUI> Options(string sectionName, IEnumerable<FilterItemDTO> group, string selectedName)
         {
             var items = group.Any() ? group : FilterSectionCollection?.Where(s => s.Name == sectionName).SelectMany(s => s.Items) ?? Enumerable.Empty<FilterItemDTO>();
             var list = new ObservableList<ProductBrandUI>();
             foreach (var item in items)
-                list.Add(new ProductBrandUI { Id = item.Id, Name = item.Name, IsSelected = filterIdsList.Contains(item.Id) });
+            {
+                var option = new ProductBrandUI { Id = item.Id, Name = item.Name, IsSelected = filterIdsList.Contains(item.Id) };
+                option.PropertyChanged += (sender, e) => OnPropertyChanged(selectedName);
+                list.Add(option);
+            }
             return list;
         }
-        Manufacturers = Options("Categorías", categoriesGroup);
-        ProductBrands = Options("Fabricantes", productBrandsGroup);
-        Classifications = Options("Marcas", manufacturesGroup);
+        // The caller narrows the manufacturers (its first group) and the brands (its third group) by the selected options.
+        Classifications = Options("Categorías", manufacturesGroup, nameof(ClassificationsSelected));
+        Manufacturers = Options("Fabricantes", productBrandsGroup, nameof(ManufacturersSelected));
+        ProductBrands = Options("Marcas", categoriesGroup, nameof(ProductBrandsSelected));
+        OnPropertyChanged(nameof(ClassificationsSelected));
+        OnPropertyChanged(nameof(ManufacturersSelected));
+        OnPropertyChanged(nameof(ProductBrandsSelected));
     }
 
     /// <summary>Sort options of the search results view; the sort popup shows them.</summary>
     protected void GetSortOptionsInSearchView()
     {
+        var sortSettings = new List<SortSetting> { SortSetting.PriceAsc, SortSetting.PriceDesc, SortSetting.MostPurchased, SortSetting.Promotions };
+        if (IsVisibleHigherDiscountPercentage)
+            sortSettings.Add(SortSetting.HigherDiscountPercentage);
+        SetSortOptions(sortSettings);
     }
 
     /// <summary>Sort options of the promotions view; the sort popup shows them.</summary>
     protected void GetSortOptionsInPromos()
     {
+        SetSortOptions(new List<SortSetting> { SortSetting.PriceAsc, SortSetting.PriceDesc, SortSetting.HigherDiscountPercentage, SortSetting.NewestPromotions });
+    }
+
+    /// <summary>The sort popup's options, the one that applies checked; checking one unchecks the others.</summary>
+    private void SetSortOptions(IEnumerable<SortSetting> sortSettings)
+    {
+        var options = new ObservableList<SortStructure>();
+        foreach (var sortSetting in sortSettings)
+        {
+            var option = new SortStructure
+            {
+                SortType = sortSetting,
+                Description = sortSetting switch
+                {
+                    SortSetting.PriceAsc => AppResources.Sort_PriceAscSortOptionText,
+                    SortSetting.PriceDesc => AppResources.Sort_PriceDescSortOptionText,
+                    SortSetting.MostPurchased => AppResources.Sort_MostPurchasedSortOptionText,
+                    SortSetting.HigherDiscountPercentage => AppResources.Sort_HigherDiscountPercentageSortOptionText,
+                    SortSetting.NewestPromotions => AppResources.Sort_NewestPromotionsSortOptionText,
+                    _ => AppResources.Sort_PromotionsSortOptionText
+                },
+                IsSelected = EffectiveSelectedSortOption?.SortType == sortSetting
+            };
+            option.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(SortStructure.IsSelected) && option.IsSelected)
+                    foreach (var other in options.Where(o => o != option))
+                        other.IsSelected = false;
+            };
+            options.Add(option);
+        }
+        SortOptions = options;
     }
 
     /// <summary>Reports a banner click to the monitoring service.</summary>
@@ -393,16 +469,35 @@ internal abstract partial class StoreViewModelBase
         return Task.CompletedTask;
     }
 
-    /// <summary>Closes the filter popup; true when the products must be reloaded with the selected filters.</summary>
+    /// <summary>
+    /// The checked filter options and sort option go into the products' query, and the popups close; true when the
+    /// products must be reloaded with them.
+    /// </summary>
     protected virtual Task<bool> FilterProducts()
     {
+        ProductQueryFilterAndSort.FilterParameters = new FilterHierarchyParametersDTO
+        {
+            ManufacturerIds = Manufacturers.Where(x => x.IsSelected).Select(x => (Guid?)x.Id).ToList(),
+            ClassificationIds = Classifications.Where(x => x.IsSelected).Select(x => (Guid?)x.Id).ToList(),
+            ProductBrandIds = ProductBrands.Where(x => x.IsSelected).Select(x => (Guid?)x.Id).ToList()
+        };
+        TotalOptionsSelected = ManufacturersSelected + ClassificationsSelected + ProductBrandsSelected;
+
+        EffectiveSelectedSortOption = SortOptions.FirstOrDefault(x => x.IsSelected) ?? EffectiveSelectedSortOption;
+        ProductQueryFilterAndSort.SortSetting = EffectiveSelectedSortOption?.SortType ?? SortSetting.Na;
+        SelectedSortOptionText = EffectiveSelectedSortOption?.Description ?? string.Empty;
+
         IsPopupFilterOpen = false;
+        IsPopupSortOpen = false;
         return Task.FromResult(true);
     }
 
-    /// <summary>Closes the filter popup.</summary>
+    /// <summary>No filter option applies any more; the options are shown unchecked and the filter popup closes.</summary>
     protected virtual void ClearFilter()
     {
+        ProductQueryFilterAndSort.FilterParameters = new FilterHierarchyParametersDTO();
+        TotalOptionsSelected = 0;
+        LoadFilterHierarchyData();
         IsPopupFilterOpen = false;
     }
 
@@ -419,9 +514,14 @@ internal abstract partial class StoreViewModelBase
         return Task.CompletedTask;
     }
 
-    /// <summary>Closes the sort popup once its selected option is cleared.</summary>
+    /// <summary>No sort option applies any more; the sort popup closes.</summary>
     protected virtual void ClearSortOptionsSelected()
     {
+        EffectiveSelectedSortOption = null;
+        ProductQueryFilterAndSort.SortSetting = SortSetting.Na;
+        SelectedSortOptionText = string.Empty;
+        foreach (var option in SortOptions)
+            option.IsSelected = false;
         IsPopupSortOpen = false;
     }
 
