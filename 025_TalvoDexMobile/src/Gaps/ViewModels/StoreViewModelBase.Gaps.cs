@@ -483,7 +483,7 @@ internal abstract partial class StoreViewModelBase
         };
         TotalOptionsSelected = ManufacturersSelected + ClassificationsSelected + ProductBrandsSelected;
 
-        EffectiveSelectedSortOption = SortOptions.FirstOrDefault(x => x.IsSelected) ?? EffectiveSelectedSortOption;
+        EffectiveSelectedSortOption = SortOptions.FirstOrDefault(x => x.IsSelected);
         ProductQueryFilterAndSort.SortSetting = EffectiveSelectedSortOption?.SortType ?? SortSetting.Na;
         SelectedSortOptionText = EffectiveSelectedSortOption?.Description ?? string.Empty;
 
