@@ -314,7 +314,7 @@ internal abstract partial class StoreViewModelBase
     }
 
     /// <summary>Fills the filter options: the given groups narrow the options of their section; the selected ids stay selected.</summary>
-    protected void GetFilterOptions(IEnumerable<FilterItemDTO> productBrandsGroup, IEnumerable<FilterItemDTO> manufacturesGroup, IEnumerable<FilterItemDTO> categoriesGroup, List<Guid> filterIdsList)
+    protected void GetFilterOptions(IEnumerable<FilterItemDTO> manufacturersGroup, IEnumerable<FilterItemDTO> classificationsGroup, IEnumerable<FilterItemDTO> brandsGroup, List<Guid> filterIdsList)
     {
         ObservableList<ProductBrandUI> Options(string sectionName, IEnumerable<FilterItemDTO> group, string selectedName)
         {
@@ -328,10 +328,9 @@ internal abstract partial class StoreViewModelBase
             }
             return list;
         }
-        // The caller narrows the manufacturers (its first group) and the brands (its third group) by the selected options.
-        Classifications = Options("Categorías", manufacturesGroup, nameof(ClassificationsSelected));
-        Manufacturers = Options("Fabricantes", productBrandsGroup, nameof(ManufacturersSelected));
-        ProductBrands = Options("Marcas", categoriesGroup, nameof(ProductBrandsSelected));
+        Classifications = Options("Categorías", classificationsGroup, nameof(ClassificationsSelected));
+        Manufacturers = Options("Fabricantes", manufacturersGroup, nameof(ManufacturersSelected));
+        ProductBrands = Options("Marcas", brandsGroup, nameof(ProductBrandsSelected));
         OnPropertyChanged(nameof(ClassificationsSelected));
         OnPropertyChanged(nameof(ManufacturersSelected));
         OnPropertyChanged(nameof(ProductBrandsSelected));
