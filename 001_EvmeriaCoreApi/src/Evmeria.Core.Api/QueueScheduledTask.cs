@@ -23,14 +23,14 @@ namespace Evmeria.Core.Api
         public QueueType Type
         {
             get { return base.Payload.Type; }
-            set { base.Payload.Type = value; }
+            set { var payload = base.Payload; payload.Type = value; base.Payload = payload; }
         }
 
         [JsonIgnore]
         new public TPayload Payload
         {
             get { return base.Payload.Payload; }
-            set { base.Payload.Payload = value; }
+            set { var payload = base.Payload; payload.Payload = value; base.Payload = payload; }
         }
 
         [JsonIgnore]
