@@ -76,6 +76,8 @@ namespace Evmeria.Core.Configuration.Settings
             baseLoggerProperties.ParametersSeparator = SinchronizePropertyValue(baseLoggerProperties.ParametersSeparator, newLoggerProperties.ParametersSeparator);
             baseLoggerProperties.ConnectionString = SinchronizePropertyValue(baseLoggerProperties.ConnectionString, newLoggerProperties.ConnectionString);
             baseLoggerProperties.TableName = SinchronizePropertyValue(baseLoggerProperties.TableName, newLoggerProperties.TableName);
+            baseLoggerProperties.Encoding = SinchronizePropertyValue(baseLoggerProperties.Encoding, newLoggerProperties.Encoding);
+            baseLoggerProperties.CommandText = SinchronizePropertyValue(baseLoggerProperties.CommandText, newLoggerProperties.CommandText);
         }
 
         private static string SinchronizePropertyValue(string baseValue, string newValue)
