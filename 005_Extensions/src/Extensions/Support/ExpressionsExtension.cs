@@ -11,8 +11,8 @@ public static class ExpressionsExtension
         var visitedFromExpression = new ParameterReplaceVisitor( fromExpression.Parameters[ 0 ], toExpression.Parameters[ 0 ] ).Visit( fromExpression.Body );
         return expressionFilterOperator switch
         {
-            ExpressionFilterOperator.AndAlso => Expression.Lambda<Func<T, bool>>( Expression.And( visitedFromExpression, toExpression.Body ), toExpression.Parameters ),
-            ExpressionFilterOperator.OrElse => Expression.Lambda<Func<T, bool>>( Expression.Or( visitedFromExpression, toExpression.Body ), toExpression.Parameters ),
+            ExpressionFilterOperator.AndAlso => Expression.Lambda<Func<T, bool>>( Expression.AndAlso( visitedFromExpression, toExpression.Body ), toExpression.Parameters ),
+            ExpressionFilterOperator.OrElse => Expression.Lambda<Func<T, bool>>( Expression.OrElse( visitedFromExpression, toExpression.Body ), toExpression.Parameters ),
             _ => throw new Exception( $"The expression filter operator '{expressionFilterOperator}' is not supported." )
         };
     }
