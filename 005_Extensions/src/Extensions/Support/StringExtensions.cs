@@ -113,7 +113,7 @@ public static class StringExtensions
             return false;
         }
 
-        string regx = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+        string regx = @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\z";
         return Regex.IsMatch( email, regx );
     }
 
