@@ -41,7 +41,7 @@ public static class TaskExtensions
         {
             if ( t.Exception != null )
             {
-                exceptionHandler?.Invoke( t.Exception as TException );
+                exceptionHandler?.Invoke( t.Exception as TException ?? t.Exception.InnerException as TException );
             }
             else
             {
@@ -64,7 +64,7 @@ public static class TaskExtensions
         {
             if ( t.Exception != null )
             {
-                exceptionHandler?.Invoke( t.Exception as TException );
+                exceptionHandler?.Invoke( t.Exception as TException ?? t.Exception.InnerException as TException );
             }
         }, TaskContinuationOptions.OnlyOnFaulted);
 
@@ -90,7 +90,7 @@ public static class TaskExtensions
            {
                if ( t.Exception != null )
                {
-                   exceptionHandler?.Invoke( t.Exception as TException );
+                   exceptionHandler?.Invoke( t.Exception as TException ?? t.Exception.InnerException as TException );
                }
            }, TaskContinuationOptions.OnlyOnFaulted)
            .ConfigureAwait( continueOnCapturedContext );
@@ -110,7 +110,7 @@ public static class TaskExtensions
         {
             if ( t.Exception != null )
             {
-                exceptionHandler?.Invoke( t.Exception as TException );
+                exceptionHandler?.Invoke( t.Exception as TException ?? t.Exception.InnerException as TException );
             }
             else
             {
