@@ -74,7 +74,7 @@ public abstract class SecurityService : ISecurityService, ITokenService
     }
 
     public void Authenticate(OAuthLoginRequest request) =>
-        AuthenticateAsync(request).GetAwaiter().GetResult();
+        Task.Run(() => AuthenticateAsync(request)).GetAwaiter().GetResult();
 
     public async Task AuthenticateAsync(MobileLoginRequest request)
     {
