@@ -83,7 +83,7 @@ public class DependencyLoader
             {
                 foreach (var @interface in interfaces)
                 {
-                    if (@interface.Equals(typeof(DefaultPlatformService)))
+                    if (@interface.Equals(typeof(IPlatformService)) && registration.ImplementationType.Equals(typeof(DefaultPlatformService)))
                     {
                         var result = DependencyLocator.GetRegistration<IPlatformService>();
                         if (result != null)
