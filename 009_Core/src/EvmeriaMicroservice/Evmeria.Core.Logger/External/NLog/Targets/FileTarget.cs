@@ -80,7 +80,7 @@ namespace Evmeria.Core.Logger.External.NLog.Targets
                 Name = _name,
                 FileName = filename,
                 Encoding = encoding,
-                ArchiveNumbering = ArchiveNumberingMode.Date,
+                ArchiveNumbering = ArchiveNumberingMode.DateAndSequence,
                 ArchiveEvery = FileArchivePeriod.Day,
                 ArchiveDateFormat = "yyyyMMdd"
             };
