@@ -112,7 +112,12 @@ public class JSonSerializer : ISerializer<string>
         Indented = false;
         PrivateTypes = false;
         TypeName = false;
-        serializerSettings = null;
+        serializerSettings = new JsonSerializerSettings
+        {
+            PreserveReferencesHandling = PreserveReferencesHandling.Objects,
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            ContractResolver = new DefaultContractResolver()
+        };
     }
 }
 
@@ -125,7 +130,8 @@ class PrivateContractResolver : DefaultContractResolver
                            | System.Reflection.BindingFlags.NonPublic
                            | System.Reflection.BindingFlags.Public)
             .Select(p => CreateProperty(p, memberSerialization)).Union(type
-                .GetFields(System.Reflection.BindingFlags.Public
+                .GetFields(System.Reflection.BindingFlags.Instance
+                           | System.Reflection.BindingFlags.Public
                            | System.Reflection.BindingFlags.NonPublic)
                 .Select(f => CreateProperty(f, memberSerialization))).ToList();
         props.ForEach(p =>
