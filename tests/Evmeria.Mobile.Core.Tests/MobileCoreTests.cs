@@ -65,13 +65,11 @@ namespace Evmeria.Mobile.Core.Tests
             navigation.Init(new[] { typeof(HomeView) });
 
             navigation.SetRootPage(nameof(HomeView), navigationParameters: new NavigationParameters { ["Category"] = "Bebidas" });
-            var home = Assert.IsType<HomeView>(Microsoft.Maui.Controls.Application.Current!.MainPage);
+            var root = Assert.IsType<NavigationPage>(Microsoft.Maui.Controls.Application.Current!.MainPage);
+            var home = Assert.IsType<HomeView>(root.RootPage);
             var homeViewModel = home.GetViewModel<HomeViewModel>();
             Assert.Equal("Bebidas", homeViewModel.Received!.GetValue<string>("Category"));
 
-            var root = new NavigationPage(home);
-            Microsoft.Maui.Controls.Application.Current.MainPage = root;
-            navigation.SetNavigationPage(root);
             await navigation.NavigateToAsync(nameof(DetailView));
             var detail = Assert.IsType<DetailView>(root.Navigation.NavigationStack[^1]);
             await navigation.PopAsync(new NavigationParameters { ["Saved"] = true });

@@ -109,8 +109,7 @@ namespace Evmeria.Mobile.Core.Services;
     private Page GetRootPage(Page view)
     {
         var rootPage = view;
-        if (view.GetType().IsSubclassOf(typeof(TabbedPage)) ||
-            typeof(NavigationPage).IsInstanceOfType(view))
+        if (!typeof(NavigationPage).IsInstanceOfType(view))
         {
             rootPage = new NavigationPage(view);
         }
