@@ -63,7 +63,6 @@ public class NavigateCommand : ICommand
 
     public bool CanExecute(object parameter)
     {
-        CanExecuteChanged?.Invoke(this, new EventArgs());
         return true;
     }
 
