@@ -11,7 +11,7 @@ namespace TalvoDex.Core.DTO
         public string FileName { get; set; }
         public string FileType { get; set; }
         public DateTime ModifiedAt { get; set; }
-        public DateTime ModifiedBy { get; set; }
+        public string ModifiedBy { get; set; }
         public string Url { get; set; }
         public string BusinessCertificateInfo { get; set; }
         public string Email { get; set; }
