@@ -561,7 +561,7 @@ namespace TalvoDex.Core.FrontOffice
             else
             {
                 shoppingCartItemChanged.Successed = false;
-                shoppingCartItemChanged.Message = replicateResponse.Data.Payload.UserMessage;
+                shoppingCartItemChanged.Message = replicateResponse.Data.Payload?.UserMessage;
             }
 
             return shoppingCartItemChanged;
