@@ -52,7 +52,7 @@ namespace TalvoDex.Core.Shared.Helpers
 
             try
             {
-                var pattern = new Regex("^@([\\w-]+.)+[\\w-]+$");
+                var pattern = new Regex("^@([\\w-]+\\.)+[\\w-]+$");
 
                 return pattern.IsMatch(domain);
             }
