@@ -231,7 +231,7 @@ public partial class SelectedBranchOfficeControl : ContentView
         };
 
         var response = await _customerAddressManagerService.GetAllUnlockedAsync(request);
-        if (response.Data.HasErrors || response?.Data?.Payload is null || response?.Data?.Payload?.Successful == false)
+        if (response?.Data is null || response.Data.HasErrors || response.Data.Payload is null || response.Data.Payload.Successful == false)
         {
             var message = response?.Data?.Payload?.UserMessage;
             if(message.IsNotNullOrEmpty())
