@@ -12,6 +12,7 @@ public partial class SignUpCompositeAddressControl : ContentView
 {
     public SignUpCompositeAddressControl()
     {
+        InitializeComponent();
         Unloaded += SignUpCompositeAddressControl_Unloaded;
     }
 }
