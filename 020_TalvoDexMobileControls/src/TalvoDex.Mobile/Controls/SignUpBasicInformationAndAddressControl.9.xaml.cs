@@ -39,10 +39,10 @@ public partial class SignUpBasicInformationAndAddressControl : ContentView
 
     protected override async void OnParentSet()
     {
+        base.OnParentSet();
         if (Parent is not null)
         {
-            _lazysignup = _publicService.Getlazysignup(moduleName: "All").Result.FirstOrDefault();
+            _lazysignup = (await _publicService.Getlazysignup(moduleName: "All")).FirstOrDefault();
         }
-        base.OnParentSet();
     }
 }
