@@ -234,12 +234,13 @@ public partial class SignUpBasicInformationAndAddressControl : ContentView
     /// </summary>
     private void ValidateCaptcha()
     {
-        if (string.IsNullOrEmpty(VerificationText.Text))
+        TalvoDex.Mobile.Resources.ViewModels.SignUpViewModel viewModel = (TalvoDex.Mobile.Resources.ViewModels.SignUpViewModel)BindingContext;
+        if (string.IsNullOrEmpty(viewModel.SecurityCodeReEnter.Value))
         {
             return;
         }
 
-        var captchaResult = captchaService.ValidateCaptcha(VerificationText.Text);
+        var captchaResult = captchaService.ValidateCaptcha(viewModel.SecurityCodeReEnter.Value);
         captchaValidate = captchaResult.result;
 
         if (captchaResult.result)
