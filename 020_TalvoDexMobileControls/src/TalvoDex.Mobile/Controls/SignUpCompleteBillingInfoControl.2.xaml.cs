@@ -21,7 +21,7 @@ public partial class SignUpCompleteBillingInfoControl : ContentView
 
     public void Bind(Usuario Usuario)
     {
-        _Avatar.Source = ImageSource.FromUri(new Uri(Usuario?.UrlAvatar ?? string.Empty));
+        _Avatar.Source = Uri.TryCreate(Usuario?.UrlAvatar, UriKind.Absolute, out var avatarUri) ? ImageSource.FromUri(avatarUri) : null;
         _Nombre.Text = $"{Usuario?.Nombre} {Usuario?.PrimerApellido}";
         _Casa.Text = $"Residente • {Usuario?.Vecindario.Direccion}";
         /*Comunidad*/
