@@ -236,7 +236,7 @@ public partial class SignUpCredentialB2BControl : ContentView
 
     private void uxEmailRadEntry_Unfocused(object sender, FocusEventArgs e)
     {
-        if(!uxEmailRadEntry.Text.Trim().Equals(string.Empty))
+        if(!string.IsNullOrWhiteSpace(uxEmailRadEntry.Text))
         {
             var _email = uxEmailRadEntry.Text.Trim();
             uxEmailRadEntry.Text = _email;
@@ -246,11 +246,11 @@ public partial class SignUpCredentialB2BControl : ContentView
 
     private void uxConfirmEmailRadEntry_Unfocused(object sender, FocusEventArgs e)
     {
-        if (!uxConfirmEmailRadEntry.Text.Trim().Equals(string.Empty))
+        if (!string.IsNullOrWhiteSpace(uxConfirmEmailRadEntry.Text))
         {
             var _email = uxConfirmEmailRadEntry.Text.Trim();
             uxConfirmEmailRadEntry.Text = _email;
-            ConfirmEmailChanged?.Invoke(!uxEmailRadEntry.Text.ToLower().Equals(uxConfirmEmailRadEntry.Text.ToLower()), new EventArgs());
+            ConfirmEmailChanged?.Invoke(!(uxEmailRadEntry.Text ?? string.Empty).ToLower().Equals(uxConfirmEmailRadEntry.Text.ToLower()), new EventArgs());
         }
     }
 
