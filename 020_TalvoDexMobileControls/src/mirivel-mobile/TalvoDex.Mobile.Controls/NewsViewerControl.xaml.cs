@@ -82,9 +82,10 @@ public partial class NewsViewerControl : ContentView
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                SetCloseButtonVisible();
+                Evmeria.Mobile.Core.Helpers.ExceptionHandlerHelper.TrackException(ex);
+                MainThread.BeginInvokeOnMainThread(SetCloseButtonVisible);
             }
         });
     }
