@@ -20,7 +20,7 @@ public class CreditCardUI : BindableBase
     public int CreditCardInstallments
     {
         get { return _creditCardInstallments; }
-        set { SetProperty(ref _creditCardInstallments, value); }
+        set { SetProperty(ref _creditCardInstallments, value); OnPropertyChanged(nameof(CreditCardInstallmentsFormatted)); }
     }
 
     public string CreditCardInstallmentsFormatted
