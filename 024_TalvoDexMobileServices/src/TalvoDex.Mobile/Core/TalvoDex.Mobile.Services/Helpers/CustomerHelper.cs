@@ -193,7 +193,7 @@ public static class CustomerHelper
             return;
         }
         var account = await DependencyLocator.GetInstance<ISecurityService>().GetAccountAsync();
-        var branchOffices = account.User.BranchOffices;
+        var branchOffices = account is null ? await GetBranchOfficesAsync() : account.User.BranchOffices;
         var branchOffice = branchOffices?.FirstOrDefault(bo => branchOfficeDescription.Equals(GetBranchOfficeDescription(bo)));
         SetBranchOffice(branchOffice, source);
     }
@@ -213,6 +213,7 @@ public static class CustomerHelper
         }
 
         Preferences.Set(_SETTINGSAPP, branchOffice.ToJSON());
+        _backedBranchOffice = branchOffice;
         BranchOfficeChanged?.Invoke(new BranchOfficeChangedArgs { BranchOffice = branchOffice, Source = source });
     }
 
@@ -315,6 +316,7 @@ public static class CustomerHelper
 
         if (_backedBranchOffice.Id.Equals(branchOffice.Id))
         {
+            await SetAddressAsync(address, source);
             return;
         }
 
@@ -323,6 +325,7 @@ public static class CustomerHelper
         Preferences.Set(_SETTINGSAPP, branchOffice.ToJSON());
         Preferences.Set(addressCacheKey, custommerAddressJson);
         _address = address;
+        _backedBranchOffice = branchOffice;
 
         BranchOfficeChanged?.Invoke(new BranchOfficeChangedArgs { BranchOffice = branchOffice, Source = source });
         AddressChanged?.Invoke(new AddressChangedArgs { Address = address, Source = source });
