@@ -32,10 +32,7 @@ namespace TalvoDex.Mobile.Services
                 return _couponsServiceResponse;
             }
 
-            _loaded = true;
-            _customerAddressId = request.CustomerAddressId;
-            _timeLoaded = DateTime.Now;
-            _couponsServiceResponse = new();
+            CouponsServiceResponse couponsServiceResponse = new();
 
             var result = await _couponManagerService.GetAllInStoreViewAsync(request);
             if (result.IsValidResponse())
@@ -43,19 +40,24 @@ namespace TalvoDex.Mobile.Services
                 if (result.Data.Payload.ApplicableCoupon != null &&
                 result.Data.Payload.ApplicableCoupon.Count > 0)
                 {
-                    _couponsServiceResponse.ApplicableCoupons = result.Data.Payload.ApplicableCoupon;
+                    couponsServiceResponse.ApplicableCoupons = result.Data.Payload.ApplicableCoupon;
                 }
 
                 if (result.Data.Payload.ExpiredCoupon != null &&
                     result.Data.Payload.ExpiredCoupon.Count > 0)
                 {
-                    _couponsServiceResponse.ExpiredCoupons = result.Data.Payload.ExpiredCoupon;
+                    couponsServiceResponse.ExpiredCoupons = result.Data.Payload.ExpiredCoupon;
                 }
 
-                _couponsServiceResponse.CouponMessage = result.Data.Payload.CouponMessage;
+                couponsServiceResponse.CouponMessage = result.Data.Payload.CouponMessage;
+
+                _couponsServiceResponse = couponsServiceResponse;
+                _customerAddressId = request.CustomerAddressId;
+                _timeLoaded = DateTime.Now;
+                _loaded = true;
             }
 
-            return _couponsServiceResponse;
+            return couponsServiceResponse;
         }
 
         public async Task<CouponsServiceResponse> GetAllApplicableInCheckoutViewAsync(ApplicableCouponGetAllInCheckoutRequestDTO request)
