@@ -115,6 +115,12 @@ internal class CreditCardViewModel : MobileViewModelBase
         {
             string[] expirationDate = CardExpirationDate.Split('/');
 
+            if (expirationDate.Length < 2)
+            {
+                await _deviceCommunicatorService.PopupAlertAsync(Title, "Debes ingresar todos los datos de tu tarjeta y aceptar los Términos y Condiciones.");
+                return;
+            }
+
             var cardRequest = new TokenizeCardRequest
             {
                 HolderName = CardHolderName,
