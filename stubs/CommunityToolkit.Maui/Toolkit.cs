@@ -113,6 +113,9 @@ namespace CommunityToolkit.Maui.Views
 
     public class MediaSource
     {
+        public string? Path { get; private init; }
+
+        public static MediaSource FromFile(string path) => new() { Path = path };
     }
 
     public class MediaElement : View

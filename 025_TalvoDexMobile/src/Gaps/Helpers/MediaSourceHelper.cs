@@ -25,7 +25,7 @@ public static class MediaSourceHelper
             case ".mp4":
             case ".mov":
                 media.FileType = FileType.Video;
-                media.MediaSource = new MediaSource();
+                media.MediaSource = MediaSource.FromFile(localPath);
                 break;
             default:
                 media.FileType = FileType.Image;
