@@ -350,6 +350,11 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
         Assert.True(marking.Contains("Leyenda Reverso de la etiqueta") && marking.Contains("Feliz cumpleaños Ana Cantidad"), marking);
         Assert.Contains("Tu información ha sido guardada correctamente!", await RunAsync("tap Guardar"));
         Assert.Contains("Leyenda Reverso de la etiqueta 2 Feliz cumpleaños Ana 1.600", await RunAsync("tap Ok"));
+
+        // Editing it, a predefined message is written into the message editor.
+        await RunAsync("pick uxMarkingListRadListView 0 EditMarkingCommand");
+        Assert.Contains("[entry] ¡Feliz cumpleaños!", await RunAsync("pick uxMarkingMessage 0"));
+        await RunAsync("tap uxCloseModalButton");
         Assert.Contains("Ir a pagar ($ 5.884)", await RunAsync("tap uxCloseModalButton"));
     }
 

@@ -16,7 +16,7 @@ public partial class MarkingEditView
     private RadComboBox uxMarkingType;
     private RadComboBox uxMarkingMessage;
     private TalvoDex.Mobile.Controls.ProductNumericInput uxMarkingQuantityNumericInput;
-    private Label uxMarkingMessageLabel;
+    private Editor uxMarkingMessageLabel;
 
     private object LoadBusyContentTemplate() => new ContentPresenter();
 }

@@ -148,6 +148,7 @@ public partial class MarkingEditView : Evmeria.Mobile.Core.ContentPage
         {
             Style = (Style)FindResource("MarkingMessage")
         };
+        uxMarkingMessageLabel = messageEditor;
         messageEditor.SetBinding(InputView.MaxLengthProperty, new Binding("BindingContext.MarkingMessageMaxLength", source: this));
         messageEditor.SetBinding(Editor.TextProperty, new Binding("Message", BindingMode.TwoWay));
         messageEditor.TextChanged += Editor_TextChanged;
