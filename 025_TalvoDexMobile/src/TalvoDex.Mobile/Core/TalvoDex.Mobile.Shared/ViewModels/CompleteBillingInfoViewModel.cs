@@ -604,6 +604,10 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                                     CustomerHelper.SetBranchOffice(new BranchOffice { Id = policy.Id, AlternativeName = policy.AlternativeName, Description = policy.Description, Name = policy.Name }, Variables.NewJourneyWithoutSignIn);
                                 }
                             }
+                            else
+                            {
+                                await DisplayErroMessageAsync(addressResponse.ToJSON(), addressResponse.Data?.Payload?.Message);
+                            }
                         }
 
                         _applicationMonitoringService.TrackSignUp(signUpRequest.Email, Variables.NewJourneyWithoutSignIn);
