@@ -334,6 +334,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
 
             using var httpClient = new HttpClient();
             var response = await httpClient.GetAsync(contentBySupplierCardDTO.DocumentUrl);
+            response.EnsureSuccessStatusCode();
 
             using var fileStream = System.IO.File.Create(filePath);
             using var stream = await response.Content.ReadAsStreamAsync();
