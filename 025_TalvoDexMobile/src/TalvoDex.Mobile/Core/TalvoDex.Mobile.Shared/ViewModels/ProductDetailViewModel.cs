@@ -172,7 +172,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
         protected override async Task AddProductAsync(OrderItemUI orderItem)
         {
             //Valida si el producto es de tipo KIT
-            if (ProductCardDetail!.ProductDetailInformation!.ProductTypeReferenceCode.Equals("KD"))
+            if (ProductCardDetail!.ProductDetailInformation!.ProductTypeReferenceCode.IsNotNullOrEmpty() && ProductCardDetail.ProductDetailInformation.ProductTypeReferenceCode.Equals("KD"))
             {
                 
                 //Valida si ya existe un KIT en el carro
