@@ -866,7 +866,8 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                         CIFINResponseDTO cifinResponseData = customerSignUpValidationResponse.Data.Payload.CIFINResponse;
 
                         DateTime tmpExpeditionDate = new(1900, 01, 01);
-                        DateTime.TryParse(cifinResponseData.Expeditiondate, out tmpExpeditionDate);
+                        if (!DateTime.TryParse(cifinResponseData.Expeditiondate, out tmpExpeditionDate))
+                            tmpExpeditionDate = new(1900, 01, 01);
 
                         FirstName = cifinResponseData.Firstname ?? string.Empty;
                         SecondName = cifinResponseData.Secondname ?? string.Empty;
@@ -1094,6 +1095,12 @@ namespace TalvoDex.Mobile.Shared.ViewModels
 
                     Associations.Clear();
                     Associations.AddRange(associations);
+
+                    AssociationSelected = null;
+                    AssociationSelectedLabel = string.Empty;
+                    AssociationSuccess = false;
+                    AssociationFileSuccess = false;
+                    AssociationPhotoInformation = new();
 
                     if (Associations.Any() is true)
                     {
