@@ -75,7 +75,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                     || response.Data.Payload.Successful.Equals(false)
                     )
                 {
-                    await _deviceCommunicatorService.PopupAlertAsync(Title, response.Data.Payload.Message);
+                    await _deviceCommunicatorService.PopupAlertAsync(Title, response.Data.Payload?.Message);
                     return;
                 }
 
