@@ -11,6 +11,6 @@ public partial class TalvoDexTheme : ResourceDictionary
        
     public TalvoDexTheme()
     {
-        
+        InitializeComponent();
     }
 }
