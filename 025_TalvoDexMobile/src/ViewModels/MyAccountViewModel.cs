@@ -264,6 +264,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 {
                     Customer.BasicInformation.ClientIpaddress = clientIpaddress;
                     Customer.BasicInformation.ClientImei = clientImei;
+                    Customer.BasicInformation.TermsAndConditions = DateTime.Now;
 
                     _customerCacheService.Save(Customer);
 
