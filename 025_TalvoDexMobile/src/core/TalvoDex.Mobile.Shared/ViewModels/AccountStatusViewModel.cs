@@ -130,7 +130,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 SendMail = true,
             });
 
-            if (!generateResult.Data.HasErrors && (!string.IsNullOrEmpty(generateResult.Data?.Payload.Url) || generateResult.Data.Payload.Successful))
+            if (!generateResult.Data.HasErrors && !string.IsNullOrEmpty(generateResult.Data?.Payload.Url))
             {
                 await NavigateToPdfViewerAsync(generateResult.Data.Payload);
             }
