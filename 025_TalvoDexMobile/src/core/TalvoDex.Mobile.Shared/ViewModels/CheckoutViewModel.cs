@@ -522,7 +522,7 @@ internal class CheckoutViewModel : SecureViewModelBase
     {
         return ExcecuteFuncAsync(async () =>
             {
-                if (StartupView.Equals(StartupViewEnum.CheckoutView) && _isGetAcceptancePoliciesSuccess.Equals(false))
+                if (StartupView.Equals(StartupViewEnum.CheckoutView) && (_isGetAcceptancePoliciesSuccess.Equals(false) || AcceptancePolicies == null))
                 {
                     AcceptancePolicies = new AcceptancePoliciesDTO();
                     Expression<Func<AcceptancePoliciesDTO, bool>> expression = x => x.CustomerGroup.Equals(_selectedAddress.CustomerGroup) && x.IsDeleted.Equals(false);
@@ -752,11 +752,13 @@ internal class CheckoutViewModel : SecureViewModelBase
                     string optionNo = string.Empty;
                     Guid messageId = Guid.Empty;
                     Guid classificationID = Guid.Empty;
+                    var anyRefused = false;
 
                     if (uimessagesList.Count > 0)
                     {
                         foreach (var item in uimessagesList)
                         {
+                            var itemAccepted = false;
                             foreach (Core.DTO.UIMessageOptionDTO optionlist in item.Options)
                             {
                                 if (optionlist.AnswerText.ToLower().Equals("no"))
@@ -782,8 +784,18 @@ internal class CheckoutViewModel : SecureViewModelBase
                                 async () =>
                                 {
                                     await SaveUserAnswerByValidationMessageAsync(new UiuserAnswerByValidationMessageDTO { AnswerText = optionYes, UianswerByValidationMessageId = messageId, UimessageByClassificationId = classificationID });
+                                    itemAccepted = true;
                                     acceptMessage = true;
                                 });
+                            if (!itemAccepted)
+                            {
+                                anyRefused = true;
+                            }
+                        }
+
+                        if (anyRefused)
+                        {
+                            acceptMessage = false;
                         }
                     }
                     else
