@@ -72,7 +72,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
 
                 if (response.Data.HasErrors || !response.Data.Payload.Successful)
                 {
-                    await _deviceCommunicatorService.PopupAlertAsync("Verificación de cuenta", response.Data.Payload.UserMessage);
+                    await _deviceCommunicatorService.PopupAlertAsync("Verificación de cuenta", response.Data.Payload?.UserMessage ?? "No fue posible validar la información, por favor inténtalo nuevamente.");
                     return;
                 }
 
@@ -97,29 +97,32 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 return;
             }
 
-            var account = await _securityService.GetAccountAsync();
-            var request = new UserAnswerValidationRequestDTO()
+            await ExcecuteFuncAsync(async () =>
             {
-                UserAnswer = IsSecurityQuestionDate ? ExpeditionDate.ToString("dd'-'MMM'-'yyyy", System.Globalization.CultureInfo.InvariantCulture) : UserAnswer.ToUpper().Trim(),
-                UserRequisitionId = _userRequisitionId,
-                QuestionMessageId = _uIMessageKeyEnum,
-                Account = account
-            };
+                var account = await _securityService.GetAccountAsync();
+                var request = new UserAnswerValidationRequestDTO()
+                {
+                    UserAnswer = IsSecurityQuestionDate ? ExpeditionDate.ToString("dd'-'MMM'-'yyyy", System.Globalization.CultureInfo.InvariantCulture) : UserAnswer.ToUpper().Trim(),
+                    UserRequisitionId = _userRequisitionId,
+                    QuestionMessageId = _uIMessageKeyEnum,
+                    Account = account
+                };
 
-            var response = await _userSecurityValidationService.ValidationUserAnswerAsync(request);
+                var response = await _userSecurityValidationService.ValidationUserAnswerAsync(request);
 
-            if (response.Data.HasErrors || !response.Data.Payload.Successful)
-            {
-                await _deviceCommunicatorService.PopupAlertAsync("Verificación de cuenta", response.Data.Payload.UserMessage);
-                return;
-            }
+                if (response.Data.HasErrors || !response.Data.Payload.Successful)
+                {
+                    await _deviceCommunicatorService.PopupAlertAsync("Verificación de cuenta", response.Data.Payload?.UserMessage ?? "No fue posible validar la información, por favor inténtalo nuevamente.");
+                    return;
+                }
 
-            await _deviceCommunicatorService.PopupAlertAsync("Verificación de cuenta", "La información se ha validado exitosamente.");
-            CustomerHelper.SetUpdateCustomerInformationRequest(new Entity.UpdateCustomerInformationRequest()
-            {
-                UserId = account.User.Id
+                await _deviceCommunicatorService.PopupAlertAsync("Verificación de cuenta", "La información se ha validado exitosamente.");
+                CustomerHelper.SetUpdateCustomerInformationRequest(new Entity.UpdateCustomerInformationRequest()
+                {
+                    UserId = account.User.Id
+                });
+                IsValidatedSuccess = true;
             });
-            IsValidatedSuccess = true;
         }
         #endregion
 
