@@ -91,7 +91,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels
                 IsMain = CustomerAddress.IsMain.GetValueOrDefault();
                 AddressName = CustomerAddress.Name;
                 LocationIdentifier = CustomerAddress.LocationIdentifier.GetValueOrDefault();
-                PaymTerm = PaymTerm;
+                PaymTerm = CustomerAddress.PaymTerm;
             }
         }
 
