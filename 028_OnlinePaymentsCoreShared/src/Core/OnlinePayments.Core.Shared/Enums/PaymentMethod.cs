@@ -17,6 +17,6 @@ namespace OnlinePayments.Core.Shared
         [EnumInformation("NEQUI", "Payment Method Nequi.")]
         Nequi,
         [EnumInformation("CARD", "Payment Method Credit Card.")]
-        Card = 1
+        Card
     }
 }
