@@ -231,6 +231,7 @@ public class MyElectronicDocumentsViewModel : PlatformViewModelBase
         using (var httpClient = new HttpClient())
         {
             var response = await httpClient.GetAsync(url);
+            response.EnsureSuccessStatusCode();
 
             using var fileStream = File.Create(filePath);
             using var stream = await response.Content.ReadAsStreamAsync();
