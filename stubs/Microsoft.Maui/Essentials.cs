@@ -40,7 +40,7 @@ namespace Microsoft.Maui.Storage
     internal sealed class JsonStore
     {
         private readonly string _fileName;
-        private readonly object _lock = new();
+        private static readonly object _lock = new();
         public JsonStore(string fileName) { _fileName = fileName; }
         private string PathName => Path.Combine(FileSystem.AppDataDirectory, _fileName);
 
