@@ -90,10 +90,14 @@ namespace Microsoft.Maui.Controls
             Mode = binding.Mode == BindingMode.Default ? property.DefaultBindingMode : binding.Mode;
         }
 
+        /// <summary>A source may change on a worker thread while the main thread applies the same binding: the list is locked.</summary>
         public void Detach()
         {
-            foreach (var (o, h) in _subs) o.PropertyChanged -= h;
-            _subs.Clear();
+            lock (_subs)
+            {
+                foreach (var (o, h) in _subs) o.PropertyChanged -= h;
+                _subs.Clear();
+            }
         }
 
         private object? GetSource(BindableObject target)
@@ -125,7 +129,7 @@ namespace Microsoft.Maui.Controls
                             OnSourceChanged();
                     };
                     npc.PropertyChanged += h;
-                    _subs.Add((npc, h));
+                    lock (_subs) _subs.Add((npc, h));
                 }
                 if (i == parts.Count - 1) { _lastSource = current; _lastPart = part; }
                 ok = part.TryGet(current!, out current);
