@@ -8,7 +8,7 @@ namespace TalvoDex.Mobile.Shared.Views;
 
 public partial class PaymentMethodsView : Evmeria.Mobile.Core.ContentPage
 {
-	private sealed partial class eo
+	private sealed partial class PaymentMethodItemTemplate
 	{
 		internal object LoadDataTemplate()
 		{
