@@ -156,7 +156,7 @@ public static class DocumentOperations
     }
     private static string FileUrl(Call call, FileRecord f) => $"{call.BaseUrl}/documents/{f.Token}/{Uri.EscapeDataString(f.FileName)}";
 
-    // ---- invoices and their payment (job 40) ----------------------------------------------------------
+    // ---- invoices and their payment ----------------------------------------------------------
 
     /// <summary>A payment left pending longer than an access link lives (LinkLifetime) has expired and frees its invoices.</summary>
     private static string StatusOf(Store store, InvoicePaymentRecord p) => p.Status == Pending && p.Created.Add(store.LinkLifetime) < DateTime.Now ? Expired : p.Status;
@@ -293,7 +293,7 @@ public static class DocumentOperations
         };
     }
 
-    // ---- payment history (job 41) ----------------------------------------------------------------
+    // ---- payment history ----------------------------------------------------------------
 
     /// <summary>The caller's payments between StartDate and FinalDate (whole days; an unset date does not limit), newest first.</summary>
     private static CustomerPaymentHistoryCollectionResponseDTO History(Call call, CustomerRecord c)
@@ -316,7 +316,7 @@ public static class DocumentOperations
         };
     }
 
-    // ---- verification codes (jobs 42, 43) ----------------------------------------------------------
+    // ---- verification codes ----------------------------------------------------------
 
     /// <summary>
     /// Sends a code to the user's registered e-mail and mobile (Store.IssueVerification → Store.Send) under a new RegId,
@@ -339,7 +339,7 @@ public static class DocumentOperations
 
     private static bool Verified(Call call) => call.TokenId is { } token && call.Store.VerifiedSessions.TryGetValue(token, out var until) && until > DateTime.UtcNow;
 
-    // ---- account statement and business certificate (jobs 42, 43) -------------------------------------
+    // ---- account statement and business certificate -------------------------------------
 
     /// <summary>
     /// Get: the last statement or certificate built for the caller (none yet → *_NOT_FOUND). Generate: builds a new PDF,
@@ -435,7 +435,7 @@ public static class DocumentOperations
         if (line.Length > 0) yield return line;
     }
 
-    // ---- electronic documents (job 44) -----------------------------------------------------------
+    // ---- electronic documents -----------------------------------------------------------
 
     private static readonly string[] DocumentTypes = Enum.GetValues<ElectronicDocumentEnum>().Select(t => Describe(t)).ToArray();
 
@@ -485,7 +485,7 @@ public static class DocumentOperations
         return new ElectronicDocumentsResponseDTO { Successful = true, Entity = item, Url = url };
     }
 
-    // ---- sales advisors (job 45) -------------------------------------------------------------------
+    // ---- sales advisors -------------------------------------------------------------------
 
     private static CustomerActiveInformationResponseDTO Sellers(Call call, CustomerRecord c)
     {
@@ -517,7 +517,7 @@ public static class DocumentOperations
         return new RatingSaveResponseDTO { Successful = true, Message = message, UserMessage = message, Entity = rating };
     }
 
-    // ---- tips (job 46) -------------------------------------------------------------------------------
+    // ---- tips -------------------------------------------------------------------------------
 
     private static ContentBySupplierCardDTO Card(Call call, ContentRecord t) => new()
     {
@@ -584,7 +584,7 @@ public static class DocumentOperations
         return new ContentBySupplierDownloadSaveChangesResponseDTO { Successful = true, Entity = download };
     }
 
-    // ---- partner sites (job 47) ----------------------------------------------------------------------
+    // ---- partner sites ----------------------------------------------------------------------
 
     /// <summary>The partner's URL for the caller: its UrlFormat with the customer's code, a new token and the address's code (one of the caller's; none sent = the main one).</summary>
     private static (string? Url, (string Code, string Text)? Error) AllianceUrl(Store store, AllianceRecord? alliance, CustomerRecord c, Guid addressId)
@@ -595,7 +595,7 @@ public static class DocumentOperations
         return (string.Format(alliance.UrlFormat, Uri.EscapeDataString(c.Code), Store.NewSecret(16), Uri.EscapeDataString(address.ReferenceCode)), null);
     }
 
-    // ---- notifications (job 48) -----------------------------------------------------------------------
+    // ---- notifications -----------------------------------------------------------------------
 
     private static IEnumerable<NotificationRecord> ActiveNotifications(Store store, CustomerRecord c) =>
         store.Data.Notifications.Where(n => n.CustomerId == c.Id && (n.ExpiresOn is null || n.ExpiresOn >= DateTime.Now));

@@ -26,7 +26,7 @@ namespace TalvoDex.Mobile.Shared.ViewModels;
 
 /// <summary>
 /// Gap (missing from the first commit): the members of the store views' base that the shipped store view models
-/// override and call through <c>base.</c> (jobs.md: "The StoreViewModelBase copies are partial"). Only those members.
+/// override and call through <c>base.</c> (the StoreViewModelBase copies are partial). Only those members.
 /// </summary>
 internal abstract partial class StoreViewModelBase
 {
