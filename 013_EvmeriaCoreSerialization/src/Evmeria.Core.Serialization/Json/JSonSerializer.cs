@@ -19,12 +19,7 @@ public class JSonSerializer : ISerializer<string>
         _readerWriterLockSlim = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
         if (serializerSettings == null)
         {
-            serializerSettings = new JsonSerializerSettings
-            {
-                PreserveReferencesHandling = PreserveReferencesHandling.Objects,
-                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-                ContractResolver = new DefaultContractResolver()
-            };
+            serializerSettings = CreateDefaultSettings();
         }
     }
 
@@ -112,13 +107,15 @@ public class JSonSerializer : ISerializer<string>
         Indented = false;
         PrivateTypes = false;
         TypeName = false;
-        serializerSettings = new JsonSerializerSettings
-        {
-            PreserveReferencesHandling = PreserveReferencesHandling.Objects,
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            ContractResolver = new DefaultContractResolver()
-        };
+        serializerSettings = CreateDefaultSettings();
     }
+
+    private static JsonSerializerSettings CreateDefaultSettings() => new()
+    {
+        PreserveReferencesHandling = PreserveReferencesHandling.Objects,
+        ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+        ContractResolver = new DefaultContractResolver()
+    };
 }
 
 class PrivateContractResolver : DefaultContractResolver
