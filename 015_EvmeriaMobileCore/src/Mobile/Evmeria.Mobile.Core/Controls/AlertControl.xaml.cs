@@ -124,7 +124,8 @@ namespace Evmeria.Mobile.Core.Controls
 				uxAlertIcon.Source = alternativeImageSource;
 			else
 			{
-				string controlType = Enum.GetName(typeof(AlertType), alertType);
+				// The first name declared for the value: the names after it are aliases, which Enum.GetName may return.
+				string controlType = typeof(AlertType).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).First(field => field.GetValue(null).Equals(alertType)).Name;
 				ImageSource image = ImageSourceHelper.GetImageFromResource<AlertControl>($"Evmeria.Mobile.Core.Images.{controlType}.png");
 
 				uxAlertIcon.Source = image;
