@@ -29,8 +29,8 @@ public partial class AlliancesWebView : Evmeria.Mobile.Core.ContentPage
 
             if (navigatingToUrl.StartsWith("https://api.whatsapp.com", StringComparison.InvariantCultureIgnoreCase))
             {
-                await WebNavigationHelper.NavigateToAsync(navigatingToUrl);
                 e.Cancel = true;
+                await WebNavigationHelper.NavigateToAsync(navigatingToUrl);
                 return;
             }
 
