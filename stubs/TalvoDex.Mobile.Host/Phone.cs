@@ -88,6 +88,9 @@ public sealed class Phone
                     case DatePicker datePicker when DateTime.TryParse(parts[2], System.Globalization.CultureInfo.InvariantCulture, out var date):
                         datePicker.Date = date;
                         break;
+                    case Telerik.Maui.Controls.RadDateTimePicker radDatePicker when DateTime.TryParse(parts[2], System.Globalization.CultureInfo.InvariantCulture, out var date):
+                        radDatePicker.Date = date;
+                        break;
                     default:
                         _out.WriteLine($"[no entry named {parts[1]}]");
                         break;

@@ -590,6 +590,13 @@ public partial class AppJobsTests : IClassFixture<StartedApp>
         await RunAsync("pick uxAccountColletionView 6");
         Assert.DoesNotContain("Calificar al transportador", await RunAsync("pick uxOrderHistoryCollectionView 1 ViewOptionsCommand"));
         await RunAsync("tap uxCloseModalButton");
+
+        // A date range with no orders empties the list.
+        await RunAsync("tap OpenDateFilterPopupCommand");
+        await RunAsync("type uxFromDatePicker 2026-01-01");
+        await RunAsync("type uxToDatePicker 2026-01-31");
+        var filtered = await RunAsync("tap ApplyDateFilterCommand");
+        Assert.True(filtered.Contains("Desde 01/01/2026, Hasta 31/01/2026") && !filtered.Contains("EXT-4"), filtered);
     }
 
     /// <summary>The demo customer logged in, with the cart emptied from the cart view, on the store's start tab.</summary>

@@ -65,10 +65,10 @@ internal class MyExternalOrdersViewModel : MyOrdersViewModelBase
 
             if (response.IsValidResponse())
             {
+                Orders.Clear();
                 if (response.Data.Payload.ExternalOrders.Any())
                 {
                     var theOrders = OrderInformationHelper.GetOrderInformationUIList(response.Data.Payload.ExternalOrders);
-                    Orders.Clear();
                     Orders.AddRange(theOrders);
                 }
             }
