@@ -81,8 +81,8 @@ namespace TalvoDex.Mobile.Shared.ViewModels
         {
             await base.OnViewAppearingAsync();
             await WebPaymentEndingProcessAsync();
-            SetTotalFormatted();
             await GetPositiveBalance();
+            SetTotalFormatted();
         }
 
         private async Task GetPositiveBalance()
