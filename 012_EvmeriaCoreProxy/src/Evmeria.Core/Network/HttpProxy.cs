@@ -8,17 +8,13 @@ namespace Evmeria.Core.Network
 {
     /// <summary>
     /// Sends HTTP requests with a body serialized by the framework's serializer and reads the answer back the same way.
+    /// The server's certificate is checked whatever emulateSSL says.
     /// </summary>
     public class HttpProxy
     {
         private const string JsonMediaType = "application/json";
 
         private static readonly HttpClient Client = new(new HttpClientHandler()) { Timeout = Timeout.InfiniteTimeSpan };
-
-        private static readonly HttpClient EmulatedSSLClient = new(new HttpClientHandler
-        {
-            ServerCertificateCustomValidationCallback = HttpClientHandler.DangerousAcceptAnyServerCertificateValidator
-        }) { Timeout = Timeout.InfiniteTimeSpan };
 
         /// <summary>
         /// HTTP POST of <paramref name="request"/> to <paramref name="url"/>; <paramref name="timeout"/> is in milliseconds.
@@ -50,7 +46,7 @@ namespace Evmeria.Core.Network
             }
 
             using var cancellation = new CancellationTokenSource(timeout > 0 ? TimeSpan.FromMilliseconds(timeout) : Timeout.InfiniteTimeSpan);
-            using var response = await (emulateSSL ? EmulatedSSLClient : Client).SendAsync(message, cancellation.Token).ConfigureAwait(false);
+            using var response = await Client.SendAsync(message, cancellation.Token).ConfigureAwait(false);
             response.EnsureSuccessStatusCode();
             var body = await response.Content.ReadAsStringAsync(cancellation.Token).ConfigureAwait(false);
 
