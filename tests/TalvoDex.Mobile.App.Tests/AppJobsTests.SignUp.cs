@@ -289,6 +289,7 @@ public partial class AppJobsTests
             Assert.Contains("Tu información ha sido guardada correctamente!", await RunAsync("tap Aceptar"));
             await RunAsync("tap Ok");
             await WaitForPageAsync("ShoppingCartView");
+            await RunAsync("show"); // The cart reloads as it appears; the user waits until it shows.
             Assert.Contains("#uxCheckoutAddressesAddressList Calle 45 #12-30 Chapinero Bogotá", await RunAsync("tap ProcessToCheckoutCommand"));
         }
         finally
