@@ -25,7 +25,7 @@ namespace Evmeria.Core.Network
             {
                 Content = new StringContent(Serializer.Serialize(request) ?? string.Empty, Encoding.UTF8, JsonMediaType)
             };
-            return SendAsync<TResponse>(message, timeout, emulateSSL, headers);
+            return SendAsync<TResponse>(message, timeout, headers);
         }
 
         /// <summary>
@@ -35,10 +35,10 @@ namespace Evmeria.Core.Network
         {
             var message = new HttpRequestMessage(HttpMethod.Get, url);
             message.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue(JsonMediaType));
-            return SendAsync<TResponse>(message, timeout, emulateSSL, headers);
+            return SendAsync<TResponse>(message, timeout, headers);
         }
 
-        private static async Task<TResponse> SendAsync<TResponse>(HttpRequestMessage message, int timeout, bool emulateSSL, Headers? headers)
+        private static async Task<TResponse> SendAsync<TResponse>(HttpRequestMessage message, int timeout, Headers? headers)
         {
             foreach (var header in headers ?? new Headers())
             {
